@@ -1,0 +1,7 @@
+public enum LanguageEnum {
+	/// <summary>
+	/// CN is 0, so it is the default when unset.
+	/// </summary>
+	CN,
+	En
+}

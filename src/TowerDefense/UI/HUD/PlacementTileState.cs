@@ -1,0 +1,15 @@
+using UnityEngine;
+using Core.Utilities;
+using ActionGameFramework.Destructibles;
+
+namespace TowerDefense.UI.HUD
+{
+	/// <summary>
+	/// Whether a placement tile is occupied or available.
+	/// </summary>
+	public enum PlacementTileState
+	{
+		Filled,
+		Empty
+	}
+}
