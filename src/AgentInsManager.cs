@@ -563,7 +563,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
         // A multi-kill event fires only when two or more agents die.
         if (killCount > 1)
         {
-            TeldeVio.EventCenter.Ins.BroadCast(BattleGlobalParam.KMAgentCount,killCount);
+            TeldeVio.EventCenter.Ins.BroadCast((int)TeldeVio.EventType.EndlessOneTimeKillCount,killCount);
         }
     }
 
@@ -605,7 +605,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
             {
                 // A bubble bomb is triggered rather than damaged, yet still counts toward the kill
                 // total.
-                TeldeVio.EventCenter.Ins.BroadCast(BattleGlobalParam.BombAtc, (ag as BubbleBombAgent).Id);
+                TeldeVio.EventCenter.Ins.BroadCast((int)TeldeVio.EventType.EndlessFireSkillKillBubbleBomb, (ag as BubbleBombAgent).Id);
                 ++killCount;
                 continue;
             }
@@ -624,7 +624,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
 
         if (killCount > 1)
         {
-            TeldeVio.EventCenter.Ins.BroadCast(BattleGlobalParam.KMAgentCount,killCount);
+            TeldeVio.EventCenter.Ins.BroadCast((int)TeldeVio.EventType.EndlessOneTimeKillCount,killCount);
         }
     }
 
@@ -662,7 +662,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
 
             if (deathCount >= 10)
             {
-                TeldeVio.EventCenter.Ins.BroadCast(BattleGlobalParam.KMAgentCount,deathCount);
+                TeldeVio.EventCenter.Ins.BroadCast((int)TeldeVio.EventType.EndlessOneTimeKillCount,deathCount);
             }
         }
     }
@@ -686,7 +686,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
             }
             if (ag.AgentType == TeldeVio.SpawnAgentType.BubbleBomb)
             {
-                TeldeVio.EventCenter.Ins.BroadCast(BattleGlobalParam.BombAtc, (ag as BubbleBombAgent).Id);
+                TeldeVio.EventCenter.Ins.BroadCast((int)TeldeVio.EventType.EndlessFireSkillKillBubbleBomb, (ag as BubbleBombAgent).Id);
                 ++deathCount;
                 continue;
             }

@@ -3,7 +3,6 @@ using TeldeVio;
 using DG.Tweening;
 using MoreMountains.NiceVibrations;
 using Core.Extensions;
-using Core.Managers;
 using Core.Utilities;
 using TowerDefense.Level;
 using TowerDefense.Towers;

@@ -121,7 +121,7 @@ public class FlyImage : MonoBehaviour
         if (isBroadCast)
         {
             EndlessLevelManager.instance.Currency.AddCurrency(tmpCurrency);
-            EventCenter.Ins.BroadCast(EventType.UPDATE_CURRENCY_DISPLA);
+            EventCenter.Ins.BroadCast((int)EventType.PlayGetGoldPS);
         }
     }
 

@@ -40,23 +40,26 @@ public class GuideCtrl : MonoBehaviour
         TDAA_SDKManager.Ins.Statistics(5);
         // The step argument is ignored, so the tutorial always starts at Step1.
         Init(0);
-        EventCenter.Ins.Add((int)GameEvent.OpenBox, CreateWoodLv2);
-        EventCenter.Ins.Add((int)GameEvent.AttackDone, KillDone);
-        EventCenter.Ins.Add((int)GameEvent.ReleaseSkilDone, CreateFireLv1);
-        EventCenter.Ins.Add((int)GameEvent.ReleaseSecondSkilDone, CreateWaterLv1);
-        EventCenter.Ins.Add((int)GameEvent.StartDrag, DragStep);
-        EventCenter.Ins.Add((int)GameEvent.AttackSecondDone, KillSecondDone);
-        EventCenter.Ins.Add((int)GameEvent.AttackThirdDone, KillThirdDone);
-        EventCenter.Ins.Add((int)GameEvent.CreateEnemyFourthWaveDone, CreateFourthWaveDone);
+        EventCenter.Ins.Add((int)EventType.CreateWoodLv2, CreateWoodLv2);
+        EventCenter.Ins.Add((int)EventType.KillDone, KillDone);
+        EventCenter.Ins.Add((int)EventType.CreateFireLv1, CreateFireLv1);
+        EventCenter.Ins.Add((int)EventType.CreateWaterLv1, CreateWaterLv1);
+        EventCenter.Ins.Add((int)EventType.DragStep, DragStep);
+        EventCenter.Ins.Add((int)EventType.KillSecondDone, KillSecondDone);
+        EventCenter.Ins.Add((int)EventType.KillThirdDone, KillThirdDone);
+        EventCenter.Ins.Add((int)EventType.CreateFourthWaveDone, CreateFourthWaveDone);
     }
 
     private void OnDestroy()
     {
-        EventCenter.Ins.Remove((int)GameEvent.OpenBox, CreateWoodLv2);
-        EventCenter.Ins.Remove((int)GameEvent.AttackDone, KillDone);
-        EventCenter.Ins.Remove((int)GameEvent.ReleaseSkilDone, CreateFireLv1);
-        EventCenter.Ins.Remove((int)GameEvent.ReleaseSecondSkilDone, CreateWaterLv1);
-        EventCenter.Ins.Remove((int)GameEvent.StartDrag, DragStep);
+        EventCenter.Ins.Remove((int)EventType.CreateWoodLv2, CreateWoodLv2);
+        EventCenter.Ins.Remove((int)EventType.KillDone, KillDone);
+        EventCenter.Ins.Remove((int)EventType.CreateFireLv1, CreateFireLv1);
+        EventCenter.Ins.Remove((int)EventType.CreateWaterLv1, CreateWaterLv1);
+        EventCenter.Ins.Remove((int)EventType.DragStep, DragStep);
+        EventCenter.Ins.Remove((int)EventType.KillSecondDone, KillSecondDone);
+        EventCenter.Ins.Remove((int)EventType.KillThirdDone, KillThirdDone);
+        EventCenter.Ins.Remove((int)EventType.CreateFourthWaveDone, CreateFourthWaveDone);
     }
 
     #region 新手引导-状态控制
@@ -204,7 +207,7 @@ public class GuideCtrl : MonoBehaviour
     {
         panel.Step3AfterTalk();
         // The battle is started only once the two lines have been read.
-        EventCenter.Ins.BroadCast((int)GameEvent.StartSkipBattle);
+        EventCenter.Ins.BroadCast((int)EventType.CreateFirstWave);
     }
 
     /// <summary>
@@ -254,7 +257,7 @@ public class GuideCtrl : MonoBehaviour
         TDAA_SDKManager.Ins.GuideStep(4);
         // Step5 has no panel call of its own. It waits for the level to raise StartDrag, which
         // reaches DragStep.
-        EventCenter.Ins.BroadCast((int)GameEvent.CreateEnemyThirdWave);
+        EventCenter.Ins.BroadCast((int)EventType.CreateThirdWave);
     }
 
     /// <summary>
@@ -291,7 +294,7 @@ public class GuideCtrl : MonoBehaviour
         GameConfig.CanDragTower = false;
         CommonDebugHelper.Debug("结束拖拽");
         panel.Step5Drag(2);
-        EventCenter.Ins.BroadCast((int)GameEvent.StartSelectNewTower);
+        EventCenter.Ins.BroadCast((int)EventType.SkillReleaseDone);
     }
 
     /// <summary>
@@ -327,7 +330,7 @@ public class GuideCtrl : MonoBehaviour
     private void CreateWaterLv1()
     {
         panel.OnWaterAttackPos();
-        EventCenter.Ins.BroadCast((int)GameEvent.CreateEnemyFourthWave);
+        EventCenter.Ins.BroadCast((int)EventType.CreateFourthWave);
     }
 
     /// <summary>
@@ -384,7 +387,7 @@ public class GuideCtrl : MonoBehaviour
         GameConfig.CanBuyNewTower = true;
         panel.FinishGuide();
         Singleton<EndlessRandomTower>.instance.SetCountDown(false, true);
-        EventCenter.Ins.BroadCast((int)GameEvent.NewGuideDone);
+        EventCenter.Ins.BroadCast((int)EventType.GuideFinish);
         // The GemBattleGuide key is set to 1 only here, after NewGuideDone is broadcast.
         PlayerPrefs.SetInt("GemBattleGuide", 1);
         // Destroy comes last, so every call above still runs on a live controller.

@@ -470,7 +470,7 @@ public class GuidePanel : MonoBehaviour
         }
         else
         {
-            EventCenter.Ins.BroadCast(EEventDefine.GuideEnd);
+            EventCenter.Ins.BroadCast((int)EventType.GuideFinish);
             warningImg.gameObject.SetActive(false);
         }
     }
@@ -489,7 +489,7 @@ public class GuidePanel : MonoBehaviour
         skillBtn.interactable = true;
         // Sends full energy so the skill button, made interactable above, can be used for this
         // step.
-        EventCenter.Ins.BroadCast(EEventDefine.EnergyChange, 100);
+        EventCenter.Ins.BroadCast((int)EventType.GuideEnergyUp, 100);
         SetGuideUI(false);
         backgroundImg.raycastTarget = false;
         SetRimActive(true);

@@ -509,7 +509,7 @@ public class GuidePanelNew : MonoBehaviour
         }
         else
         {
-            EventCenter.Ins.BroadCast(Game.PlayGameStart);
+            EventCenter.Ins.BroadCast((int)EventType.GuideFinish);
             warningImg.gameObject.SetActive(false);
         }
     }
@@ -526,7 +526,7 @@ public class GuidePanelNew : MonoBehaviour
     public void GuideEnergyUp()
     {
         // Energy is set to 100 so the fire skill can be cast right away.
-        EventCenter.Ins.BroadCast(Game.ChangeCurrentEnergy, 100);
+        EventCenter.Ins.BroadCast((int)EventType.GuideEnergyUp, 100);
         tmpMask.enabled = false;
         skillBtn.interactable = true;
         SetGuideUI(false);

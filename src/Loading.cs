@@ -23,7 +23,7 @@ public class Loading : MonoBehaviour
       
         
         TALTERIO_SDKManager.Ins.AddListener();
-        EventCenter.Ins.Add(EventType.GO_TO_BATTLE, ChangeScene);
+        EventCenter.Ins.Add((int)EventType.ChangeScene, ChangeScene);
          progressSlider = transform.Find("BGPanel/Progress").GetComponent<Slider>();
         progressSlider.value = 0;
         progressSlider.gameObject.SetActive(false);

@@ -21,7 +21,7 @@ public class MainStartUI : MonoBehaviour
     void OnClickGoToBattleBtn()
     {
         // Loading listens for this event and starts the scene load.
-        EventCenter.Ins.BroadCast(EventType.GO_TO_BATTLE);
+        EventCenter.Ins.BroadCast((int)EventType.ChangeScene);
         gameObject.SetActive(false);
     }
 

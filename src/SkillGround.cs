@@ -8,7 +8,7 @@ public class SkillGround : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        EventCenter.Ins.Add<bool>(TeldeVio.EventType.StartDragSkill, EndlessStartDragSkill);
+        EventCenter.Ins.Add<bool>((int)EventType.EndlessStartDragSkill, EndlessStartDragSkill);
         meshRenderer = GetComponent<MeshRenderer>();
         // The marker starts hidden until a skill drag event turns it on.
         EndlessStartDragSkill(false);
@@ -19,7 +19,7 @@ public class SkillGround : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
-        EventCenter.Ins.Remove<bool>(TeldeVio.EventType.StartDragSkill, EndlessStartDragSkill);
+        EventCenter.Ins.Remove<bool>((int)EventType.EndlessStartDragSkill, EndlessStartDragSkill);
     }
 
     private void EndlessStartDragSkill(bool isOn)

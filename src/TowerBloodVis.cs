@@ -1,10 +1,7 @@
 using TowerDefense.Towers;
-using TowerDefense.Towers.Weapons;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Core.Events;
-using Core.Events.Arguments;
 
 public class TowerBloodVis : MonoBehaviour
 {

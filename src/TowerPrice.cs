@@ -1,6 +1,5 @@
 using UnityEngine;
 using Core.Utilities;
-using SOLRILIA.UI;
 using TeldeVio;
 
 public class TowerPrice : Singleton<TowerPrice>

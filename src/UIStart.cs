@@ -7,8 +7,6 @@ using MoreMountains.NiceVibrations;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using Core.Events;
-using Core.Events.Arguments;
 using TowerDefense.Agents;
 
 public class UIStart : Singleton<UIStart>

@@ -19,7 +19,7 @@ namespace Protobuf
       // The index picks this type from the generated file's message list, so it follows the
       // declaration order in that file. Reordering messages there changes which descriptor comes
       // back.
-      get { return global::CommonReflection.Descriptor.MessageTypes[9]; }
+      get { return global::Protobuf.CommonReflection.Descriptor.MessageTypes[9]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -53,7 +53,7 @@ namespace Protobuf
 
     /// <summary>chattype 类型</summary>
     public const int ChatTypeFieldNumber = 7;
-    private global::ChatType chatType_ = 0;
+    private global::Protobuf.ChatType chatType_ = 0;
 
     /// <summary>宝石id 专属</summary>
     public const int GemIdFieldNumber = 8;
@@ -200,7 +200,7 @@ namespace Protobuf
 
     /// <summary>chattype 类型</summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::ChatType ChatType {
+    public global::Protobuf.ChatType ChatType {
       get { return chatType_; }
       set {
         chatType_ = value;
@@ -603,7 +603,7 @@ namespace Protobuf
           case 56: {
             // This assigns the field with a plain cast, so an integer with no name in ChatType is
             // kept as is rather than rejected.
-            chatType_ = (global::ChatType) input.ReadEnum();
+            chatType_ = (global::Protobuf.ChatType) input.ReadEnum();
             break;
           }
           case 64: {

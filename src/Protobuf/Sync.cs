@@ -18,7 +18,7 @@ namespace Protobuf {
       // Index 77 into GameReflection's message list; the four shop messages use 77 to 80. Each
       // index must match this message's position there, or Descriptor returns another message's
       // metadata.
-      get { return global::GameReflection.Descriptor.MessageTypes[77]; }
+      get { return global::Protobuf.GameReflection.Descriptor.MessageTypes[77]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -109,7 +109,7 @@ namespace Protobuf {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public static pbr::MessageDescriptor Descriptor {
-      get { return global::GameReflection.Descriptor.MessageTypes[78]; }
+      get { return global::Protobuf.GameReflection.Descriptor.MessageTypes[78]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -299,7 +299,7 @@ namespace Protobuf {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public static pbr::MessageDescriptor Descriptor {
-      get { return global::GameReflection.Descriptor.MessageTypes[79]; }
+      get { return global::Protobuf.GameReflection.Descriptor.MessageTypes[79]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -420,7 +420,7 @@ namespace Protobuf {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public static pbr::MessageDescriptor Descriptor {
-      get { return global::GameReflection.Descriptor.MessageTypes[80]; }
+      get { return global::Protobuf.GameReflection.Descriptor.MessageTypes[80]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]

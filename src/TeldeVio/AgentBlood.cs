@@ -1,7 +1,6 @@
 using DG.Tweening;
 using TowerDefense.Agents;
 using Core.Health;
-using TowerDefense.Http.Service;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,6 +2,7 @@
  * 说明：Socket基类
  */
 
+using Google.Protobuf;
 using Protobuf;
 using System;
 using System.Collections;

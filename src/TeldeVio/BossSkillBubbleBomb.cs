@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Core.Utilities;
 using DG.Tweening;
-using TowerDefense.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 using TowerDefense.Agents;
@@ -211,17 +210,17 @@ namespace TeldeVio
         protected override void AddEvent()
         {
             // 技能的对象 被攻击 回调
-            EventCenter.Ins.Add<int>(EventId.ON_GET_HIT, OnGetHit);
-            EventCenter.Ins.Add<int>(EventId.FIRE_SKILL_KILL_BUBBLE_BOMB, OnFireSkillKillBubbleBomb);
-            EventCenter.Ins.Add<int, int>(EventId.ON_BUBBLE_BOMB_BE_DIZZINESSED, OnBubbleBombBeDizzinessed);
+            EventCenter.Ins.Add<int>((int)EventType.EndlessBossSkillBubbleBombGetHit, OnGetHit);
+            EventCenter.Ins.Add<int>((int)EventType.EndlessFireSkillKillBubbleBomb, OnFireSkillKillBubbleBomb);
+            EventCenter.Ins.Add<int, int>((int)EventType.EndlessBubbleBombBeDizzinessed, OnBubbleBombBeDizzinessed);
 
         }
 
         protected override void RemoveEvent()
         {
-            EventCenter.Ins.Remove<int>(EventId.ON_GET_HIT, OnGetHit);
-            EventCenter.Ins.Remove<int>(EventId.FIRE_SKILL_KILL_BUBBLE_BOMB, OnFireSkillKillBubbleBomb);
-            EventCenter.Ins.Remove<int, int>(EventId.ON_BUBBLE_BOMB_BE_DIZZINESSED, OnBubbleBombBeDizzinessed);
+            EventCenter.Ins.Remove<int>((int)EventType.EndlessBossSkillBubbleBombGetHit, OnGetHit);
+            EventCenter.Ins.Remove<int>((int)EventType.EndlessFireSkillKillBubbleBomb, OnFireSkillKillBubbleBomb);
+            EventCenter.Ins.Remove<int, int>((int)EventType.EndlessBubbleBombBeDizzinessed, OnBubbleBombBeDizzinessed);
         }
 
         /// <summary>
@@ -342,7 +341,7 @@ namespace TeldeVio
                     config.AttackTime -= deltaTime;
                     if (config.AttackTime <= 0)
                     {
-                        EventCenter.Ins.BroadCast<int>(EventId.HURT_TOWER, 2);
+                        EventCenter.Ins.BroadCast<int>((int)EventType.EndlessLoseHeart, 2);
                         config.IsAttack = false;
                     }
                 }

@@ -70,12 +70,12 @@ namespace TeldeVio
         #region 统一事件
         protected override void AddEvent()
         {
-            EventCenter.Ins.Add<int>(EventId.ON_TUNEL_WOOD_PILE_REMOVE, OnWoodPileAgentRemoved);
+            EventCenter.Ins.Add<int>((int)EventType.EndlessWoodPileBeKilled, OnWoodPileAgentRemoved);
         }
 
         protected override void RemoveEvent()
         {
-            EventCenter.Ins.Remove<int>(EventId.ON_TUNEL_WOOD_PILE_REMOVE, OnWoodPileAgentRemoved);
+            EventCenter.Ins.Remove<int>((int)EventType.EndlessWoodPileBeKilled, OnWoodPileAgentRemoved);
         }
 
         /// <summary>

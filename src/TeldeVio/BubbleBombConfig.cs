@@ -1,13 +1,10 @@
 using Core.Utilities;
 using TowerDefense.Agents;
-using TowerDefense.EventCenter;
 using TowerDefense.Level;
 using TowerDefense.Nodes;
-using TowerDefense.Projectiles;
 using TowerDefense.Towers;
 using TowerDefense.Towers.Placement;
 using UnityEngine;
-using EnumData;
 
 namespace TeldeVio
 {

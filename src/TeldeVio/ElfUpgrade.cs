@@ -68,7 +68,7 @@ namespace TeldeVio
             Destroy(gameObject);
             Destroy(particleObj);
             particleObj = null;
-            EventCenter.Ins.BroadCast(EventCenter.Event.ElfUpgradeClose);
+            EventCenter.Ins.BroadCast((int)EventType.ElfUpgradePanelClosed);
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace TeldeVio
         {
             // Setting ColorVal to 0 also hides the title, so it starts invisible.
             ColorVal = 0;
-            EventCenter.Ins.Add<int>(EventCenter.Event.BossAppear, Glint);
+            EventCenter.Ins.Add<int>((int)EventType.EndlessBossSkillGlintTitle, Glint);
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace TeldeVio
             // early return keeps the death check out of the same frame.
             if (state.IsName("Boss_Summon") && state.normalizedTime >= 1)
             {
-                EventCenter.Ins.BroadCast(EventCenter.Event.BossStart);
+                EventCenter.Ins.BroadCast((int)EventType.EndlessBossSummonEnd);
                 ChangeState(EndlessBossActionState.Standing);
                 return;
             }
@@ -87,7 +87,7 @@ namespace TeldeVio
             s.Append(DOTween.To(() => { return ColorVal; }, _ => { ColorVal = _; }, 0, 0.15f));
             s.AppendCallback(() =>
             {
-                EventCenter.Ins.BroadCast(EventCenter.Event.BossStartEffectClose);
+                EventCenter.Ins.BroadCast((int)EventType.EndlessBossSkillGlintTitleCompleted);
             });
         }
 

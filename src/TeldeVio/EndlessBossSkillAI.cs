@@ -34,12 +34,12 @@ namespace TeldeVio
         #region 统一事件
         protected virtual void AddEvent()
         {
-            EventCenter.Ins.Add(EventId.ON_ENDLESS_BEGIN_WAVE, OnEndlessBeginWave);
+            EventCenter.Ins.Add((int)EventType.EndlessBeginWave, OnEndlessBeginWave);
         }
 
         protected virtual void RemoveEvent()
         {
-            EventCenter.Ins.Remove(EventId.ON_ENDLESS_BEGIN_WAVE, OnEndlessBeginWave);
+            EventCenter.Ins.Remove((int)EventType.EndlessBeginWave, OnEndlessBeginWave);
         }
 
         protected virtual void OnEndlessBeginWave()

@@ -88,7 +88,7 @@ namespace TeldeVio
                     {
                         // The listener is added just before the boss action starts, so the end
                         // event cannot be missed; OnEndlessBossActionEnd removes it.
-                        EventCenter.Ins.Add(EventId.ON_ENDLESS_BOSS_ACTION_END, OnEndlessBossActionEnd);
+                        EventCenter.Ins.Add((int)EventType.EndlessBossSummonEnd, OnEndlessBossActionEnd);
                         Singleton<EndlessBossCtrl>.instance.ChangeState(EndlessBossActionState.Summon);
                         isSkillActionCompleted = false;
                         ChangeState(EndlessBossSkillState.PerformAction);
@@ -116,7 +116,7 @@ namespace TeldeVio
 
         private void OnEndlessBossActionEnd()
         {
-            EventCenter.Ins.Remove(EventId.ON_ENDLESS_BOSS_ACTION_END, OnEndlessBossActionEnd);
+            EventCenter.Ins.Remove((int)EventType.EndlessBossSummonEnd, OnEndlessBossActionEnd);
             isSkillActionCompleted = true;
         }
 
@@ -131,8 +131,8 @@ namespace TeldeVio
                     currentSkill = cdList[i];
                     // The listener is added before the glint begins so a glint that ends at once
                     // is still caught.
-                    EventCenter.Ins.Add(EventId.ON_ENDLESS_BOSS_SKILL_GLINT_END, OnGlintTitleCompleted);
-                    EventCenter.Ins.BroadCast<int>(EventId.ON_ENDLESS_BOSS_SKILL_GLINT_BEGIN, (int)cdList[i].SkillType);
+                    EventCenter.Ins.Add((int)EventType.EndlessBossSkillGlintTitleCompleted, OnGlintTitleCompleted);
+                    EventCenter.Ins.BroadCast<int>((int)EventType.EndlessBossSkillGlintTitle, (int)cdList[i].SkillType);
                     isFloatWordCompleted = false;
                     ChangeState(EndlessBossSkillState.FloatWord);
                     break;
@@ -142,7 +142,7 @@ namespace TeldeVio
 
         private void OnGlintTitleCompleted()
         {
-            EventCenter.Ins.Remove(EventId.ON_ENDLESS_BOSS_SKILL_GLINT_END, OnGlintTitleCompleted);
+            EventCenter.Ins.Remove((int)EventType.EndlessBossSkillGlintTitleCompleted, OnGlintTitleCompleted);
             isFloatWordCompleted = true;
         }
 
@@ -220,11 +220,11 @@ namespace TeldeVio
         {
             if (!isFloatWordCompleted)
             {
-                EventCenter.Ins.Remove(EventId.ON_ENDLESS_BOSS_SKILL_GLINT_END, OnGlintTitleCompleted);
+                EventCenter.Ins.Remove((int)EventType.EndlessBossSkillGlintTitleCompleted, OnGlintTitleCompleted);
             }
             if (!isSkillActionCompleted)
             {
-                EventCenter.Ins.Remove(EventId.ON_ENDLESS_BOSS_ACTION_END, OnEndlessBossActionEnd);
+                EventCenter.Ins.Remove((int)EventType.EndlessBossSummonEnd, OnEndlessBossActionEnd);
                 Singleton<EndlessBossCtrl>.instance.ChangeState(EndlessBossActionState.Standing);
             }
         }

@@ -1,6 +1,5 @@
 using Core.Utilities;
 using TowerDefense.Agents;
-using TowerDefense.Tower;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -30,7 +29,7 @@ namespace TeldeVio
         {
             GetComponent<Button>().onClick.AddListener(OnClick);
             BackBtn.onClick.AddListener(HideBuffPreview);
-            EventCenter.Ins.Add(EventId.ON_ENDLESS_BUFF_CHANGE, Refresh);
+            EventCenter.Ins.Add((int)EventType.EndlessBuffRefresh, Refresh);
             Panel.SetActive(false);
         }
 

@@ -62,5 +62,9 @@ namespace TeldeVio {
         PlayBuffPS,
         GameOverEnd,
         ChangeScene,
+        AddWoodEnter,
+        WoodEntered,
+        WaterEntered,
+        FireEntered,
     }
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using DG.Tweening;
 using TowerDefense.Agents;
-using TowerDefense.Agents.Level;
-using TowerDefense.Core;
 using Core.Health;
 using TowerDefense.Level;
 using TowerDefense.Towers;
@@ -131,14 +129,14 @@ namespace TeldeVio
 				}
 				else if (target.AgentType == SpawnAgentType.BubbleBomb)
 				{
-					EventCenter.Ins.BroadCast(ParamEvent.GooeyBaoZhaStateChange, ((BubbleBombAgent)target).Id);
+					EventCenter.Ins.BroadCast((int)EventType.EndlessBossSkillBubbleBombGetHit, ((BubbleBombAgent)target).Id);
 				}
 			}
 
 			// The combo event fires only when one release kills two or more agents.
 			if (deadCount > 1)
 			{
-				EventCenter.Ins.BroadCast(ParamEvent.SnowCombo, deadCount);
+				EventCenter.Ins.BroadCast((int)EventType.EndlessOneTimeKillCount, deadCount);
 			}
 		}
 

@@ -1,7 +1,5 @@
 using System.Timers;
 using DG.Tweening;
-using TowerDefense.UI.Dialog;
-using TowerDefense.Core;
 using TowerDefense.Level;
 using TeldeVio;
 using TowerDefense.UI.HUD;
@@ -163,7 +161,7 @@ namespace TeldeVio
 
 		public void OpenAllTowerGrid()
 		{
-			EventCenter.Ins.BroadCast(ParamEvent.OpenAllTower);
+			EventCenter.Ins.BroadCast((int)EventType.OpenAllTowerGrid);
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace TeldeVio
             // destroys the panel. imgList needs at least four entries.
             sequence.Join(RiseImage(3).SetDelay(3f * duration).OnComplete(() =>
             {
-                EventCenter.Ins.BroadCast(ParamEvent.GameOverAniFinish);
+                EventCenter.Ins.BroadCast((int)EventType.GameOverEnd);
                 Destroy(gameObject);
             }));
         }

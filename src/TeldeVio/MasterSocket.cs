@@ -48,7 +48,7 @@ namespace TeldeVio
         {
             Debug.Log("connected master：" + connected);
             // Raised from the connect callback thread, not the Unity main thread.
-            EventCenter.Ins.BroadCast<bool>(EventType.OnConnect, connected);
+            EventCenter.Ins.BroadCast<bool>((int)EventType.MasterSocketConnectResult, connected);
             return;
         }
 

@@ -1,12 +1,8 @@
 using System;
 using DG.Tweening;
 using Google.Protobuf.Collections;
-using SOLRILIAGemProto;
-using TowerDefense.System.Server.Endless;
-using TowerDefense.System.SummonBox;
 using UnityEngine;
 using UnityEngine.UI;
-using Admin = TowerDefense.UI.Dialog.Admin;
 
 namespace TeldeVio
 {

@@ -49,7 +49,7 @@ namespace TowerDefense
                     }
 
                     // Plays the gold sparkle whenever the AddCurrencyShow event is raised.
-                    TeldeVio.EventCenter.Ins.Add((int)TeldeVio.Event.Param.AddCurrencyShow, PlayGetGoldPS);
+                    TeldeVio.EventCenter.Ins.Add((int)TeldeVio.EventType.PlayGetGoldPS, PlayGetGoldPS);
                 }
 
 

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Core.Health;
 using TeldeVio;
-using TeldeVio.utility;
 using System;
 using Core;
 using Core.Economy;
@@ -12,14 +11,11 @@ using TowerDefense.Towers.Data;
 using TowerDefense.Towers.Placement;
 using TowerDefense.UI.HUD;
 using TowerDefense.Nodes;
-using Core.AudioSystem;
-using TeldeVio.Defines;
 using TowerDefense.Economy;
 using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.SceneManagement;
 using Random = UnityEngine.Random;
-using TeldeVio.Msg;
 
 namespace TowerDefense.Level
 {
@@ -221,7 +217,7 @@ namespace TowerDefense.Level
             EndlessBuffSelect.instance.BuffSelectCompleted += OnBuffSelectCompleted;
             EndlessGameUI.instance.GameOverEvent += SafelyCallLevelCompleted;
 
-            EventCenter.Ins.Add(EventID.ELF_UPGRADE_PANEL_CLOSED, ElfUpgradePanelClosed);
+            EventCenter.Ins.Add((int)EventType.ElfUpgradePanelClosed, ElfUpgradePanelClosed);
 
             homeBasePositionList = new List<Vector3>();
 
@@ -314,19 +310,19 @@ namespace TowerDefense.Level
                 {
                     isFirstLevelCompleted = true;
                     EndlessUIStart.instance.Pause();
-                    EventCenter.Ins.BroadCast(EventID.FIRST_LEVEL_COMPLETED);
+                    EventCenter.Ins.BroadCast((int)EventType.KillDone);
                 }
                 else if (!isSecondLevelCompleted)
                 {
                     isSecondLevelCompleted = true;
                     EndlessUIStart.instance.Pause();
-                    EventCenter.Ins.BroadCast(EventID.SECOND_LEVEL_COMPLETED);
+                    EventCenter.Ins.BroadCast((int)EventType.KillSecondDone);
                 }
                 else if (isFirstLevelCompleted && isSecondLevelCompleted && !isThirdLevelCompleted)
                 {
                     isThirdLevelCompleted = true;
                     EndlessUIStart.instance.Pause();
-                    EventCenter.Ins.BroadCast(EventID.THIRD_LEVEL_COMPLETED);
+                    EventCenter.Ins.BroadCast((int)EventType.KillThirdDone);
                 }
             }
         }
@@ -460,7 +456,7 @@ namespace TowerDefense.Level
             isPopDone = false;
             EndlessBuffManager.instance.AddBuff(EndlessBuffData.GetBuffByIndex(index));
 
-            EventCenter.Ins.BroadCast(EventID.ELF_SELECT_BUFF_OPEN);
+            EventCenter.Ins.BroadCast((int)EventType.EndlessBuffRefresh);
         }
 
         /// <summary>
@@ -623,7 +619,7 @@ namespace TowerDefense.Level
                 PauseWave();
             }
 
-            EventCenter.Ins.BroadCast(EventID.MAIN_MENU_SECOND_SPAWNING_COMPLETED);
+            EventCenter.Ins.BroadCast((int)EventType.DragStep);
         }
     }
 }

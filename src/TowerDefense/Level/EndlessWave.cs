@@ -5,7 +5,6 @@ using UnityEngine;
 using Core.Utilities;
 using TowerDefense.Nodes;
 using TowerDefense.Agents;
-using TeldeVio.utility;
 using TowerDefense.Agents.Data;
 using TowerDefense.Towers;
 using TowerDefense.UI.HUD;

@@ -49,8 +49,8 @@ namespace TowerDefense.Level
             HideTunel();
 
             // Damage from each BossAttacked event is subtracted from the boss's current HP.
-            EventCenter.Ins.Add<float>(Game.Event.GameEvent.BossAttacked, OnHit);
-            EventCenter.Ins.Add<int>(Game.Event.GameEvent.WaveLineEnemyAllUsed, WaveLineFinish);
+            EventCenter.Ins.Add<float>((int)EventType.EndlessAgentTaskDamage, OnHit);
+            EventCenter.Ins.Add<int>((int)EventType.WaveLineFinish, WaveLineFinish);
         }
         void OnHit(float value)
         {
@@ -130,12 +130,12 @@ namespace TowerDefense.Level
         void SummonFaZhen()
         {
             // The handler removes itself, so each summon triggers one portal refresh.
-            EventCenter.Ins.Add(Game.Event.GameEvent.EndlessBossSummonEnd, OnEndlessBossSummonEnd);
+            EventCenter.Ins.Add((int)EventType.EndlessBossSummonEnd, OnEndlessBossSummonEnd);
             Singleton<EndlessBossCtrl>.instance.ChangeState(EndlessBossActionState.Summon);
         }
         void OnEndlessBossSummonEnd()
         {
-            EventCenter.Ins.Remove(Game.Event.GameEvent.EndlessBossSummonEnd, OnEndlessBossSummonEnd);
+            EventCenter.Ins.Remove((int)EventType.EndlessBossSummonEnd, OnEndlessBossSummonEnd);
             HideTunel();
             RefreshFaZhen();
         }
@@ -271,7 +271,7 @@ namespace TowerDefense.Level
             {
                 isWaveStarted = true;
                 Singleton<EndlessBossSkillManager>.instance.Restart();
-                EventCenter.Ins.BroadCast(Game.Event.GameEvent.RefreshEndlessGameUIHUD);
+                EventCenter.Ins.BroadCast((int)EventType.EndlessBeginWave);
             }
         }
 
@@ -299,7 +299,7 @@ namespace TowerDefense.Level
         {
             yield return new WaitForSeconds(0.5f);
             Singleton<EndlessUIStart>.instance.guideFourthWaveStep = false;
-            EventCenter.Ins.BroadCast(Game.Event.GameEvent.EndlessGuideSpawnThirdWaveDone);
+            EventCenter.Ins.BroadCast((int)EventType.CreateFourthWaveDone);
         }
 
         public void PauseAllWave()

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Core.Utilities;
 using ActionGameFramework.Health;
-using ActionGameFramework.Destructibles;
 using TeldeVio;
 
 namespace TowerDefense.Towers.Placement

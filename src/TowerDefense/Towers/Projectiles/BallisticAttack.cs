@@ -57,7 +57,7 @@ namespace TowerDefense.Towers.Projectiles
         private void HandleBubbleBomb(Targetable enemy)
         {
             // Bubble bombs take no damage. This broadcasts a destroy event carrying the bomb's Id.
-            EventCenter.Ins.BroadCast<int>((int) TeldeVio.E_EventType.EventType_Core_DestroyBubble, (enemy as BubbleBombAgent).Id);
+            EventCenter.Ins.BroadCast<int>((int)EventType.EndlessBossSkillBubbleBombGetHit, (enemy as BubbleBombAgent).Id);
         }
 
         public static bool IsCrit(int elfId)
@@ -150,7 +150,7 @@ namespace TowerDefense.Towers.Projectiles
                     }
                     if (count >                    1)
                     {
-                        EventCenter.Ins.BroadCast<int>((int) TeldeVio.E_EventType.EventType_Core_ShowContinuousAttackCnt, count);
+                        EventCenter.Ins.BroadCast<int>((int)EventType.EndlessOneTimeKillCount, count);
                     }
                 }
                 // The slow is applied on every hit, including killing blows.

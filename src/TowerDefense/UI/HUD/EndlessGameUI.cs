@@ -10,7 +10,6 @@ using TowerDefense.Level;
 using TowerDefense.Nodes;
 using TowerDefense.Towers;
 using TowerDefense.Towers.Placement;
-using TowerDefense.Towers.Targeting;
 using Core.Input;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -906,7 +905,7 @@ namespace TowerDefense.UI.HUD
                 if (m_CurrentTower.controller.towerFeature == EFeatureTower.Skill_Fire ||
                     m_CurrentTower.controller.towerFeature == EFeatureTower.Skill_Bomb)
                 {
-                    TeldeVio.EventCenter.Ins.BroadCast(EventDefine.EventCheckTowerCanPlace_EndlessMode, true); 
+                    TeldeVio.EventCenter.Ins.BroadCast((int)EventType.EndlessStartDragSkill, true); 
                     return;
                 }
             }
@@ -922,7 +921,7 @@ namespace TowerDefense.UI.HUD
                 (m_CurrentTower.controller.towerFeature == EFeatureTower.Skill_Fire ||
                  m_CurrentTower.controller.towerFeature == EFeatureTower.Skill_Bomb))
             {
-                TeldeVio.EventCenter.Ins.BroadCast(EventDefine.EventCheckTowerCanPlace_EndlessMode, false);
+                TeldeVio.EventCenter.Ins.BroadCast((int)EventType.EndlessStartDragSkill, false);
             }
 
             if (m_CurrentArea != null)
@@ -2071,8 +2070,8 @@ namespace TowerDefense.UI.HUD
                 m_CurrentArea = towerPlace.GetComponent<IPlacementArea>();
                 dragTowerPlacement = ( towerPlace.GetComponent<IPlacementArea>()) as TowerPlacementGridEndless;
             }
-            EventCenter.Ins.Add(EventDefine.EventKingClear_EndlessMode, AllHeartLose);
-            EventCenter.Ins.Add<int>(EventDefine.CompElvePositionMultiply_EndlessMode, PlayBuffPS);
+            EventCenter.Ins.Add((int)EventType.EndlessHeartAllLose, AllHeartLose);
+            EventCenter.Ins.Add<int>((int)EventType.PlayBuffPS, PlayBuffPS);
         }
 
         /// <summary>

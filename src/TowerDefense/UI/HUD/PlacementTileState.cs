@@ -1,6 +1,5 @@
 using UnityEngine;
 using Core.Utilities;
-using ActionGameFramework.Destructibles;
 
 namespace TowerDefense.UI.HUD
 {

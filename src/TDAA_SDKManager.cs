@@ -5,13 +5,13 @@ using UnityEngine;
 /// Analytics tracker: progress counters persist in PlayerPrefs, so each funnel and guide step is
 /// reported once per install.
 /// </summary>
-public class GA_SDK_Manager : MonoBehaviour
+public class TDAA_SDKManager : MonoBehaviour
 {
-    private static GA_SDK_Manager _Ins;
+    private static TDAA_SDKManager _Ins;
     /// <summary>
     /// Set by the latest Awake; null before any instance has awoken.
     /// </summary>
-    public static GA_SDK_Manager Ins
+    public static TDAA_SDKManager Ins
     {
         get { return _Ins; }
     }
