@@ -1,0 +1,7 @@
+// Stand-in for DarkTonic.MasterAudio (headless): the namespace is only imported by src.
+namespace DarkTonic.MasterAudio
+{
+    internal static class MasterAudioNamespace
+    {
+    }
+}
