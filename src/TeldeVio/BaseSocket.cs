@@ -67,7 +67,7 @@ namespace TeldeVio
             port = _port;
             tcpSock = new Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
             tcpSock.SetSocketOption(System.Net.Sockets.SocketOptionLevel.Tcp, System.Net.Sockets.SocketOptionName.NoDelay, true);    //关闭Nagle
-            tcpSock.SetSocketOption(System.Net.Sockets.SocketOptionLevel.Socket, System.Net.Sockets.SocketOptionName.DontLinger, true);    //关闭LingerOption
+            tcpSock.LingerState = new LingerOption(false, 0);    //关闭LingerOption
             tcpSock.BeginConnect(ip, port, new AsyncCallback(OnEndConnect), tcpSock);
         }
 
