@@ -84,9 +84,9 @@ namespace TeldeVio
                 EndlessPortConfig config = new EndlessPortConfig();
                 config.Config = port;
                 config.EnemyDataList = new List<endless_enemy>();
-                // A row with a positive id stores a single enemy entry. Otherwise amount lookups
-                // are made, each drawing separately when enemy_id is 0 or below.
-                if (config.Config.id > 0)
+                // A row with a positive enemy_id stores a single enemy entry. Otherwise amount
+                // lookups are made, each drawing separately.
+                if (config.Config.enemy_id > 0)
                 {
                     config.EnemyDataList.Add(EndlessEnemyData.GetDataById(port.enemy_id));
                 }

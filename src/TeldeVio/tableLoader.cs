@@ -977,4 +977,544 @@ namespace TeldeVio
             return single;
         }
     }
+
+    /// <summary>
+    /// One row of battle.json: id, key, value, strvarr.
+    /// </summary>
+    public class battle : tabledata
+    {
+        public int id;
+        public string key;
+        public int value;
+        public List<string> strvarr;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static battle CreateFromJson(JsonData item)
+        {
+            battle single = new battle();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.key = GameUtils.GetString(item[index++].ToString());
+            single.value = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.strvarr = GameUtils.GetStringList(item[index++]);
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of goldInfo.json: id, gold, time (milliseconds).
+    /// </summary>
+    public class goldInfo : tabledata
+    {
+        public int id;
+        public int gold;
+        public int time;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static goldInfo CreateFromJson(JsonData item)
+        {
+            goldInfo single = new goldInfo();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.gold = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.time = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of gemcost.json: id, cost.
+    /// </summary>
+    public class gemcost : tabledata
+    {
+        public int id;
+        public int cost;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static gemcost CreateFromJson(JsonData item)
+        {
+            gemcost single = new gemcost();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.cost = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of monster.json: id, level, hp, speed, gold.
+    /// </summary>
+    public class monster : tabledata
+    {
+        public int id;
+        public int level;
+        public float hp;
+        public float speed;
+        public int gold;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static monster CreateFromJson(JsonData item)
+        {
+            monster single = new monster();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.level = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.hp = float.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.speed = float.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.gold = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of buffinfo.json: id, buff_func, last (milliseconds).
+    /// </summary>
+    public class buffinfo : tabledata
+    {
+        public int id;
+        public List<int> buff_func;
+        public int last;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static buffinfo CreateFromJson(JsonData item)
+        {
+            buffinfo single = new buffinfo();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.buff_func = GameUtils.GetIntList(item[index++]);
+            single.last = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of skilllevelinfo.json: id, skill, level, atcmod, skilleffect.
+    /// </summary>
+    public class skilllevelinfo : tabledata
+    {
+        public int id;
+        public int skill;
+        public int level;
+        public List<int> atcmod;
+        public List<int> skilleffect;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static skilllevelinfo CreateFromJson(JsonData item)
+        {
+            skilllevelinfo single = new skilllevelinfo();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.skill = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.level = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.atcmod = GameUtils.GetIntList(item[index++]);
+            single.skilleffect = GameUtils.GetIntList(item[index++]);
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of endless_port.json with eighteen columns: id, level, wave, tunel, tunel_bg,
+    /// enemy_id, amount, b_hp, b_speed, b_coin, interval, cooldown, drop_rate, drop, bonus,
+    /// resource, boss_name, evolution_lv.
+    /// </summary>
+    public class endless_port : tabledata
+    {
+        public int id;
+        public int level;
+        public int wave;
+        public int tunel;
+        public int tunel_bg;
+        public int enemy_id;
+        public int amount;
+        public float b_hp;
+        public float b_speed;
+        public int b_coin;
+        public int interval;
+        public int cooldown;
+        public List<int> drop_rate;
+        public reward drop;
+        public int bonus;
+        public int resource;
+        public string boss_name;
+        public int evolution_lv;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static endless_port CreateFromJson(JsonData item)
+        {
+            endless_port single = new endless_port();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.level = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.wave = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.tunel = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.tunel_bg = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.enemy_id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.amount = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.b_hp = float.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.b_speed = float.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.b_coin = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.interval = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.cooldown = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.drop_rate = GameUtils.GetIntList(item[index++]);
+            single.drop = GameUtils.GetReward(item[index++]);
+            single.bonus = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.resource = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.boss_name = GameUtils.GetString(item[index++].ToString());
+            single.evolution_lv = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of endless_enemy.json: id, type, resource, hp_rate, speed_rate, coin_rate.
+    /// </summary>
+    public class endless_enemy : tabledata
+    {
+        public int id;
+        public int type;
+        public int resource;
+        public float hp_rate;
+        public float speed_rate;
+        public int coin_rate;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static endless_enemy CreateFromJson(JsonData item)
+        {
+            endless_enemy single = new endless_enemy();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.type = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.resource = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.hp_rate = float.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.speed_rate = float.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.coin_rate = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of endless_buff.json with ten columns: id, name, brief, image, rare, target_type,
+    /// buff_effect, scope, down_level, upper_level. target_type is [use target, elf ids...] and
+    /// buff_effect is [effect type, value].
+    /// </summary>
+    public class endless_buff : tabledata
+    {
+        public int id;
+        public string name;
+        public string brief;
+        public int image;
+        public int rare;
+        public List<int> target_type;
+        public List<int> buff_effect;
+        public int scope;
+        public int down_level;
+        public int upper_level;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static endless_buff CreateFromJson(JsonData item)
+        {
+            endless_buff single = new endless_buff();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.name = GameUtils.GetString(item[index++].ToString());
+            single.brief = GameUtils.GetString(item[index++].ToString());
+            single.image = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.rare = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.target_type = GameUtils.GetIntList(item[index++]);
+            single.buff_effect = GameUtils.GetIntList(item[index++]);
+            single.scope = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.down_level = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.upper_level = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of posWeight.json: id, weight.
+    /// </summary>
+    public class posWeight : tabledata
+    {
+        public int id;
+        public int weight;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static posWeight CreateFromJson(JsonData item)
+        {
+            posWeight single = new posWeight();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            single.weight = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of monsterskill.json; only the id column is read.
+    /// </summary>
+    public class monsterskill : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static monsterskill CreateFromJson(JsonData item)
+        {
+            monsterskill single = new monsterskill();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of arena.json; only the id column is read.
+    /// </summary>
+    public class arena : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static arena CreateFromJson(JsonData item)
+        {
+            arena single = new arena();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of notice.json; only the id column is read.
+    /// </summary>
+    public class notice : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static notice CreateFromJson(JsonData item)
+        {
+            notice single = new notice();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of fuckword.json; only the id column is read.
+    /// </summary>
+    public class fuckword : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static fuckword CreateFromJson(JsonData item)
+        {
+            fuckword single = new fuckword();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of store.json; only the id column is read.
+    /// </summary>
+    public class store : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static store CreateFromJson(JsonData item)
+        {
+            store single = new store();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of storearea.json; only the id column is read.
+    /// </summary>
+    public class storearea : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static storearea CreateFromJson(JsonData item)
+        {
+            storearea single = new storearea();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of scoreshop.json; only the id column is read.
+    /// </summary>
+    public class scoreshop : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static scoreshop CreateFromJson(JsonData item)
+        {
+            scoreshop single = new scoreshop();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of donateshop.json; only the id column is read.
+    /// </summary>
+    public class donateshop : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static donateshop CreateFromJson(JsonData item)
+        {
+            donateshop single = new donateshop();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of donaterule.json; only the id column is read.
+    /// </summary>
+    public class donaterule : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static donaterule CreateFromJson(JsonData item)
+        {
+            donaterule single = new donaterule();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of battlepassaward.json; only the id column is read.
+    /// </summary>
+    public class battlepassaward : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static battlepassaward CreateFromJson(JsonData item)
+        {
+            battlepassaward single = new battlepassaward();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of battlepasstime.json; only the id column is read.
+    /// </summary>
+    public class battlepasstime : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static battlepasstime CreateFromJson(JsonData item)
+        {
+            battlepasstime single = new battlepasstime();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
+
+    /// <summary>
+    /// One row of battlepasslevel.json; only the id column is read.
+    /// </summary>
+    public class battlepasslevel : tabledata
+    {
+        public int id;
+        public int getid()
+        {
+            return id;
+        }
+
+        public static battlepasslevel CreateFromJson(JsonData item)
+        {
+            battlepasslevel single = new battlepasslevel();
+            int index = 0;
+            single.id = int.Parse(GameUtils.GetString(item[index++].ToString()));
+            return single;
+        }
+    }
 }

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using LitJson;
+using StandIn;
+using TeldeVio;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class TableTests
+    {
+        /// <summary>Loads a scene holding ManagerRoot, as the front scene does, and runs frames until the tables are read.</summary>
+        private static void Boot()
+        {
+            Engine.Reset();
+            GameConfig.JsonReadDone = false;
+            JsonDataCenter.GOLD_ADD = 0;
+            JsonDataCenter.GRIDOPEN_CDTIME = 10f;
+            Engine.RegisterScene("Front", () => new GameObject("Front").AddComponent<ManagerRoot>());
+            Engine.LoadScene("Front");
+            Engine.Run(2f);
+        }
+
+        [Fact]
+        public void TablesLoadAtBoot()
+        {
+            Boot();
+            Assert.True(GameConfig.JsonReadDone, string.Join("\n", Engine.Errors));
+            Assert.Equal(36, JsonDataCenter.allData.Count);
+            Assert.Equal(10, JsonDataCenter.GOLD_ADD);
+            Assert.Equal(2000f, JsonDataCenter.GOLD_TIME);
+            Assert.Equal(3f, JsonDataCenter.GRIDOPEN_CDTIME);
+            Assert.Equal(2, JsonDataCenter.monSpeedUp.Count);
+            Assert.Equal(60f, JsonDataCenter.monSpeedUp[0].speedTime);
+            Assert.Equal(0.8f, JsonDataCenter.monSpeedUp[0].spawnTimeScale);
+            Assert.Equal(1.5f, JsonDataCenter.monSpeedUp[1].moveSpeedScale);
+            Assert.Equal(8, ElfUpgradeData.MaxTowerLevel);
+            Assert.Equal(5, JsonDataCenter.GetById<battle>(23).value);
+
+            EndlessPortData.Init();
+            Assert.Equal(3, EndlessPortData.MaxLevel);
+            Assert.Equal(0, EndlessPortData.GetLevelWaveData(1)[0][0].Config.evolution_lv);
+            Assert.Equal(2, EndlessPortData.GetLevelWaveData(2)[0][0].Config.evolution_lv);
+            GameConfig.IsNewbie = true;
+            EndlessPortData.Init();
+            GameConfig.IsNewbie = false;
+            Assert.Equal(7, EndlessPortData.MaxLevel);
+            Assert.Equal(-4, EndlessPortData.GetLevelWaveData(1)[0][0].Config.level);
+        }
+
+        [Fact]
+        public void MalformedSpeedUpFristIsLoggedAndSkipped()
+        {
+            Boot();
+            JsonDataCenter.allData.Remove("battle");
+            tableLoader.load("battle.json", JsonMapper.ToObject(
+                "[[4, \"buildtime\", 7, []], [7, \"SpeedUpFrist\", 0, [\"60:0.8\"]], [8, \"SpeedUpSecond\", 0, [\"120:0.6:1.5\"]]]"));
+            GameConfig.JsonReadDone = false;
+            StringWriter log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                JsonDataCenter.ProcessInitDataLoad();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+
+            Assert.Contains("SpeedUpFrist 数据格式出错了.", log.ToString());
+            Assert.Single(JsonDataCenter.monSpeedUp);
+            Assert.Equal(120f, JsonDataCenter.monSpeedUp[0].speedTime);
+            Assert.Equal(7f, JsonDataCenter.GRIDOPEN_CDTIME);
+            Assert.True(GameConfig.JsonReadDone);
+        }
+    }
+}
