@@ -1,0 +1,7 @@
+namespace Core.Input {
+    /// <summary>
+    /// The cursor itself, pressed or not.
+    /// </summary>
+    public class MouseCursorInfo : PointerInfo {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Core.Input {
+    public class TouchInfo : PointerActionInfo {
+        public int touchId;
+    }
+}
