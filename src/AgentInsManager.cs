@@ -77,7 +77,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
         return agentWaveLineArray;
     }
 
-    public void SetWaveLineCanMove(int waveLineId, bool canMove, bool isOppo)
+    public void SetWaveLineCanMove(int waveLineId, bool canMove, bool isOppo = false)
     {
         WaveLineAgentInsMgr[] waveLineList = isOppo ? getOppoWaveLineList() : GetWaveLineList();
         for (int i = 0; i < waveLineList.Length; ++i)
@@ -411,6 +411,24 @@ public class AgentInsManager : Singleton<AgentInsManager>
         Invoke("releaseAllCenterAgent", last_time + 0.1f);
     }
 
+    /// <summary>
+    /// Ends the gathering: targeting is switched on again and the gathered agents, now off their
+    /// paths, are removed.
+    /// </summary>
+    private void releaseAllCenterAgent()
+    {
+        bBossCreateState = false;
+        Targetter.bSearchTarget = true;
+        while (agentInsList.Count > 0)
+        {
+            agentInsList[0].Remove();
+        }
+        while (oppoAgentInsList.Count > 0)
+        {
+            oppoAgentInsList[0].Remove();
+        }
+    }
+
     public void restartLevel()
     {
         bBossCreateState = false;
@@ -482,7 +500,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
     /// Damages every agent on that side within atcmod[1] of pos, measured on the ground plane. The
     /// skill level is looked up one-based, so slevel is zero-based.
     /// </summary>
-    public void ExecBombAttack(Vector3 pos,int sid,int slevel,bool opponent)
+    public void ExecBombAttack(Vector3 pos,int sid,int slevel,bool opponent = false)
     {
         var slinfo = TeldeVio.JsonDataCenter.GetSkillLevelInfo(sid, slevel + 1);
         if (null == slinfo)
@@ -567,7 +585,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
         }
     }
 
-    public void ExecWavelineAttack(int waveline,int sid,int slevel,bool opponent)
+    public void ExecWavelineAttack(int waveline,int sid,int slevel,bool opponent = false)
     {
         var slinfo = TeldeVio.JsonDataCenter.GetSkillLevelInfo(sid, slevel + 1);
         if (null == slinfo)

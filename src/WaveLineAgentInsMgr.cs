@@ -23,12 +23,12 @@ public class WaveLineAgentInsMgr
     }
 
     /// <summary>
-    /// Counts only Ally agents; other agent types in the list are ignored.
+    /// Counts only Normal agents; other agent types in the list are ignored.
     /// </summary>
     public int getAgentInsNum(){
         int num = 0;
         for(int i=0;i<agentInsList.Count;i++){
-            if (agentInsList[i].AgentType == AgentType.Ally){
+            if (agentInsList[i].AgentType == TeldeVio.SpawnAgentType.Normal){
                 num++;
             }
         }

@@ -91,7 +91,7 @@ namespace TeldeVio
 				{
 					continue;
 				}
-				if (target.AgentType == SpawnAgentType.Monster)
+				if (target.AgentType == SpawnAgentType.Normal)
 				{
 					float finalDamage = GetFinalDamage(tower, target);
 

@@ -204,6 +204,10 @@ namespace TowerDefense.Level
             CurrencyGainer.Initialize(Currency);
             NumberOfHomeBases = HomeBases.Length;
             NumberOfHomeBasesLeft = NumberOfHomeBases;
+            foreach (PlayerHomeBase homeBase in HomeBases)
+            {
+                homeBase.removed += OnHomeBaseDestroyed;
+            }
 
 
         }

@@ -210,6 +210,7 @@ namespace TowerDefense.Level
         protected void SafelyBroadcastWaveCompletedEvent()
         {
             LineState = EndlessWaveLineState.SpawnCompleted;
+            EventCenter.Ins.BroadCast((int)EventType.WaveLineFinish, WaveLineId);
             if (WaveCompleted != null)
             {
                 WaveCompleted();

@@ -174,6 +174,7 @@ namespace TowerDefense.Level
         }
         void WaveLineFinish(int WaveLineId)
         {
+            StartCoroutine(CloseFaZhen(WaveLineId));
         }
         IEnumerator CloseFaZhen(int WaveLineId)
         {

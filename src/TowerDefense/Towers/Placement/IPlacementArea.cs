@@ -28,6 +28,12 @@ namespace TowerDefense.Towers.Placement
 		bool SetDestroyedGrid( int x, int y );
 		bool SetComboGrid( int x, int y );
 		void setTowerPosHealth(int ix, float health);
+		void PlayEnergyEffect(int x, int y, bool play = true);
+		/// <summary>
+		/// Column-only form, for the GemBattle board's single attack row.
+		/// </summary>
+		void PlayEnergyEffect(int x, bool play);
+		void PlayFreezeBreathEffect(int x, int y, bool play = true);
 		/// <summary>
 		/// sizeOffset lets conversions account for a multi-cell footprint, in both directions.
 		/// </summary>

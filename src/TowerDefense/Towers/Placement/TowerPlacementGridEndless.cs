@@ -868,6 +868,11 @@ namespace TowerDefense.Towers.Placement
 
         }
         
+        public void PlayEnergyEffect(int x, bool play)
+        {
+            PlayEnergyEffect(x, dimensions.y - 1, play);
+        }
+
         public void PlayFreezeBreathEffect(int x, int y, bool play = true)
         {
             int isub = dimensions.y - 1 - y;

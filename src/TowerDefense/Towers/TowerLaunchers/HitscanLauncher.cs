@@ -91,14 +91,17 @@ namespace TowerDefense.Towers.TowerLaunchers
                     fireps                   = effectG.transform.GetChild(0).GetComponent<ParticleSystem>();
                 }
                 fireps?.Play();
+                particleToPlay       = fireps;
             }
             else  if (idx == 1)
             {
                 PlayParticles(fireParticleSystem1, firingPoint.position, enemy.position);
+                particleToPlay       = fireParticleSystem1;
             }
             else  
             {
                 PlayParticles(fireParticleSystem2, firingPoint.position, enemy.position);
+                particleToPlay       = fireParticleSystem2;
             }
             
             // The stop delay is a fifth of fireRate, for example 2 gives 0.4 s. It is 0 when there

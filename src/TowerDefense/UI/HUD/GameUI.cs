@@ -428,7 +428,7 @@ namespace TowerDefense.UI.HUD
 		protected void growUpTower(TowerDefense.Towers.Tower tower){
 			TowerDefense.Towers.Tower ntower = RandomTower.instance.GetRandomTower (false, false);
 			int tryTimes = 20;
-			while (ntower.towerFeature != EFeatureTower.None) {
+			while (ntower.towerFeature != EFeatureTower.NULL) {
 				ntower = RandomTower.instance.GetRandomTower (false, false);
 				tryTimes--;
 				if (tryTimes <= 0) {
@@ -481,7 +481,7 @@ namespace TowerDefense.UI.HUD
                 CancelPlaceTower(pointerInfo);
 				return;
             }
-			if (m_CurrentTower.controller.towerFeature != EFeatureTower.None) {
+			if (m_CurrentTower.controller.towerFeature != EFeatureTower.NULL) {
 				isFeatureTower = true;
 			}
 			if (isValidateCombineTarget (pointerInfo))
@@ -747,7 +747,7 @@ namespace TowerDefense.UI.HUD
             if (currentSelectedTower.IsMaxLevel)
                 return false;
             string limitTowerName = currentSelectedTower.towerName;
-            if (currentSelectedTower.towerFeature == EFeatureTower.None) {
+            if (currentSelectedTower.towerFeature == EFeatureTower.NULL) {
                 limitTowerName = "";
             }
             int oldLvl = currentSelectedTower.currentLevel + 1;
@@ -845,7 +845,7 @@ namespace TowerDefense.UI.HUD
         public void PlayUpgradeEffect(Towers.Tower newTower)
         {
             GameObject effObj = TowerUpgradeEffect;
-            if (newTower.towerFeature == Towers.EFeatureTower.None) {
+            if (newTower.towerFeature == Towers.EFeatureTower.NULL) {
                 effObj = Resources.Load<GameObject>(String.Format("UI/ToBattle_{0}", newTower.ElfId));
             }
             GameObject effObj2 = Instantiate(effObj);

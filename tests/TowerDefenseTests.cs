@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+using ActionGameFramework.Health;
+using StandIn;
+using TeldeVio;
+using TowerDefense.Agents;
+using TowerDefense.Level;
+using TowerDefense.Nodes;
+using TowerDefense.Targetting;
+using TowerDefense.Towers;
+using TowerDefense.Towers.Projectiles;
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+
+namespace Tests
+{
+    public class TowerDefenseTests
+    {
+        private static AgentInsManager StartAgentInsManager()
+        {
+            AgentInsManager manager = new GameObject("AgentInsManager").AddComponent<AgentInsManager>();
+            Engine.Step();
+            return manager;
+        }
+
+        private static Node MakeNode(Vector3 position, Node next = null)
+        {
+            Node node = new GameObject("Node").AddComponent<Node>();
+            node.transform.position = position;
+            if (next != null)
+            {
+                node.gameObject.AddComponent<FixedNodeSelector>().linkedNodes.Add(next);
+            }
+            return node;
+        }
+
+        /// <summary>A lane agent as the waves make it: placed at the start node, then SetNode, Initialize, SetAgentData, addAgent.</summary>
+        private static Agent SpawnAgent(Node start, int lane, float health, float speed, bool opponent = false)
+        {
+            GameObject go = new GameObject("Agent");
+            go.AddComponent<NavMeshAgent>();
+            Agent agent = go.AddComponent<AttackingAgent>();
+            agent.transform.position = start.transform.position;
+            agent.SetNode(start, lane);
+            agent.opponentAgent = opponent;
+            agent.Initialize();
+            agent.SetAgentData(health, speed, 5);
+            AgentInsManager.instance.addAgent(agent);
+            return agent;
+        }
+
+        [Fact]
+        public void AgentWalksItsNodesToTheHomeBaseAndHurtsIt()
+        {
+            Engine.Reset();
+            StartAgentInsManager();
+            Node homeNode = MakeNode(new Vector3(5f, 0f, -10f));
+            PlayerHomeBase homeBase = homeNode.gameObject.AddComponent<PlayerHomeBase>();
+            homeBase.configuration.maxHealth = 3f;
+            homeBase.configuration.SetHealth(3f);
+            Node start = MakeNode(Vector3.zero, MakeNode(new Vector3(0f, 0f, -10f), homeNode));
+            Agent agent = SpawnAgent(start, 1, 10f, 5f);
+            Assert.Equal(15f, agent.distanceToDest, 3);
+
+            Engine.Run(1f);
+            Assert.InRange(agent.transform.position.z, -5.1f, -4.8f);
+            Assert.InRange(agent.distanceToDest, 9.9f, 10.2f);
+
+            agent.CanMove = false;
+            Engine.Run(1f);
+            Assert.InRange(agent.transform.position.z, -5.1f, -4.8f);
+
+            agent.CanMove = true;
+            Engine.Run(1.4f);
+            Assert.InRange(agent.transform.position.x, 1.8f, 2.1f);
+            Engine.Run(0.7f);
+            Assert.True(agent == null);
+            Assert.Empty(AgentInsManager.instance.agentList);
+            Assert.Empty(AgentInsManager.instance.GetWaveLineList()[1].listAgent);
+            Assert.Equal(2f, homeBase.configuration.currentHealth);
+        }
+
+        [Fact]
+        public void TargetterPicksOnItsSideWithinRangeAndNotWhileSearchIsOff()
+        {
+            Engine.Reset();
+            StartAgentInsManager();
+            Agent weak = SpawnAgent(MakeNode(new Vector3(0f, 0f, 5f)), 0, 50f, 0f);
+            Agent strong = SpawnAgent(MakeNode(new Vector3(10f, 0f, 5f)), 2, 80f, 0f);
+            Agent opponent = SpawnAgent(MakeNode(new Vector3(1f, 0f, 1f)), 0, 500f, 0f, true);
+            Targetter targetter = new GameObject("Targetter").AddComponent<Targetter>();
+            targetter.searchFunc = EEnemySelFunc.MaxHp;
+            targetter.radius = 12f;
+            Engine.Step();
+
+            Assert.Same(strong, targetter.GetTarget(0));
+            targetter.bOpponent = true;
+            Assert.Same(opponent, targetter.GetTarget(0));
+            targetter.bOpponent = false;
+            targetter.radius = 8f;
+            Assert.Null(targetter.GetTarget(0));
+
+            targetter.radius = 12f;
+            Targetter.bSearchTarget = false;
+            Assert.Null(targetter.GetTarget(0));
+            Targetter.bSearchTarget = true;
+
+            strong.PlayDeath();
+            Engine.Step();
+            Assert.Same(weak, targetter.GetTarget(0));
+        }
+
+        [Fact]
+        public void WaterShotCritsFreezesAndSlowsAsBallisticAttackAndAgentCompute()
+        {
+            Engine.Reset();
+            Engine.RegisterScene("Front", () => new GameObject("Front").AddComponent<ManagerRoot>());
+            Engine.LoadScene("Front");
+            Engine.Run(2f);
+            Assert.True(GameConfig.JsonReadDone, string.Join("\n", Engine.Errors));
+            // Elf 201 at level 0 hits for 15; a crit always lands and adds b_critdmg 500, x1.5.
+            elf_info water = ElfInfoData.GetDataById(ELFType.WaterTower);
+            int crit = water.b_crit;
+            water.b_crit = 1000;
+            EndlessBuffManager buffs = new GameObject("Buffs").AddComponent<EndlessBuffManager>();
+            buffs.AddBuff(Buff(EndlessBuffEffectType.FrostProbabilityAdd, 1000));
+            buffs.AddBuff(Buff(EndlessBuffEffectType.FrostDamageAdd, 300));
+            StartAgentInsManager();
+            Node start = MakeNode(Vector3.zero, MakeNode(new Vector3(0f, 0f, -100f)));
+            Agent agent = SpawnAgent(start, 0, 1000f, 10f);
+
+            Tower tower = new GameObject("Tower").AddComponent<Tower>();
+            tower.ElfId = ELFType.WaterTower;
+            GameObject shot = new GameObject("Shot");
+            Damager damager = shot.AddComponent<Damager>();
+            BallisticAttack attack = shot.AddComponent<BallisticAttack>();
+            attack.TowerPtr = tower;
+
+            attack.DealDamage(agent, damager);
+            Assert.Equal(1000f - 22.5f, agent.healthVal, 3);
+            Assert.True(agent.IsFrost);
+            Assert.Equal(2f, agent.FrostRemainTime);
+
+            // Frozen: the next hit gains FrostDamageAdd 0.3, and the agent stands still.
+            attack.DealDamage(agent, damager);
+            Assert.Equal(1000f - 22.5f - 29.25f, agent.healthVal, 3);
+            Engine.Run(1.5f);
+            Assert.Equal(0f, agent.transform.position.z, 3);
+
+            // Thawed after 2 s, it walks at 80% of 10 for the water slow of 0.2.
+            Engine.Run(1f);
+            float z = agent.transform.position.z;
+            Engine.Run(1f);
+            Assert.False(agent.IsFrost);
+            Assert.Equal(-8f, agent.transform.position.z - z, 1);
+            water.b_crit = crit;
+        }
+
+        private static EndlessBuffConfig Buff(EndlessBuffEffectType type, int value)
+        {
+            return new EndlessBuffConfig
+            {
+                Config = new endless_buff { buff_effect = new List<int> { (int)type, value }, target_type = new List<int> { 1 } },
+                UseTarget = EndlessBuffUseTarget.All,
+                EffectType = type
+            };
+        }
+    }
+}
