@@ -7,6 +7,8 @@ using UnityEngine.Events;
 /// </summary>
 public class ChangeMat : MonoBehaviour
 {
+    enum State { Move, Attack, GetHit, Die, Length }
+
     public Material matAttack_Self;
     public Material matDie_Self;
     public Material matGetHit_Self;
@@ -40,7 +42,7 @@ public class ChangeMat : MonoBehaviour
     public void SetSelf( bool isSelf , UnityAction checkAC , UnityAction dieAC) {
         this.isSelf = isSelf;
              //初始化控制状态机
-        fsmManager = new FsmManager((sbyte)State.Length);
+        fsmManager = new FsmManager((byte)State.Length);
         EnemyMove move = new EnemyMove(m_renderer, isSelf ? matMove_Self : matMove_Oppo);
         fsmManager.AddState(move);
 

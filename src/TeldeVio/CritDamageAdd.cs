@@ -1,0 +1,10 @@
+namespace TeldeVio
+{
+    public class CritDamageAdd : EndlessBuffBase
+    {
+        public float GetCritDamageRate(int elfId)
+        {
+            return GetValue(elfId);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace TeldeVio
+{
+    public class EndlessDrop
+    {
+        public reward Reward;
+    }
+}

@@ -1,0 +1,10 @@
+namespace TeldeVio
+{
+    public class FrostDamageAdd : EndlessBuffBase
+    {
+        public float GetFrostDamageAdd(int elfId)
+        {
+            return GetValue(elfId);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TeldeVio
+{
+    public class FrostProbabilityAdd : EndlessBuffBase
+    {
+        public float GetFrostProbaility(int elfId)
+        {
+            return GetValue(elfId);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TeldeVio
+{
+    public class SlowDown : EndlessBuffBase
+    {
+        public float GetSlowDownAdd(int elfId)
+        {
+            return GetValue(elfId);
+        }
+    }
+}
