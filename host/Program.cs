@@ -2,12 +2,19 @@ using System;
 
 namespace Host
 {
-    /// <summary>The start: plays the engine's part for the game in src/.</summary>
+    /// <summary>The start: plays the engine's part (scenes, frames, input) for the game in src/.
+    /// Usage: Host [scene]; then commands on standard input, one a line (see Commands).</summary>
     public static class Program
     {
         public static int Main(string[] args)
         {
-            Console.WriteLine("host: no scenes yet");
+            Game.Boot(args.Length > 0 ? args[0] : Scenes.First);
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                Commands.Execute(line, Console.Out);
+            }
+            StandIn.Engine.Quit();
             return 0;
         }
     }

@@ -118,3 +118,45 @@ namespace UnityEngine.EventSystems
         void OnEndDrag(PointerEventData eventData);
     }
 }
+
+namespace UnityEngine.EventSystems
+{
+    public enum EventTriggerType
+    {
+        PointerDown,
+        PointerUp,
+    }
+
+    /// <summary>The editor-wired pointer callbacks of a UI object (scenes use it; src does not).</summary>
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+    {
+        [System.Serializable]
+        public class TriggerEvent : Events.UnityEvent<BaseEventData>
+        {
+        }
+
+        [System.Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public System.Collections.Generic.List<Entry> triggers = new System.Collections.Generic.List<Entry>();
+
+        public void OnPointerDown(PointerEventData eventData) => Fire(EventTriggerType.PointerDown, eventData);
+
+        public void OnPointerUp(PointerEventData eventData) => Fire(EventTriggerType.PointerUp, eventData);
+
+        private void Fire(EventTriggerType id, BaseEventData data)
+        {
+            foreach (Entry e in triggers)
+            {
+                if (e.eventID == id)
+                {
+                    e.callback.Invoke(data);
+                }
+            }
+        }
+    }
+}

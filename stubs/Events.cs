@@ -12,6 +12,15 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         [NonSerialized] internal List<Delegate> listeners = new List<Delegate>();
+        /// <summary>The calls wired in the editor: serialized, so Instantiate copies them onto the clone's objects.</summary>
+        internal List<Delegate> persistent = new List<Delegate>();
+
+        internal Delegate[] Calls()
+        {
+            var calls = new List<Delegate>(persistent);
+            calls.AddRange(listeners);
+            return calls.ToArray();
+        }
 
         public void RemoveAllListeners()
         {
@@ -26,7 +35,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (Delegate d in listeners.ToArray())
+            foreach (Delegate d in Calls())
             {
                 ((UnityAction)d)();
             }
@@ -40,7 +49,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
-            foreach (Delegate d in listeners.ToArray())
+            foreach (Delegate d in Calls())
             {
                 ((UnityAction<T0>)d)(arg0);
             }

@@ -149,6 +149,9 @@ namespace StandIn
                     return map.TryGetValue(o, out Object mapped) ? mapped : o;
                 case string _:
                     return value;
+                case Delegate d:
+                    return d.Target is Object target && map.TryGetValue(target, out Object bound)
+                        ? Delegate.CreateDelegate(d.GetType(), bound, d.Method) : d;
                 case Array a:
                 {
                     var copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);

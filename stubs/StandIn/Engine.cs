@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
@@ -177,6 +178,12 @@ namespace StandIn
             {
                 Execute<IPointerExitHandler>(dropTarget, data, (h, d) => h.OnPointerExit(d));
             }
+        }
+
+        /// <summary>Wires call into ev as the editor does (a persistent call): Instantiate rebinds it to the clone's objects.</summary>
+        public static void Wire(UnityEventBase ev, Delegate call)
+        {
+            ev.persistent.Add(call);
         }
 
         /// <summary>Sends OnApplicationQuit to every behaviour (call at host shutdown).</summary>
