@@ -22,7 +22,7 @@ namespace Tests
         [Fact]
         public void TimerFiresOnceElapsedAndKeepsFiringUntilReset()
         {
-            Engine.Reset();
+            Play.Fresh();
             int fired = 0;
             var timer = new Timer(1f, () => fired++);
             Assert.False(timer.Tick(0.6f));
@@ -38,7 +38,7 @@ namespace Tests
         [Fact]
         public void TimedBehaviourRepeatsPausesResumesAndStops()
         {
-            Engine.Reset();
+            Play.Fresh();
             var host = new GameObject("Wave").AddComponent<TimerHost>();
             int spawns = 0;
             var repeating = new RepeatingTimer(1f, () => spawns++);
@@ -64,7 +64,7 @@ namespace Tests
         [Fact]
         public void TimedBehaviourStopsAOneShotTimerAndToleratesStopInCallback()
         {
-            Engine.Reset();
+            Play.Fresh();
             var host = new GameObject("Wave").AddComponent<TimerHost>();
             int once = 0, other = 0;
             var otherTimer = new RepeatingTimer(0.1f, () => other++);
@@ -80,7 +80,7 @@ namespace Tests
         [Fact]
         public void CurrencyRefusesPurchasesItCannotAfford()
         {
-            Engine.Reset();
+            Play.Fresh();
             var currency = new Currency(100);
             int changes = 0;
             currency.currencyChanged += () => changes++;
@@ -103,7 +103,7 @@ namespace Tests
         [Fact]
         public void DamageableDiesOnceAndIgnoresDamageWhileInvincible()
         {
-            Engine.Reset();
+            Play.Fresh();
             var target = new GameObject("Agent").AddComponent<DamageableBehaviour>();
             target.configuration.maxHealth = 100;
             target.configuration.SetHealth(100);
@@ -128,7 +128,7 @@ namespace Tests
         [Fact]
         public void ShieldWallAbsorbsDamageFirstAndExpires()
         {
-            Engine.Reset();
+            Play.Fresh();
             var damageable = new Damageable { maxHealth = 200 };
             damageable.Init();
             damageable.AddShieldWall(100, 5);
@@ -158,7 +158,7 @@ namespace Tests
         [Fact]
         public void InputControllerTellsATapFromADrag()
         {
-            Engine.Reset();
+            Play.Fresh();
             var input = new GameObject("Input").AddComponent<InputController>();
             var seen = Gestures(input);
 

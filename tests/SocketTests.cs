@@ -14,7 +14,7 @@ public class SocketTests
     // As ManagerRoot creates it, pointed at the stand-in server through the MasterIp/MasterPort settings.
     static MasterSocket Boot(int port)
     {
-        Engine.Reset();
+        Tests.Play.Fresh();
         MasterSocket socket = new GameObject("ManagerRoot").AddComponent<MasterSocket>();
         socket.MasterIp = "127.0.0.1";
         socket.MasterPort = port;

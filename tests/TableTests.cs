@@ -13,7 +13,7 @@ namespace Tests
         /// <summary>Loads a scene holding ManagerRoot, as the front scene does, and runs frames until the tables are read.</summary>
         private static void Boot()
         {
-            Engine.Reset();
+            Play.Fresh();
             GameConfig.JsonReadDone = false;
             JsonDataCenter.GOLD_ADD = 0;
             JsonDataCenter.GRIDOPEN_CDTIME = 10f;

@@ -52,7 +52,7 @@ namespace Tests
         [Fact]
         public void AgentWalksItsNodesToTheHomeBaseAndHurtsIt()
         {
-            Engine.Reset();
+            Play.Fresh();
             StartAgentInsManager();
             Node homeNode = MakeNode(new Vector3(5f, 0f, -10f));
             PlayerHomeBase homeBase = homeNode.gameObject.AddComponent<PlayerHomeBase>();
@@ -83,7 +83,7 @@ namespace Tests
         [Fact]
         public void TargetterPicksOnItsSideWithinRangeAndNotWhileSearchIsOff()
         {
-            Engine.Reset();
+            Play.Fresh();
             StartAgentInsManager();
             Agent weak = SpawnAgent(MakeNode(new Vector3(0f, 0f, 5f)), 0, 50f, 0f);
             Agent strong = SpawnAgent(MakeNode(new Vector3(10f, 0f, 5f)), 2, 80f, 0f);
@@ -113,7 +113,7 @@ namespace Tests
         [Fact]
         public void WaterShotCritsFreezesAndSlowsAsBallisticAttackAndAgentCompute()
         {
-            Engine.Reset();
+            Play.Fresh();
             Engine.RegisterScene("Front", () => new GameObject("Front").AddComponent<ManagerRoot>());
             Engine.LoadScene("Front");
             Engine.Run(2f);
