@@ -37,11 +37,12 @@ namespace Host
             Transform canvas = Host.Build.Canvas();
             MainMenuScene menu = Host.Build.Ui<MainMenuScene>("MainMenuScene", canvas);
             menu.combatBtn = Host.Build.Button("combatBtn", menu.transform, menu.cooperateBtnClick, 540, 700);
-            menu.combatBtn.gameObject.AddComponent<ChangeBtnScale>();
             Host.Build.Trigger(menu.combatBtn.gameObject, EventTriggerType.PointerDown, menu.combatBtnDown);
             Host.Build.Trigger(menu.combatBtn.gameObject, EventTriggerType.PointerUp, menu.combatBtnTouchOff);
             Label(menu.combatBtn, "cooperate");
-            Label(Host.Build.Button("GemBattleBtn", menu.transform, menu.StartGame, 540, 500), "gem_battle");
+            Button gemBattle = Host.Build.Button("GemBattleBtn", menu.transform, menu.StartGame, 540, 500);
+            gemBattle.gameObject.AddComponent<ChangeBtnScale>();
+            Label(gemBattle, "gem_battle");
             menu.versionInfo = Host.Build.Text("versionInfo", menu.transform, "", 540, 100);
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LitJson;
 using UnityEngine;
 
 public static class MultiLangConst
@@ -32,6 +33,13 @@ public static class MultiLangConst
     public static void LoadLanguageData()
     {
         Debug.Log("开始读取多语言脚本");
+        // 每行: key, 中文, English
+        JsonData rows = JsonController.Instance.ReadFromFile(Application.streamingAssetsPath + "/Language/Language.json");
+        foreach (JsonData row in rows)
+        {
+            LangMap_cn[row[0].ToString()] = row[1].ToString();
+            LangMap_en[row[0].ToString()] = row[2].ToString();
+        }
     }
 
 }
