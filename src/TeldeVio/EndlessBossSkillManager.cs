@@ -221,10 +221,12 @@ namespace TeldeVio
             if (!isFloatWordCompleted)
             {
                 EventCenter.Ins.Remove((int)EventType.EndlessBossSkillGlintTitleCompleted, OnGlintTitleCompleted);
+                isFloatWordCompleted = true;
             }
             if (!isSkillActionCompleted)
             {
                 EventCenter.Ins.Remove((int)EventType.EndlessBossSummonEnd, OnEndlessBossActionEnd);
+                isSkillActionCompleted = true;
                 Singleton<EndlessBossCtrl>.instance.ChangeState(EndlessBossActionState.Standing);
             }
         }

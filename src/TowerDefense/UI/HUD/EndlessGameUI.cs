@@ -827,6 +827,7 @@ namespace TowerDefense.UI.HUD
                 {
                     EndlessLevelManager.instance.StopWaveLine(i);
                 }
+                EndlessBossSkillManager.instance.ClearSkillList();
                 
                 WaveLineAgentInsMgr[] waveLines = AgentInsManager.instance.GetWaveLineList();
                 for (int i = 0; i< waveLines.Length; i++)

@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using StandIn;
+using TeldeVio;
+using Tests;
+using TMPro;
+using TowerDefense.Agents;
+using TowerDefense.Level;
+using TowerDefense.Nodes;
+using TowerDefense.Towers.Placement;
+using TowerDefense.UI.HUD;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Endless mode's level flow, gold, fallen lanes and game over, and the wave pause, played in "Endless2D" by a
+/// player who has done the tutorial.</summary>
+public class EndlessLevelTests
+{
+    const string Cards = "UICamera/TopCanvas/BuffSelect/Panel/";
+    const string ElfPanel = "UICamera/BottomCanvas/Panel/ElfUpgradePanel(Clone)";
+    const string Hud = "UICamera/MainUI/BossHP/";
+    const string Gold = "UICamera/BottomCanvas/Panel/Bottom/CurrencyContainer";
+
+    static void Start()
+    {
+        Play.Start("Endless2D", ("GemBattleGuide", 1));
+    }
+
+    static string Txt(string path)
+    {
+        GameObject go = Play.Find(path);
+        return go.GetComponent<Text>()?.text ?? go.GetComponent<TMP_Text>().text;
+    }
+
+    static bool Shown(string path) => GameObject.Find(path) != null;
+
+    static List<Agent> Agents() => AgentInsManager.instance.GetWaveLineList().SelectMany(l => l.listAgent).ToList();
+
+    static int Currency => EndlessLevelManager.instance.Currency.currentCurrency;
+
+    /// <summary>Frames until done (at most limit game seconds); each frame the player answers the buff and upgrade panels
+    /// (first card), and every is called.</summary>
+    static void Until(Func<bool> done, float limit, Action every = null)
+    {
+        for (int i = 0; i < limit * 60 && !done(); i++)
+        {
+            if (Shown(Cards + "Buff0")) Play.Do("tap " + Cards + "Buff0");
+            if (Shown(ElfPanel)) Play.Do("tap \"" + ElfPanel + "\"");
+            every?.Invoke();
+            Engine.Step();
+        }
+        Assert.True(done());
+    }
+
+    static void KillAll()
+    {
+        foreach (Agent a in Agents().Where(a => a.AgentType == SpawnAgentType.Normal))
+        {
+            a.TakeDamage(a.healthVal, a.position, null);
+        }
+    }
+
+    [Fact]
+    public void CountdownStartsLevelsWhoseWavesWalkTheLanesThroughTheLastLevel()
+    {
+        Start();
+        Assert.False(GameConfig.IsNewbie);
+        Assert.Equal("3", Txt("UICamera/TopCanvas/CountDownText"));
+        Assert.True(Shown("UICamera/TopCanvas/UIMask"));
+        Play.Do("wait 4.2");
+
+        // StartLevel: level 1's boss and HUD, then the buff choice holds the game.
+        Assert.Equal("", Txt("UICamera/TopCanvas/CountDownText"));
+        Assert.False(Shown("UICamera/TopCanvas/UIMask"));
+        Assert.Equal("第1关 史莱姆王", Txt(Hud + "BossInfo"));
+        Assert.Equal("x1", Txt(Hud + "WaveNumText"));
+        Assert.Equal("HP：720/720", Txt(Hud + "HPInfoText")); // 3 lanes of 2 x 60 hp (101), 2 lanes of 2 x 90 (102)
+        Assert.True(Shown("Boss/Boss_1(Clone)"));
+        Assert.True(Shown(Cards + "Buff2"));
+        Assert.False(EndlessUIStart.instance.IsGameRunning);
+        Assert.Empty(Agents());
+
+        // The boss summons (1.5 s), the portals open, and 3 s later each lane spawns from its start node.
+        Play.Do("tap " + Cards + "Buff0", "wait 1.6");
+        for (int lane = 1; lane <= 5; lane++)
+        {
+            Assert.True(Shown($"Lanes/Lane{lane}/Tunnel/EndlessFaZhen11(Clone)"));
+        }
+        Assert.Empty(Agents());
+        Play.Do("wait 3.1");
+        WaveLineAgentInsMgr[] lanes = AgentInsManager.instance.GetWaveLineList();
+        Assert.All(lanes, l => Assert.Single(l.listAgent));
+        Agent slime = lanes[0].listAgent[0], tree = lanes[1].listAgent[0];
+        Assert.Equal(60f, slime.healthVal);
+        Assert.Equal(3f, slime.navMeshAgent.speed);
+        Assert.Equal(90f, tree.healthVal);
+        Assert.Equal(2.4f, tree.navMeshAgent.speed, 3);
+        float z = slime.transform.position.z;
+        Play.Do("wait 1");
+        Assert.Equal(z - 3f, slime.transform.position.z, 1);
+        Assert.Equal(Play.Find("Lanes/Lane1/StartNode").transform.position.x, slime.transform.position.x);
+        Assert.All(lanes, l => Assert.Equal(2, l.listAgent.Count));
+        Assert.Equal("x1", Txt(Hud + "WaveNumText"));
+
+        // With its waves spent and its enemies gone, level 2 begins (after the upgrade panel), then 3, then the win.
+        int completed = 0;
+        EndlessLevelManager.instance.LevelCompleted += () => completed++;
+        Until(() => Shown(ElfPanel) || EndlessLevelManager.instance.CurrentLevel == 2, 60, KillAll);
+        Assert.Equal("x0", Txt(Hud + "WaveNumText"));
+        Until(() => Txt(Hud + "BossInfo") == "第2关 树精长老", 5);
+        Assert.Equal("x2", Txt(Hud + "WaveNumText"));
+        Until(() => Txt(Hud + "BossInfo") == "第3关 泡泡魔王", 120, KillAll);
+        Until(() => EndlessLevelManager.instance.EndlessLeveltate == LevelState.Win, 200, KillAll);
+        Assert.Equal(1, completed);
+        Assert.Equal(EndlessPortData.MaxLevel + 1, EndlessLevelManager.instance.CurrentLevel);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void OpenAttackCellsEarnGoldWhileRunningAndKillsPayTheirCoin()
+    {
+        Start();
+        Play.Do("wait 7");
+        Assert.Equal(300, Currency); // the buff choice holds the game: no income
+        Assert.Equal("300", Txt(Gold + "/CurrencyText"));
+
+        Play.Do("tap " + Cards + "Buff0", "wait 0.1");
+        int before = Currency;
+        Play.Do("wait 4.1");
+        // The 5 open cells of row 3 each earn GOLD_ADD every GOLD_TIME ms (10 every 2 s).
+        Assert.Equal(2000f, JsonDataCenter.GOLD_TIME);
+        Assert.Equal(before + 2 * 5 * JsonDataCenter.GOLD_ADD, Currency);
+        Assert.Equal(Currency.ToString(), Txt(Gold + "/CurrencyText"));
+        Until(() => Shown(Gold + "/AddCurrency(Clone)"), 1.1f);
+        Assert.Matches(@"^\+\d+$", Txt(Gold + "/AddCurrency(Clone)"));
+
+        // A kill gives b_coin x coin_rate: 10 for a 101 on lane 1, 20 for a 102 on lane 2.
+        Until(() => Agents().Count >= 5, 3);
+        Agent slime = AgentInsManager.instance.GetWaveLineList()[0].listAgent[0];
+        Agent tree = AgentInsManager.instance.GetWaveLineList()[1].listAgent[0];
+        before = Currency;
+        slime.TakeDamage(100f, slime.position, null);
+        tree.TakeDamage(100f, tree.position, null);
+        Assert.Equal(before + 30, Currency);
+        Assert.Equal("HP：570/720", Txt(Hud + "HPInfoText")); // the boss HP falls by the damage taken
+        Assert.DoesNotContain(slime, Agents());
+        Assert.DoesNotContain(tree, Agents());
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void EnemiesAtTheEndHurtTheCellsAndALaneWithBothRowsDownEndsTheGameOnce()
+    {
+        Start();
+        int overs = 0, ends = 0;
+        EndlessGameUI.instance.GameOverEvent += () => overs++;
+        EventCenter.Ins.Add((int)TeldeVio.EventType.GameOverEnd, () => ends++);
+        TowerPlacementGridEndless grid = TowerPlacementGridEndless.instance;
+        Play.Do("wait 5");
+
+        // The first enemy home takes a third of the lane's row-3 cell; its health bar shows.
+        Until(() => Play.Find("BuyButtonContainer").GetComponentsInChildren<TowerBloodVis>().Length > 0, 40);
+        PlayerHomeBase front = EndlessLevelManager.instance.HomeBases[0];
+        Until(() => front.isDead, 120);
+        // Row 3 of lane 1 falls: its enemies now go to the row-2 cell, and the game goes on.
+        Assert.False(grid.IsGridOpen(0, 3));
+        Assert.Same(Play.Find("Lanes/Lane1/HomeBase2").GetComponent<Node>(), Play.Find("Lanes/Lane1/StartNode").GetComponent<FixedNodeSelector>().GetNextNode());
+        Assert.NotEqual(EndlessGameUI.State.GameOver, EndlessGameUI.instance.state);
+
+        Until(() => EndlessGameUI.instance.state == EndlessGameUI.State.GameOver, 200);
+        Assert.Contains(Enumerable.Range(0, 5), x => !grid.IsGridOpen(x, 3) && !grid.IsGridOpen(x, 2));
+        Assert.Empty(Agents());
+        Assert.Equal(0, EndlessLevelManager.instance.NumberOfEnemies);
+        Assert.All(EndlessLevelManager.instance.WaveManager.waves, w => Assert.NotEqual(EndlessWaveLineState.Spawning, w.LineState));
+        Assert.Equal(0, overs);
+
+        Play.Do("wait 1.3"); // GameOverEvent 1.2 s later; EndlessUIStart stops and shows the game-over animation
+        Assert.Equal(1, overs);
+        Assert.False(EndlessUIStart.instance.IsGameRunning);
+        Assert.True(Shown("UICamera/TopCanvas/GameOverPanel(Clone)"));
+        Assert.Equal(1f, Time.timeScale);
+
+        Play.Do("wait 1.2");
+        Assert.Equal(1, ends);
+        Assert.False(Shown("UICamera/TopCanvas/GameOverPanel(Clone)"));
+        Assert.True(Shown("UICamera/TopCanvas/FinalPanel(Clone)"));
+        int gold = Currency;
+        Play.Do("wait 10");
+        Assert.Equal(1, overs);
+        Assert.Empty(Agents());
+        Assert.Equal(gold, Currency);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void PausingTheWavesHoldsSpawnsEnemiesAndGoldUntilTheyRestart()
+    {
+        Start();
+        Play.Do("wait 5", "tap " + Cards + "Buff0");
+        Until(() => Agents().Count > 0, 6);
+        Assert.Equal(5, Agents().Count); // each lane's first of 2; the next comes 0.8 s later
+
+        EndlessLevelManager.instance.PauseWave();
+        Assert.False(EndlessUIStart.instance.IsGameRunning);
+        var at = Agents().ToDictionary(a => a, a => a.transform.position);
+        int gold = Currency;
+        Play.Do("wait 3");
+        Assert.Equal(5, Agents().Count);
+        Assert.All(Agents(), a => Assert.Equal(at[a], a.transform.position));
+        Assert.Equal(gold, Currency);
+
+        EndlessLevelManager.instance.RestartWave();
+        Assert.True(EndlessUIStart.instance.IsGameRunning);
+        Play.Do("wait 2.1");
+        Assert.Equal(10, Agents().Count);
+        Assert.All(at, p => Assert.True(p.Key.transform.position.z < p.Value.z));
+        Assert.True(Currency > gold);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void ALaneFallingWhileABossBubbleBombIsOnTheFieldStillEndsTheGame()
+    {
+        Start();
+        Func<Agent> bomb = () => Agents().FirstOrDefault(a => a.AgentType == SpawnAgentType.BubbleBomb);
+        Until(() => bomb() != null, 200, KillAll); // boss 3 of level 3 releases bubble bombs
+        int lane = bomb().waveLineID;
+        // Both attack rows of the bomb's lane fall, as two dead home bases make them fall.
+        Task over = Task.Run(() =>
+        {
+            EndlessGameUI.instance.DestroyTowerGrid(lane);
+            EndlessGameUI.instance.DestroyTowerGrid(lane);
+        });
+        Assert.True(over.Wait(10000));
+        Assert.Equal(EndlessGameUI.State.GameOver, EndlessGameUI.instance.state);
+        Assert.Empty(Agents());
+        Assert.Empty(Engine.Errors);
+    }
+}
