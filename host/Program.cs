@@ -1,16 +1,24 @@
 using System;
+using System.Collections.Generic;
 
 namespace Host
 {
     /// <summary>The start: plays the engine's part (scenes, frames, input) for the game in src/.
-    /// Usage: Host [scene] [--rank-server PORT (runs the rank server stand-in)]; then commands on standard input, one a line (see Commands).</summary>
+    /// Usage: Host [scene] [--pref KEY=VALUE]... [--rank-server PORT]; then commands on standard input, one a line (see Commands).
+    /// --pref sets a PlayerPrefs value saved by an earlier run; --rank-server runs the rank server stand-in in this process.</summary>
     public static class Program
     {
         public static int Main(string[] args)
         {
-            int rankServer = Array.IndexOf(args, "--rank-server");
-            if (rankServer >= 0) new StandIn.RankServer(int.Parse(args[rankServer + 1]));
-            Game.Boot(args.Length > 0 ? args[0] : Scenes.First);
+            string scene = Scenes.First;
+            List<string> prefs = new List<string>();
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--rank-server") new StandIn.RankServer(int.Parse(args[++i]));
+                else if (args[i] == "--pref") prefs.Add(args[++i]);
+                else scene = args[i];
+            }
+            Game.Boot(scene, prefs);
             string line;
             while ((line = Console.ReadLine()) != null)
             {

@@ -12,7 +12,8 @@ namespace Host
             Engine.RegisterScene(First, FrontScene.Build);
             Engine.RegisterScene("MainMenu", FrontScene.BuildMainMenu);
             Engine.RegisterScene("LoadingScene", FrontScene.BuildLoading);
-            Engine.RegisterScene("Endless2D", Endless2DScene.Build); Endless2DScene.RegisterPrefabs();
+            Engine.RegisterScene("Endless2D", Endless2DScene.Build);
+            Endless2DScene.RegisterPrefabs();
             Endless2DScene.RegisterFinalPrefabs();
         }
     }
