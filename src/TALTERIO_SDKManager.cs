@@ -22,11 +22,12 @@ public class TALTERIO_SDKManager
     public BaseSdk sdk = new SDK_PC();
 
     /// <summary>
-    /// 设置SDK回调
+    /// 设置SDK回调, then signs in; the answer comes back through SDKCallBack.
     /// </summary>
     public void AddListener()
     {
         sdk.setCallBackClazz("SDKCallBack", "AndroidCallBack");
+        sdk.login();
     }
 
     /// <summary>

@@ -129,8 +129,7 @@ namespace Tests
         {
             string log = FrontSceneTests.Logged(() => Play.Start("Front"));
             Assert.Contains("设置回调调用方式===>SDKCallBack  ==>  AndroidCallBack", log);
-
-            TALTERIO_SDKManager.Ins.sdk.login();
+            Assert.Contains("模拟PC登录游戏", log);
             Assert.Equal("1000484", TALTERIO_SDKManager.Ins.sdk.uid);
             Assert.Equal("1000484", GameConfig.Imei);
 
