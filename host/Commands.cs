@@ -102,7 +102,9 @@ namespace Host
             Engine.MousePosition = start;
             Engine.SetMouseButton(0, true);
             Engine.Step();
-            const int steps = 10;
+            // Moves of about 12 px per frame, as a finger does, so a drag starts on the object it was pressed on.
+            float distance = Vector3.Distance(start, end);
+            int steps = Mathf.Max(1, Mathf.CeilToInt(distance / 12f));
             for (int i = 1; i <= steps; i++)
             {
                 Engine.MousePosition = Vector3.Lerp(start, end, (float)i / steps);

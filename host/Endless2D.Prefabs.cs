@@ -52,41 +52,12 @@ namespace Host
                 Effect("UI/Endless/Tunel/EndlessFaZhen" + bg + bg);
             }
             Engine.Prefab("Prefabs/BuyMesh", go => Renderer(go));
-            Engine.Prefab("Prefabs/BubbleBombBlood", go => Set(go.AddComponent<BubbleBombBlood>(), "bloodText", B.Tmp("Count", go.transform, "", 0, 0)), true);
-            Engine.Prefab("Prefabs/Endless/BubbleBomb", go =>
-            {
-                BubbleBombAgent bomb = EnemyBody<BubbleBombAgent>(go);
-                bomb.NormalEffect = Particle("NormalEffect", go.transform);
-                bomb.ExplodeEffect = Particle("ExplodeEffect", go.transform);
-            });
-            Engine.Prefab("Prefabs/Endless/WoodPile", go =>
-            {
-                WoodPileAgent pile = EnemyBody<WoodPileAgent>(go);
-                pile.appearPS = Effect(null);
-                pile.appearPS.transform.SetParent(go.transform, false);
-                pile.diePS = Effect(null);
-                pile.diePS.transform.SetParent(go.transform, false);
-                pile.diePS.SetActive(false);
-            });
-            foreach (string name in new[] { "BondageBubble", "BondageBubbleBomb", "BondageBubbleTap", "BondageBubbleWarning" })
-            {
-                Effect("Prefabs/Endless/" + name);
-            }
+            RegisterBossSkillPrefabs();
             foreach (int elf in new[] { 101, 201, 301, 401, 501 })
             {
                 Effect("UI/DengChang_" + elf);
             }
-            Engine.Prefab("UI/ElfUpgrade/ElfUpgradePanel", go =>
-            {
-                ((RectTransform)go.transform).sizeDelta = new Vector2(1080, 1920);
-                go.AddComponent<Image>();
-                ElfUpgrade panel = go.AddComponent<ElfUpgrade>();
-                Engine.Wire(go.AddComponent<Button>().onClick, (UnityAction)panel.OnClick);
-                Set(panel, "lightImg", B.Ui<Image>("Light", go.transform, 0, 0));
-                Set(panel, "continueText", B.Text("ContinueText", go.transform, "点击继续", 0, -600));
-                Set(panel, "particlePrefab", Effect(null));
-            }, true);
-            Engine.Prefab("UI/BuffPreview/BuffItem", go => BuffCard(go.AddComponent<SelectBuffIcon>()), true);
+            BuffPrefabs();
             RegisterTutorialPrefabs();
         }
 

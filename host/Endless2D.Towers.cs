@@ -15,10 +15,11 @@ using B = Host.Build;
 
 namespace Host
 {
-    /// <summary>The tower library of "Endless2D": the three normal towers (0-2) and the two skill towers (3-4).</summary>
+    /// <summary>The tower library of "Endless2D": the three normal towers (0-2), featureless, as the code that moves, merges
+    /// and deploys them and the tutorial's swap require, and the two skill towers (3-4).</summary>
     public static partial class Endless2DScene
     {
-        private enum Shot { None, Hitscan, Homing, Ballistic }
+        internal enum Shot { None, Hitscan, Homing, Ballistic }
 
         private static TowerLibrary BuildTowerLibrary()
         {
@@ -32,7 +33,7 @@ namespace Host
         }
 
         /// <summary>A tower: Tower and its selection box on the tower layer; its level prefab, ghost and shot are separate prefabs.</summary>
-        private static Tower TowerPrefab(string name, int elfId, EFeatureTower feature, ETowerFuntion function, Shot shot)
+        internal static Tower TowerPrefab(string name, int elfId, EFeatureTower feature, ETowerFuntion function, Shot shot)
         {
             TowerPlacementGhost ghost = Engine.Prefab(null, go =>
             {

@@ -159,8 +159,8 @@ namespace Host
             BuyButton(panel);
             Currency(panel);
             Transform fireSkill = B.Ui("FireSkillBg", B.Ui("Energy", panel, 900, 150).transform, 900, 150).transform;
-            B.Button("SkillBtn", fireSkill, null, 900, 150);
-            B.Tmp("SkillCount1", fireSkill, "0", 950, 200);
+            Button skillBtn = B.Button("SkillBtn", fireSkill, null, 900, 150);
+            TextMeshProUGUI skillCount = B.Tmp("SkillCount1", fireSkill, "0", 950, 200);
             BuffPreview(panel, out Transform previewBtn);
             ObtainedProps(panel);
 
@@ -172,19 +172,20 @@ namespace Host
             start.darkGround = B.Ui<Image>("DarkGround", top, 540, 960, 1080, 1920).gameObject;
             start.darkGround.SetActive(false);
             start.gameOverPanel = GameOverPanelPrefab();
-            start.guideTowerPos = new[] { new IntVector2(1, 3), new IntVector2(2, 3), new IntVector2(3, 3) };
+            Engine.Wire(skillBtn.onClick, (UnityEngine.Events.UnityAction)start.ReleaseFireSkill);
+            start.skillCountText = skillCount;
             BuffSelect(top, previewBtn);
             GmPanel(top);
 
             Transform guideCanvas = B.Ui("GuideCanvas", ui.transform, 540, 960, 1080, 1920).transform;
             guideCanvas.gameObject.AddComponent<Canvas>();
-            start.guide = B.Ui("GuideCtrl", guideCanvas, 540, 960, 1080, 1920);
+            start.guide = B.Ui("GuideCtrl", B.Ui("Panel", guideCanvas, 540, 960, 1080, 1920).transform, 540, 960, 1080, 1920);
             start.guide.SetActive(false);
             start.guide.AddComponent<GuideCtrl>();
             BuildGuide(start.guide);
         }
 
-        /// <summary>The tutorial's contents under UICamera/GuideCanvas/GuideCtrl (inactive, woken for a newbie); filled in by the
+        /// <summary>The tutorial's contents under UICamera/GuideCanvas/Panel/GuideCtrl (inactive, woken for a newbie); filled in by the
         /// tutorial's own scene file.</summary>
         static partial void BuildGuide(GameObject guide);
 
@@ -225,88 +226,6 @@ namespace Host
             Transform image = B.Ui<Image>("CurrencyImage", container.transform, 100, 150).transform;
             Particle("Particle System (6)", B.Ui("Effect_UI_JinBi_HuoDe", image, 100, 150).transform);
             Set(currency, "addCurrencyPrefab", Engine.Prefab(null, go => { go.name = "AddCurrency"; go.AddComponent<TextMeshProUGUI>(); }, true));
-        }
-
-        private static void BuffPreview(Transform panel, out Transform button)
-        {
-            Button btn = B.Button("BuffPreviewBtn", panel, null, 120, 330);
-            button = btn.transform;
-            EndlessBuffPreview preview = btn.gameObject.AddComponent<EndlessBuffPreview>();
-            preview.Panel = B.Ui("BuffPreviewPanel", btn.transform, 540, 960, 900, 1200);
-            preview.Content = B.Ui("Content", preview.Panel.transform, 540, 960, 800, 1000);
-            preview.BackBtn = B.Button("BackBtn", preview.Panel.transform, null, 540, 400);
-            preview.NoBuffText = B.Text("NoBuffText", preview.Panel.transform, "", 540, 960);
-        }
-
-        private static void ObtainedProps(Transform panel)
-        {
-            Button btn = B.Button("ObtainedPropsBtn", panel, null, 960, 330);
-            EndlessViewObtainedProps props = btn.gameObject.AddComponent<EndlessViewObtainedProps>();
-            Engine.Wire(btn.onClick, (UnityEngine.Events.UnityAction)props.OnClick);
-            props.RewardInfoUI = B.Ui("RewardInfoUI", btn.transform, 860, 500, 300, 300);
-            props.PrimaryTreasure = B.Text("PrimaryTreasure", props.RewardInfoUI.transform, "", 860, 600);
-            props.MiddleTreasure = B.Text("MiddleTreasure", props.RewardInfoUI.transform, "", 860, 540);
-            props.AdvancedTreasure = B.Text("AdvancedTreasure", props.RewardInfoUI.transform, "", 860, 480);
-            props.Gold = B.Text("Gold", props.RewardInfoUI.transform, "", 860, 420);
-        }
-
-        /// <summary>UICamera/TopCanvas/BuffSelect/Panel/Buff0..2: the three buff cards shown before a level.</summary>
-        private static void BuffSelect(Transform top, Transform previewBtn)
-        {
-            GameObject select = B.Ui("BuffSelect", top, 540, 960, 1080, 1920);
-            EndlessBuffSelect buffSelect = select.AddComponent<EndlessBuffSelect>();
-            buffSelect.Panel = B.Ui("Panel", select.transform, 540, 960, 1080, 1920);
-            GameObject fly = B.Ui("BuffFly", select.transform, 540, 960, 260, 400);
-            BuffFly buffFly = fly.AddComponent<BuffFly>();
-            buffFly.Icon = B.Ui<Image>("Icon", fly.transform);
-            buffFly.QualityImage = B.Ui<Image>("Quality", fly.transform);
-            buffFly.Name = B.Text("Name", fly.transform);
-            buffFly.Effect = B.Text("Effect", fly.transform);
-            buffFly.Target = previewBtn;
-            fly.SetActive(false);
-            buffSelect.BuffIconList = new List<SelectBuffIcon>();
-            for (int i = 0; i < 3; i++)
-            {
-                Button card = B.Button("Buff" + i, buffSelect.Panel.transform, null, 240 + 300 * i, 960);
-                SelectBuffIcon icon = card.gameObject.AddComponent<SelectBuffIcon>();
-                BuffCard(icon);
-                icon.buffFly = buffFly;
-                Engine.Wire(card.onClick, (UnityEngine.Events.UnityAction)icon.OnClick);
-                buffSelect.BuffIconList.Add(icon);
-            }
-        }
-
-        private static void BuffCard(SelectBuffIcon icon)
-        {
-            Vector3 p = icon.transform.position;
-            icon.Icon = B.Ui<Image>("Icon", icon.transform, p.x, p.y + 60);
-            icon.BorderImage = B.Ui<Image>("Border", icon.transform, p.x, p.y);
-            icon.QualityImage = B.Ui<Image>("Quality", icon.transform, p.x, p.y);
-            icon.Name = B.Text("Name", icon.transform, "", p.x, p.y - 60);
-            icon.Effect = B.Text("Effect", icon.transform, "", p.x, p.y - 120);
-            icon.myPS = Particle("PS", B.Ui("PSParent", icon.transform, p.x, p.y).transform);
-        }
-
-        /// <summary>UICamera/TopCanvas/GM: the development shortcuts (GMBtn opens GMPanel).</summary>
-        private static void GmPanel(Transform top)
-        {
-            GM gm = B.Ui<GM>("GM", top, 60, 1860);
-            Engine.Wire(B.Button("GMBtn", gm.transform, null, 60, 1860).onClick, (UnityEngine.Events.UnityAction)gm.OnClick);
-            Transform p = (gm.GMPanel = B.Ui("GMPanel", gm.transform, 540, 960, 900, 1200)).transform;
-            gm.RandomText = B.Text("RandomText", p, "", 540, 1500);
-            gm.WoodToggle = B.Ui<Toggle>("WoodToggle", p, 300, 1300);
-            gm.WoodInput = B.Ui<InputField>("WoodInput", p, 500, 1300);
-            gm.WaterToggle = B.Ui<Toggle>("WaterToggle", p, 300, 1200);
-            gm.WaterInput = B.Ui<InputField>("WaterInput", p, 500, 1200);
-            gm.FireToggle = B.Ui<Toggle>("FireToggle", p, 300, 1100);
-            gm.FireInput = B.Ui<InputField>("FireInput", p, 500, 1100);
-            gm.InfiniteSkillToggle = B.Ui<Toggle>("InfiniteSkillToggle", p, 300, 1000);
-            UnityEngine.Events.UnityAction[] calls = { gm.OnClick1, gm.OnClick4, gm.OnClick2, gm.OnClick3, gm.OnClick5, gm.OnClick6, gm.OpenAllTowerGrid, gm.OnClick7 };
-            string[] names = { "AddGold", "Wood", "Water", "Fire", "MergeMode", "Energy", "OpenAllGrid", "Close" };
-            for (int i = 0; i < calls.Length; i++)
-            {
-                B.Button(names[i], p, calls[i], 780, 1400 - 100 * i);
-            }
         }
 
         // ---- small pieces shared by the scene and its prefabs ----

@@ -13,6 +13,7 @@ namespace Host
             Engine.RegisterScene("MainMenu", FrontScene.BuildMainMenu);
             Engine.RegisterScene("LoadingScene", FrontScene.BuildLoading);
             Engine.RegisterScene("Endless2D", Endless2DScene.Build);
+            Engine.RegisterScene("GemBattle", GemBattleScene.Build);
             Endless2DScene.RegisterPrefabs();
             Endless2DScene.RegisterFinalPrefabs();
         }

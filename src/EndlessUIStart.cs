@@ -18,6 +18,7 @@ public class EndlessUIStart : Singleton<EndlessUIStart>
     public GameObject darkGround;
     public GameObject guide;
     public GameObject gameOverPanel;
+    public TextMeshProUGUI skillCountText;
     //新手引导中木,火,水三个精灵上阵的格子
     public IntVector2[] guideTowerPos;
 
@@ -31,12 +32,17 @@ public class EndlessUIStart : Singleton<EndlessUIStart>
     private float secToDo = 4;
     private bool guideFourthWaveStarted;
     private Dictionary<EventType, EventBase.CallBack> guideEvents;
+    //能量技能: 每次消耗100能量, 以火技能精灵(401)的技能攻击全部波次线
+    private const int SkillEnergy = 100, FireSkillId = 401;
 
     protected override void Awake()
     {
         base.Awake();
         GameConfig.IsNewbie = PlayerPrefs.GetInt("GemBattleGuide") != 1;
         GameConfig.IsNewbieStart = GameConfig.IsNewbie;
+        //升级面板和技能升级增益只作用于本局
+        GameConfig.IsUpgradeTowerLevel = false;
+        GameConfig.SkillLevel = 0;
     }
 
     void Start()
@@ -60,6 +66,7 @@ public class EndlessUIStart : Singleton<EndlessUIStart>
         }
 
         countDownText.text = "";
+        ShowSkillCount();
         if (GameConfig.IsNewbie)
         {
             HideUIMask();
@@ -151,6 +158,24 @@ public class EndlessUIStart : Singleton<EndlessUIStart>
     public void GuideEnergyUp(int energy)
     {
         GameConfig.EnergyCount += energy;
+        ShowSkillCount();
+    }
+
+    //能量技能按钮; 无限技能时不消耗能量
+    public void ReleaseFireSkill()
+    {
+        if (GameConfig.EnergyCount < SkillEnergy)
+            return;
+        if (!GameConfig.InfiniteSkill)
+            GameConfig.EnergyCount -= SkillEnergy;
+        ShowSkillCount();
+        EndlessWaveLineManager.instance.PlayAllWaveLineEffect();
+        AgentInsManager.instance.ExecAllWavelineAttack(FireSkillId, GameConfig.SkillLevel, false);
+    }
+
+    void ShowSkillCount()
+    {
+        skillCountText.text = (GameConfig.EnergyCount / SkillEnergy).ToString();
     }
 
     //新手引导: 拖上阵的精灵图片换成真正的塔

@@ -543,7 +543,7 @@ public class GuidePanelNew : MonoBehaviour
 
     public void SkillRelease(string[] str, System.Action ac)
     {
-        GameObject.Find("UICamera/MainUI/BloodUI").SetActive(true);
+        GameObject.Find("UICamera/MainUI").transform.Find("BloodUI").gameObject.SetActive(true);
         RemoveButtonListener(skillBtn.gameObject);
         SetRimActive(false);
         CloseGuidance();

@@ -1,5 +1,6 @@
 using Core.Utilities;
 using System.Collections.Generic;
+using TowerDefense.UI.HUD;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -82,6 +83,11 @@ public class HealthHeartState : Singleton<HealthHeartState>
             }
         }
 
+        // The side with no heart left loses, which ends the game.
+        if (System.Array.IndexOf(opponent ? oppoHeartState : selfHeartState, true) < 0)
+        {
+            GameUI.instance.GameOver();
+        }
     }
 
 

@@ -4,11 +4,14 @@ using Core.Utilities;
 using TowerDefense.Level;
 using TowerDefense.Towers;
 using TowerDefense.Towers.Placement;
+using TowerDefense.UI.HUD;
 using UnityEngine;
 
 /// <summary>
 /// The AI side of the GemBattle mode: its currency, towers, board (tag PlaceTowerOpponent) and
 /// WaveManager, and the tower attacking on each lane, from which Wave picks the monsters it sends.
+/// Once the match runs it plays the AI board: every aiInterval seconds it buys a random tower
+/// while it can pay and has a free cell, else merges two towers of one kind and level.
 /// </summary>
 public class OpponentMgr : Singleton<OpponentMgr>
 {
@@ -16,10 +19,12 @@ public class OpponentMgr : Singleton<OpponentMgr>
 
     public int startingCurrency;
     public WaveManager waveManager;
+    public float aiInterval = 2f;
 
     protected List<Tower> m_ListTower = new List<Tower>();
     protected int[] towerAttributeID = new int[MAX_TOWER];
     protected int[] towerLevel = new int[MAX_TOWER];
+    protected float m_AiTime;
 
     public Currency currency { get; protected set; }
     public IPlacementArea m_CurrentArea { get; protected set; }
@@ -33,6 +38,40 @@ public class OpponentMgr : Singleton<OpponentMgr>
     void Start()
     {
         m_CurrentArea = GameObject.FindGameObjectWithTag("PlaceTowerOpponent").GetComponent<IPlacementArea>();
+    }
+
+    void Update()
+    {
+        if (!UIStart.bGameStart)
+        {
+            return;
+        }
+        m_AiTime += Time.deltaTime;
+        if (m_AiTime < aiInterval)
+        {
+            return;
+        }
+        m_AiTime = 0f;
+        if (currency.currentCurrency >= TowerPrice.instance.opponentTowerPrice && m_CurrentArea.getFreePos(1, 1, true).x >= 0)
+        {
+            RandomTower.instance.randomOpponentTower();
+            return;
+        }
+        Tower tower = m_ListTower.Find(t => !t.IsMaxLevel && getSameTower(t) != null);
+        if (tower != null)
+        {
+            Tower same = getSameTower(tower);
+            GameUI.instance.delTower(same);
+            same.Sell();
+            GameUI.instance.delTower(tower);
+            tower.Sell();
+            GameUI.instance.RandomOpponentTower(RandomTower.instance.GetRandomTower(true), tower.gridPosition.x, tower.gridPosition.y, tower.currentLevel + 1);
+        }
+    }
+
+    protected Tower getSameTower(Tower t)
+    {
+        return m_ListTower.Find(o => o != t && o.towerName == t.towerName && o.currentLevel == t.currentLevel);
     }
 
     public void StartWaves()

@@ -40,18 +40,18 @@ public class WaveLineAgentInsMgr
     }
 
     /// <summary>
-    /// Returns the agent with the smallest z gap to the home base of lane waveLineID+1, read from
-    /// the AgentInsManager list, not this instance's own; null when empty.
+    /// Returns the agent with the smallest z gap to the home base of lane waveLineID+1 in endless
+    /// mode, else the one with the shortest path left; null when empty.
     /// </summary>
     public Agent GetMinDistanceAgent(){
         Agent nearest = null;
         // -1 marks that no distance has been recorded yet.
         float nearestDistance = -1f;
-        List<Agent> curAgents =  Singleton<AgentInsManager>.instance.GetWaveLineList()[waveLineID].listAgent;
-        var destinationObject = Singleton<EndlessLevelManager>.instance.GetHomeBasePosition(waveLineID+ 1);
-        Vector3 destination = destinationObject;
+        List<Agent> curAgents = agentInsList;
+        bool endless = Singleton<EndlessLevelManager>.instanceExists;
+        Vector3 destination = endless ? Singleton<EndlessLevelManager>.instance.GetHomeBasePosition(waveLineID + 1) : Vector3.zero;
         for(int i=0;i<curAgents.Count;i++){
-             float curDistance = Mathf.Abs(curAgents[i].transform.position.z - destination.z);
+             float curDistance = endless ? Mathf.Abs(curAgents[i].transform.position.z - destination.z) : curAgents[i].distanceToDest;
              if (nearestDistance < 0 || curDistance < nearestDistance) {
                 nearestDistance = curDistance;
                 nearest = curAgents[i];

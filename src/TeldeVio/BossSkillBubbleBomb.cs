@@ -341,7 +341,7 @@ namespace TeldeVio
                     config.AttackTime -= deltaTime;
                     if (config.AttackTime <= 0)
                     {
-                        EventCenter.Ins.BroadCast<int>((int)EventType.EndlessLoseHeart, 2);
+                        EventCenter.Ins.BroadCast<int, int>((int)EventType.EndlessLoseHeart, 2, config.Agent.waveLineID);
                         config.IsAttack = false;
                     }
                 }

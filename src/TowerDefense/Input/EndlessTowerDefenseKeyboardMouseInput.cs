@@ -149,6 +149,7 @@ namespace TowerDefense.Input
                 m_GameUI.TryMoveGhost(pointer, false);
                 if (m_GameUI.HasTower)
                 {
+                    m_GameUI.CheckAllCanPlace();
                     Core.Utilities.Singleton<EndlessUIStart>.instance.SetDarkGround(true);
                     isInDragState = true;
                     AudioSourceManager.Ins.Play(AudioEnum.DragTower);

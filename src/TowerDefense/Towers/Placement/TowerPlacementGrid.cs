@@ -194,7 +194,8 @@ namespace TowerDefense.Towers.Placement
         }
 
         /// <summary>
-        /// Raises the buyer's price and leaves the bought button waiting out its cooldown.
+        /// Raises the buyer's price and shows it on the buttons; the bought button then shows its
+        /// cooldown.
         /// </summary>
         public void updateGridOpenCoin(int x, int y)
         {
@@ -205,6 +206,13 @@ namespace TowerDefense.Towers.Placement
             else
             {
                 GRID_OPENCASH_SELF = Mathf.Floor(GRID_OPENCASH_SELF * 1.25f);
+            }
+            foreach (TowerGridOpen open in m_arrTGO)
+            {
+                if (open != null)
+                {
+                    open.cashText.text = ((int)(opponent ? GRID_OPENCASH_OPPO : GRID_OPENCASH_SELF)).ToString();
+                }
             }
         }
 

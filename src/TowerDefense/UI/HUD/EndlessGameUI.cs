@@ -847,6 +847,20 @@ namespace TowerDefense.UI.HUD
         }
 
         /// <summary>
+        /// A boss skill that reaches the lane's end hurts the lane's home base as an enemy does.
+        /// </summary>
+        private void LoseHeart(int damage, int lane)
+        {
+            PlayerHomeBase homeBase = EndlessLevelManager.instance.StartingNodeList[lane].GetNextNode().GetComponent<PlayerHomeBase>();
+            homeBase.TakeDamage(damage, homeBase.position, null);
+            selfTowerPlaceArea.setTowerPosHealth(lane, homeBase.configuration.normalisedHealth);
+            if (homeBase.isDead)
+            {
+                DestroyTowerGrid(lane);
+            }
+        }
+
+        /// <summary>
         /// Runs when the king-clear event is raised. It clears boss state, stops all lanes, kills
         /// every agent, then fires GameOverEvent after the same 1.2 s delay.
         /// </summary>
@@ -1161,11 +1175,21 @@ namespace TowerDefense.UI.HUD
                 return;
             }
 
-            // Only plain towers are moved here. Skill ghosts return early, still in place and
-            // still in drag state.
+            // A skill tower is cast where it is dropped and used up; a miss puts it back.
             if (m_CurrentTower.controller.towerFeature != EFeatureTower.NULL)
             {
-                Debug.LogError("只能移动3种塔");
+                if (SkillPlayEndDrag(pointerInfo))
+                {
+                    CancelGhostPlacement();
+                    delTower(towerToMove);
+                    towerToMove.showTower(true);
+                    towerToMove.Sell();
+                    towerToMove = null;
+                }
+                else
+                {
+                    CancelPlaceTower(pointerInfo);
+                }
                 return;
             }
 
@@ -2072,6 +2096,7 @@ namespace TowerDefense.UI.HUD
                 dragTowerPlacement = ( towerPlace.GetComponent<IPlacementArea>()) as TowerPlacementGridEndless;
             }
             EventCenter.Ins.Add((int)EventType.EndlessHeartAllLose, AllHeartLose);
+            EventCenter.Ins.Add<int, int>((int)EventType.EndlessLoseHeart, LoseHeart);
             EventCenter.Ins.Add<int>((int)EventType.PlayBuffPS, PlayBuffPS);
         }
 

@@ -1089,6 +1089,9 @@ namespace TowerDefense.UI.HUD
 			if(OpponentMgr.instance.currency.TryPurchase(price))
 			{
 				PutOpponentTowerWithLevel(tow, valPosX, valPosY, lvl);
+				if (!postionDefine) {
+					OnSuccessBuyTower (true);
+				}
 				// Only fresh level-0 opponent towers start a wave line.
 				if (lvl == 0) {
 					TowerDefense.Towers.Tower oppTow = OpponentMgr.instance.getTower (valPosX, valPosY);

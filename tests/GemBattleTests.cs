@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Core.Utilities;
+using StandIn;
+using TeldeVio;
+using Tests;
+using TMPro;
+using TowerDefense.Agents;
+using TowerDefense.Level;
+using TowerDefense.Towers;
+using TowerDefense.Towers.Placement;
+using TowerDefense.UI.HUD;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The GemBattle mode in "GemBattle": the countdown and both sides' waves, the player's towers (buy, open, merge,
+/// shoot), the AI board, and hearts to the end of the game.</summary>
+public class GemBattleTests
+{
+    const string Ui = "BattleMainUI/";
+
+    static string Txt(string path) => Play.Find(path).GetComponent<TMP_Text>()?.text ?? Play.Find(path).GetComponent<Text>().text;
+
+    static bool Shown(string path) => GameObject.Find(path) != null;
+
+    static int Gold => LevelManager.instance.currency.currentCurrency;
+
+    static float Clock => UIStart.instance.gameStartTime;
+
+    static List<Agent> Enemies(bool opponent, int lane) => (opponent ? AgentInsManager.instance.getOppoWaveLineList() : AgentInsManager.instance.GetWaveLineList())[lane].listAgent;
+
+    static List<Agent> AllEnemies(bool opponent) => opponent ? AgentInsManager.instance.oppoAgentList : AgentInsManager.instance.agentList;
+
+    static List<Tower> Towers(bool opponent) => UnityEngine.Object.FindObjectsOfType<Tower>().Where(t => t.placementArea != null && t.opponentSide == opponent).ToList();
+
+    const int Hearts = Host.GemBattleScene.Hearts;
+
+    static int HeartsLeft(string side)
+    {
+        Transform hearts = Play.Find(Ui + "Hearts/" + side).transform;
+        return Enumerable.Range(0, hearts.childCount).Count(i => hearts.GetChild(i).gameObject.activeSelf);
+    }
+
+    /// <summary>Frames until done (at most limit game seconds); every runs each frame.</summary>
+    static void Until(Func<bool> done, float limit, Action every = null)
+    {
+        for (int i = 0; i < limit * 60 && !done(); i++)
+        {
+            every?.Invoke();
+            Engine.Step();
+        }
+        Assert.True(done());
+    }
+
+    /// <summary>The screen point "x,y" of the player's cell, for drag.</summary>
+    static string Cell(int x, int y)
+    {
+        IPlacementArea board = Play.Find("PlayerBoard").GetComponent<IPlacementArea>();
+        Vector3 p = Play.Find("SceneCamera3D").GetComponent<Camera>().WorldToScreenPoint(board.GridToWorld(new IntVector2(x, y), new IntVector2(1, 1)));
+        return $"{p.x:0},{p.y:0}";
+    }
+
+    [Fact]
+    public void CountdownStartsBothSidesWavesBossesSpeedUpsAndTheClock()
+    {
+        Play.Start("GemBattle");
+        Assert.Equal("3", Txt(Ui + "CountDownText"));
+        Assert.True(Shown(Ui + "StartMask"));
+        Assert.False(Shown(Ui + "TimeText"));
+        Assert.Equal(LevelState.Building, LevelManager.instance.levelState);
+        Play.Do("wait 1");
+        Assert.Equal("2", Txt(Ui + "CountDownText"));
+        Play.Do("wait 1");
+        Assert.Equal("1", Txt(Ui + "CountDownText"));
+        Play.Do("wait 1");
+        Assert.Equal("GO!", Txt(Ui + "CountDownText"));
+        Assert.False(Shown(Ui + "StartMask"));
+
+        Play.Do("wait 1.2");
+        Assert.Equal("", Txt(Ui + "CountDownText"));
+        Assert.Equal("00:01", Txt(Ui + "TimeText"));
+        Assert.False(Shown(Ui + "BuildSidebar"));
+        Assert.Equal(LevelState.SpawningEnemies, LevelManager.instance.levelState);
+
+        // The AI's towers start its lanes; with no gem of the player's on them they bring the table's plain monster.
+        Until(() => AllEnemies(true).Count > 0, 8);
+        Agent plain = AllEnemies(true)[0];
+        Assert.Equal("Monster(Clone)", plain.name);
+        Assert.Equal(JsonDataCenter.GetList<resource>()[0].hp, plain.configuration.maxHealth);
+        Assert.Empty(AllEnemies(false));
+
+        // 30 s before boss 1 (boss.json: 60 s, lane 3) the player's skull counts down; then the boss comes on both sides,
+        // with the first speed-up (battle SpeedUpFrist "60:0.8:1.2").
+        Until(() => Clock >= 35.5f, 35);
+        Assert.Equal("25", Txt(Ui + "BossWarning(Clone)/CountDownText"));
+        Assert.Equal("00:36", Txt(Ui + "TimeText"));
+        Assert.False(Shown(Ui + "FirstSpeedUp"));
+        Until(() => Clock >= 61f, 27);
+        Assert.True(Shown(Ui + "FirstSpeedUp"));
+        Assert.Equal(0.8f, WaveManager.SPAWNMONSTER_TIMESCALE);
+        Assert.Equal(1.2f, WaveManager.MONSTERMOVE_TIMESCALE);
+        Assert.False(Shown(Ui + "BossWarning(Clone)"));
+        foreach (bool opponent in new[] { false, true })
+        {
+            Agent boss = Enemies(opponent, 2).Single(a => a.name == "Boss(Clone)");
+            Assert.Equal(2000f, boss.configuration.maxHealth);
+        }
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void MainMenuOpensGemBattleThroughTheLoadingScene()
+    {
+        Play.Start("MainMenu");
+        Play.Do("wait 1", "tap Canvas/MainMenuScene/GemBattleBtn", "wait 2");
+        Assert.Equal("GemBattle", SceneManager.GetActiveScene().name);
+        Assert.Matches("^[321]$", Txt(Ui + "CountDownText"));
+        Play.Do("wait 4");
+        Assert.True(UIStart.bGameStart);
+        Assert.Matches("^00:0[1-4]$", Txt(Ui + "TimeText"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void PlayerBuysOpensMergesAndDeploysTowersThatShootTheirLaneAndSummonTheirGemsMonsters()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2");
+        for (int i = 0; i < 4; i++)
+        {
+            Play.Do("tap " + Ui + "TowerBuyBtn");
+        }
+        // 10 + 20 + 30 + 40 (gemcost); the towers wait on rows 0-1, the attack row is still for sale.
+        Assert.Equal(200, Gold);
+        Assert.Equal("50", Txt(Ui + "TowerBuyBtn/cashText"));
+        List<Tower> mine = Towers(false);
+        Assert.Equal(4, mine.Count);
+        Assert.All(mine, t => Assert.True(t.gridPosition.y < 2 && !t.bInAttackMode && t.currentLevel == 0));
+
+        // Dragging a tower onto one of its kind and level merges them into one tower a level up.
+        Tower from = mine.First(t => mine.Any(o => o != t && o.towerName == t.towerName));
+        IntVector2 source = from.gridPosition;
+        IntVector2 target = mine.First(o => o != from && o.towerName == from.towerName).gridPosition;
+        Play.Do($"drag {Cell(source.x, source.y)} {Cell(target.x, target.y)}");
+        Tower merged = GameUI.instance.FindTowerWithGridIdx(target.x, target.y);
+        Assert.Equal(1, merged.currentLevel);
+        Assert.Null(GameUI.instance.FindTowerWithGridIdx(source.x, source.y));
+        Assert.Equal(3, Towers(false).Count);
+
+        // An attack cell opens for gold after the build time; pick a lane the AI has started.
+        Play.Do("wait 6");
+        int lane = Enumerable.Range(0, 5).First(x => OpponentMgr.instance.waveManager.waveInitStart[x]);
+        int gold = Gold;
+        GameObject button = Play.Find("PlayerBoard").transform.GetChild(lane).gameObject;
+        Host.Commands.Tap(button);
+        Assert.Equal(gold - 200, Gold);
+        Assert.Equal("3s", button.GetComponent<TowerGridOpen>().cashText.text);
+        Assert.All(Play.Find("PlayerBoard").GetComponentsInChildren<TowerGridOpen>().Where(b => b.gameObject != button), b => Assert.Equal("250", b.cashText.text));
+        Play.Do("wait 3.1");
+        Assert.True(button == null);
+        Assert.True(Play.Find("PlayerBoard").GetComponent<IPlacementArea>().isFreeAtackPos(lane, 2));
+
+        // Deployed on the attack cell, the tower starts its lane and shoots the enemies there: the monsters the AI's gem on
+        // that column summons (geminfo.summon), at that tower's level (monster table).
+        Play.Do($"drag {Cell(target.x, target.y)} {Cell(lane, 2)}");
+        Tower deployed = GameUI.instance.FindTowerWithGridIdx(lane, 2);
+        Assert.Equal(merged.towerName, deployed.towerName);
+        Assert.Equal(1, deployed.currentLevel);
+        Assert.True(deployed.bInAttackMode);
+        Assert.Equal(deployed.ElfId, LevelManager.instance.GetTowerAttID(lane));
+        var seen = new HashSet<Agent>();
+        int killed = 0;
+        Until(() => killed > 0, 12, () =>
+        {
+            foreach (Agent a in Enemies(false, lane).Where(seen.Add))
+            {
+                a.configuration.died += _ => killed++;
+                int gem = OpponentMgr.instance.GetTowerAttID(lane);
+                monster data = JsonDataCenter.GetMonsterData(JsonDataCenter.gemInfoDic[gem].summon[0], OpponentMgr.instance.GetTowerLevel(lane) + 1);
+                Assert.Equal(new[] { "Fire", "Water", "Wood" }[Wave.GetFidFromAttribute(gem) - 1] + "Monster(Clone)", a.name);
+                Assert.Equal(JsonDataCenter.GetList<resource>()[0].hp * data.hp, a.configuration.maxHealth, 3);
+            }
+        });
+        Assert.Equal(Hearts, HeartsLeft("Self"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AiBoardBuysAtItsRisingPriceAndMergesItsTowers()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2");
+        Until(() => Clock >= 30f, 30);
+        List<Tower> ai = Towers(true);
+        Assert.True(ai.Count >= 3);
+        Assert.All(ai, t => Assert.True(t.bInAttackMode && t.gridPosition.y > 0));
+        Assert.Contains(ai, t => t.currentLevel >= 1);
+        Assert.True(TowerPrice.instance.opponentTowerPrice > 10);
+        Assert.Equal(10, TowerPrice.instance.currentTowerPrice); // the player's price is the player's own
+        Assert.Contains(OpponentMgr.instance.waveManager.waveInitStart, started => started);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void EnemiesThatPassTakeHeartsAndTheSideWithoutHeartsLosesTheGame()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2");
+        bool playerSideHit = false;
+        Until(() => GameUI.instance.state == GameUI.State.GameOver, 300,
+            () => playerSideHit |= AllEnemies(false).Any(a => a.healthVal < a.configuration.maxHealth));
+        // The player built nothing: only the bosses walk the player's lanes, and no tower of the AI shoots them.
+        Assert.False(playerSideHit);
+
+        // Every lane an enemy got through took one heart of its side; a side without hearts has lost.
+        PlayerHomeBase[] playerBases = LevelManager.instance.playerHomeBases;
+        PlayerHomeBase[] aiBases = Play.Find("OpponentLanes").GetComponentsInChildren<PlayerHomeBase>();
+        Assert.Equal(Hearts - HeartsLeft("Self"), playerBases.Count(b => b.isDead));
+        Assert.Equal(Hearts - HeartsLeft("Opponent"), aiBases.Count(b => b.isDead));
+        Assert.True(HeartsLeft("Self") == 0 || HeartsLeft("Opponent") == 0);
+
+        // GameUI's game over stops the game: the clock, the enemies and the AI.
+        Assert.Equal(0f, Time.timeScale);
+        string clock = Txt(Ui + "TimeText");
+        int aiTowers = Towers(true).Count;
+        Vector3[] at = AllEnemies(true).Concat(AllEnemies(false)).Select(a => a.transform.position).ToArray();
+        Play.Do("wait 5");
+        Assert.Equal(clock, Txt(Ui + "TimeText"));
+        Assert.Equal(at, AllEnemies(true).Concat(AllEnemies(false)).Select(a => a.transform.position).ToArray());
+        Assert.Equal(aiTowers, Towers(true).Count);
+        Assert.Empty(Engine.Errors);
+    }
+}
