@@ -12,13 +12,13 @@ using TowerDefense.UI.HUD;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Play;
+using static Tests.EndlessPlay;
 
 /// <summary>The bosses' skills in "Endless2D" (boss 2 of level 2: wood pile; boss 3 of level 3: bubble bomb, bondage bubble,
 /// wood pile, shield wall), played by a player who has done the tutorial.</summary>
 public class EndlessBossSkillTests
 {
-    const string Cards = "UICamera/TopCanvas/BuffSelect/Panel/";
-    const string ElfPanel = "UICamera/BottomCanvas/Panel/ElfUpgradePanel(Clone)";
     const string Gm = "UICamera/TopCanvas/GM/";
     const string Title = "UICamera/MainUI/BossSkillTitle";
     const string Grid = "TowerPlacementGrid/GridContainer";
@@ -33,27 +33,11 @@ public class EndlessBossSkillTests
         Play.Do("wait 4.2", "tap " + Cards + "Buff0");
     }
 
-    static bool Shown(string path) => GameObject.Find(path) != null;
-
     static List<Agent> Agents(SpawnAgentType type) => AgentInsManager.instance.GetWaveLineList().SelectMany(l => l.listAgent).Where(a => a.AgentType == type).ToList();
 
     static int Count(string parent, string name) => Play.Find(parent).GetComponentsInChildren<Transform>().Count(t => t.name == name);
 
     static Sprite TitleSprite => Play.Find("UICamera/MainUI").transform.Find("BossSkillTitle").GetComponent<Image>().sprite;
-
-    /// <summary>Frames until done (at most limit game seconds); the player answers the buff and upgrade panels, and every is
-    /// called each frame.</summary>
-    static void Until(Func<bool> done, float limit, Action every = null)
-    {
-        for (int i = 0; i < limit * 60 && !done(); i++)
-        {
-            if (Shown(Cards + "Buff0")) Play.Do("tap " + Cards + "Buff0");
-            if (Shown(ElfPanel)) Play.Do("tap \"" + ElfPanel + "\"");
-            every?.Invoke();
-            Engine.Step();
-        }
-        Assert.True(done());
-    }
 
     static void Kill(Func<Agent, bool> which)
     {
@@ -69,17 +53,17 @@ public class EndlessBossSkillTests
     /// <summary>Plays the levels before (their enemies killed) until the level's first wave begins.</summary>
     static void ToLevel(int level)
     {
-        Until(() => EndlessLevelManager.instance.CurrentLevel == level, 200, () => Kill(a => true));
+        Playing(() => EndlessLevelManager.instance.CurrentLevel == level, 200, () => Kill(a => true));
         waveAt = -1;
-        Until(() => waveAt >= 0, 20);
+        Playing(() => waveAt >= 0, 20);
     }
 
     /// <summary>Until the title glints skill type, then through the boss's summon to the release.</summary>
     static void UntilReleased(int type, float limit, Action every = null)
     {
-        Until(() => Shown(Title) && TitleSprite == Resources.Load<Sprite>("UI/Endless/SkillTitle/" + type), limit, every);
-        Until(() => EndlessBossCtrl.instance.ActionState == EndlessBossActionState.Summon, 1.5f, every);
-        Until(() => EndlessBossCtrl.instance.ActionState == EndlessBossActionState.Standing, 1.6f, every);
+        Playing(() => Shown(Title) && TitleSprite == Resources.Load<Sprite>("UI/Endless/SkillTitle/" + type), limit, every);
+        Playing(() => EndlessBossCtrl.instance.ActionState == EndlessBossActionState.Summon, 1.5f, every);
+        Playing(() => EndlessBossCtrl.instance.ActionState == EndlessBossActionState.Standing, 1.6f, every);
         Engine.Step();
         Engine.Step();
     }
@@ -110,11 +94,11 @@ public class EndlessBossSkillTests
         Start();
         ToLevel(2); // boss 2: the wood pile
         float begun = waveAt;
-        Until(() => Time.time - begun >= 14.9f, 15);
+        Playing(() => Time.time - begun >= 14.9f, 15);
         Assert.False(Shown(Title));
         Assert.Equal(EndlessBossActionState.Standing, EndlessBossCtrl.instance.ActionState);
 
-        Until(() => Shown(Title), 0.2f);
+        Playing(() => Shown(Title), 0.2f);
         Assert.Equal(15f, Time.time - begun, 1);
         Assert.Same(Resources.Load<Sprite>("UI/Endless/SkillTitle/2"), TitleSprite);
         // Three blinks in 1.35 s, the boss standing meanwhile.
@@ -123,7 +107,7 @@ public class EndlessBossSkillTests
         float last = title.color.a;
         bool rising = true;
         float glint = Time.time;
-        Until(() => EndlessBossCtrl.instance.ActionState == EndlessBossActionState.Summon, 1.5f, () =>
+        Playing(() => EndlessBossCtrl.instance.ActionState == EndlessBossActionState.Summon, 1.5f, () =>
         {
             float alpha = title.color.a;
             blinks += rising && alpha < last ? 1 : 0; // a peak
@@ -137,7 +121,7 @@ public class EndlessBossSkillTests
         Assert.Empty(Agents(SpawnAgentType.WoodPile));
 
         // The summon's end releases the skill: piles on lanes 2 and 4 at the tunnels' middle.
-        Until(() => Agents(SpawnAgentType.WoodPile).Count > 0, 1.6f);
+        Playing(() => Agents(SpawnAgentType.WoodPile).Count > 0, 1.6f);
         Assert.Equal(1.5f, Time.time - glint - 1.35f, 1);
         Assert.Equal(new[] { 1, 3 }, Agents(SpawnAgentType.WoodPile).Select(p => p.waveLineID).OrderBy(x => x));
         Assert.All(Agents(SpawnAgentType.WoodPile), p => Assert.Equal(42.5f, p.transform.position.z, 1));
@@ -154,7 +138,7 @@ public class EndlessBossSkillTests
         Assert.Equal(301, fire.ElfId);
         Assert.Equal(101, wood.ElfId);
         ToLevel(2);
-        Until(() => Agents(SpawnAgentType.WoodPile).Count == 2, 20);
+        Playing(() => Agents(SpawnAgentType.WoodPile).Count == 2, 20);
         Agent onFire = Agents(SpawnAgentType.WoodPile).Single(p => p.waveLineID == 1);
         Agent onWood = Agents(SpawnAgentType.WoodPile).Single(p => p.waveLineID == 3);
         Assert.Equal(120f, onFire.healthVal); // b_hp 80 of the level's first row x effect[0] 1.5
@@ -162,7 +146,7 @@ public class EndlessBossSkillTests
 
         // The towers shoot their lane's pile: fire x effect[1] 2 with a "restrain" word, wood its basic damage.
         float fireHit = 0, woodHit = 0;
-        Until(() => fireHit > 0 && woodHit > 0, 3, () =>
+        Playing(() => fireHit > 0 && woodHit > 0, 3, () =>
         {
             fireHit = fireHit > 0 ? fireHit : 120f - onFire.healthVal;
             woodHit = woodHit > 0 ? woodHit : 120f - onWood.healthVal;
@@ -173,7 +157,7 @@ public class EndlessBossSkillTests
 
         // Shot down, a pile leaves its lane and its body goes a second later.
         GameObject body = onFire.gameObject;
-        Until(() => !Agents(SpawnAgentType.WoodPile).Contains(onFire), 3);
+        Playing(() => !Agents(SpawnAgentType.WoodPile).Contains(onFire), 3);
         Assert.NotNull(body);
         Play.Do("wait 1.1");
         Assert.True(body == null);
@@ -209,7 +193,7 @@ public class EndlessBossSkillTests
     {
         Start();
         ToLevel(3);
-        Until(() => Agents(SpawnAgentType.BubbleBomb).Count > 0, 20, Guard);
+        Playing(() => Agents(SpawnAgentType.BubbleBomb).Count > 0, 20, Guard);
         BubbleBombAgent bomb = (BubbleBombAgent)Agents(SpawnAgentType.BubbleBomb).Single();
         Assert.Equal(2, bomb.waveLineID); // boss_skill 1: tunnel 3, at its top
         Assert.Equal(Play.Find("Lanes/Lane3/StartNode").transform.position, bomb.transform.position);
@@ -219,7 +203,7 @@ public class EndlessBossSkillTests
         // A tower put on its lane hits it; its blood bar, over it, counts down the effect[0] 3 hits.
         var seen = new List<string> { count.text };
         Deploy("Wood", 2);
-        Until(() => !Agents(SpawnAgentType.BubbleBomb).Contains(bomb), 5, () =>
+        Playing(() => !Agents(SpawnAgentType.BubbleBomb).Contains(bomb), 5, () =>
         {
             if (count.text != seen.Last()) seen.Add(count.text);
             Assert.True(Vector3.Distance(camera.WorldToScreenPoint(bomb.position), count.transform.parent.position) < 0.01f);
@@ -238,14 +222,14 @@ public class EndlessBossSkillTests
     {
         Start();
         ToLevel(3);
-        Until(() => Agents(SpawnAgentType.BubbleBomb).Count > 0, 20, Guard);
+        Playing(() => Agents(SpawnAgentType.BubbleBomb).Count > 0, 20, Guard);
         Agent bomb = Agents(SpawnAgentType.BubbleBomb).Single();
         PlayerHomeBase cell = Play.Find("Lanes/Lane3/HomeBase3").GetComponent<PlayerHomeBase>();
 
         // effect[1] 2 units a second down the 35-unit tunnel; it bursts at the end, and hurts the cell 0.65 s later.
-        Until(() => !Agents(SpawnAgentType.BubbleBomb).Contains(bomb), 18, Guard);
+        Playing(() => !Agents(SpawnAgentType.BubbleBomb).Contains(bomb), 18, Guard);
         Assert.Equal(Play.Find("Lanes/Lane3/EndNode").transform.position.z, bomb.transform.position.z, 0);
-        Until(() => cell.configuration.currentHealth < 3f, 0.7f, Guard);
+        Playing(() => cell.configuration.currentHealth < 3f, 0.7f, Guard);
         Assert.Equal(1f, cell.configuration.currentHealth);
         Assert.Contains(Play.Find("BuyButtonContainer").GetComponentsInChildren<TowerBloodVis>(), b => b.gameObject.activeInHierarchy);
         Assert.All(EndlessLevelManager.instance.HomeBases.Where(h => h != cell), h => Assert.Equal(3f, h.configuration.currentHealth));
@@ -271,7 +255,7 @@ public class EndlessBossSkillTests
         Assert.Equal(0, Count(Grid, "BondageBubble(Clone)"));
         Host.Commands.Tap(tapped.gameObject); // taps during the warning do not count
         Assert.Equal(0, tapped.BondageTapCount);
-        Until(() => Agents(SpawnAgentType.Normal).Any(a => a.waveLineID == 0), 0.5f); // the lane's last enemy comes
+        Playing(() => Agents(SpawnAgentType.Normal).Any(a => a.waveLineID == 0), 0.5f); // the lane's last enemy comes
         Agent target = Agents(SpawnAgentType.Normal).Single(a => a.waveLineID == 0);
         float health = target.healthVal;
 
@@ -290,14 +274,14 @@ public class EndlessBossSkillTests
         }
         Assert.Equal(3, tapped.BondageTapCount);
         Assert.Equal(1, Count(Grid, "BondageBubbleTap(Clone)"));
-        Until(() => !tapped.IsBondage, 2.1f);
+        Playing(() => !tapped.IsBondage, 2.1f);
         Assert.True(tapped.CanAttack);
         Assert.Equal(1, Count(Grid, "BondageBubbleBomb(Clone)"));
         Assert.True(left.IsBondage);
-        Until(() => target.healthVal < health, 1.5f); // it attacks again
-        Until(() => tapped.transform.position.y <= 0f && !tapped.IsStartBondage, 2);
+        Playing(() => target.healthVal < health, 1.5f); // it attacks again
+        Playing(() => tapped.transform.position.y <= 0f && !tapped.IsStartBondage, 2);
 
-        Until(() => !left.IsBondage, 3.1f);
+        Playing(() => !left.IsBondage, 3.1f);
         Assert.True(left.CanAttack);
         Assert.Equal(0, Count(Grid, "BondageBubble(Clone)"));
         Assert.Empty(Engine.Errors);

@@ -13,51 +13,20 @@ using TowerDefense.UI.HUD;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Play;
+using static Tests.EndlessPlay;
 
 /// <summary>Endless mode's buff choice and preview, elf upgrade panel, energy skill and skill towers, GM panel and drops
 /// viewer, played in "Endless2D" by a player who has done the tutorial.</summary>
 public class EndlessBuffGmTests
 {
-    const string Cards = "UICamera/TopCanvas/BuffSelect/Panel/";
     const string Bottom = "UICamera/BottomCanvas/Panel/";
     const string Preview = Bottom + "BuffPreviewBtn/BuffPreviewPanel/";
-    const string ElfPanel = Bottom + "ElfUpgradePanel(Clone)";
     const string Skill = Bottom + "Energy/FireSkillBg/";
     const string Gm = "UICamera/TopCanvas/GM/GMPanel/";
     const string Props = Bottom + "ObtainedPropsBtn/RewardInfoUI/";
 
-    static string Txt(string path)
-    {
-        GameObject go = Play.Find(path);
-        return go.GetComponent<Text>()?.text ?? go.GetComponent<TMP_Text>().text;
-    }
-
-    static bool Shown(string path) => GameObject.Find(path) != null;
-
-    static List<Agent> Agents() => AgentInsManager.instance.GetWaveLineList().SelectMany(l => l.listAgent).ToList();
-
-    static int Currency => EndlessLevelManager.instance.Currency.currentCurrency;
-
     static List<Tower> Towers() => UnityEngine.Object.FindObjectsOfType<Tower>().ToList();
-
-    /// <summary>Frames until done (at most limit game seconds); every is called each frame.</summary>
-    static void Until(Func<bool> done, float limit, Action every = null)
-    {
-        for (int i = 0; i < limit * 60 && !done(); i++)
-        {
-            every?.Invoke();
-            Engine.Step();
-        }
-        Assert.True(done());
-    }
-
-    static void KillAll()
-    {
-        foreach (Agent a in Agents().Where(a => a.AgentType == SpawnAgentType.Normal))
-        {
-            a.TakeDamage(a.healthVal, a.position, null);
-        }
-    }
 
     /// <summary>Level 1 begins with its buff choice.</summary>
     static void StartAtBuffChoice()

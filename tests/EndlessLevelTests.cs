@@ -14,53 +14,19 @@ using TowerDefense.UI.HUD;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Play;
+using static Tests.EndlessPlay;
 
 /// <summary>Endless mode's level flow, gold, fallen lanes and game over, and the wave pause, played in "Endless2D" by a
 /// player who has done the tutorial.</summary>
 public class EndlessLevelTests
 {
-    const string Cards = "UICamera/TopCanvas/BuffSelect/Panel/";
-    const string ElfPanel = "UICamera/BottomCanvas/Panel/ElfUpgradePanel(Clone)";
     const string Hud = "UICamera/MainUI/BossHP/";
     const string Gold = "UICamera/BottomCanvas/Panel/Bottom/CurrencyContainer";
 
     static void Start()
     {
         Play.Start("Endless2D", ("GemBattleGuide", 1));
-    }
-
-    static string Txt(string path)
-    {
-        GameObject go = Play.Find(path);
-        return go.GetComponent<Text>()?.text ?? go.GetComponent<TMP_Text>().text;
-    }
-
-    static bool Shown(string path) => GameObject.Find(path) != null;
-
-    static List<Agent> Agents() => AgentInsManager.instance.GetWaveLineList().SelectMany(l => l.listAgent).ToList();
-
-    static int Currency => EndlessLevelManager.instance.Currency.currentCurrency;
-
-    /// <summary>Frames until done (at most limit game seconds); each frame the player answers the buff and upgrade panels
-    /// (first card), and every is called.</summary>
-    static void Until(Func<bool> done, float limit, Action every = null)
-    {
-        for (int i = 0; i < limit * 60 && !done(); i++)
-        {
-            if (Shown(Cards + "Buff0")) Play.Do("tap " + Cards + "Buff0");
-            if (Shown(ElfPanel)) Play.Do("tap \"" + ElfPanel + "\"");
-            every?.Invoke();
-            Engine.Step();
-        }
-        Assert.True(done());
-    }
-
-    static void KillAll()
-    {
-        foreach (Agent a in Agents().Where(a => a.AgentType == SpawnAgentType.Normal))
-        {
-            a.TakeDamage(a.healthVal, a.position, null);
-        }
     }
 
     [Fact]
@@ -108,12 +74,12 @@ public class EndlessLevelTests
         // With its waves spent and its enemies gone, level 2 begins (after the upgrade panel), then 3, then the win.
         int completed = 0;
         EndlessLevelManager.instance.LevelCompleted += () => completed++;
-        Until(() => Shown(ElfPanel) || EndlessLevelManager.instance.CurrentLevel == 2, 60, KillAll);
+        Playing(() => Shown(ElfPanel) || EndlessLevelManager.instance.CurrentLevel == 2, 60, KillAll);
         Assert.Equal("x0", Txt(Hud + "WaveNumText"));
-        Until(() => Txt(Hud + "BossInfo") == "第2关 树精长老", 5);
+        Playing(() => Txt(Hud + "BossInfo") == "第2关 树精长老", 5);
         Assert.Equal("x2", Txt(Hud + "WaveNumText"));
-        Until(() => Txt(Hud + "BossInfo") == "第3关 泡泡魔王", 120, KillAll);
-        Until(() => EndlessLevelManager.instance.EndlessLeveltate == LevelState.Win, 200, KillAll);
+        Playing(() => Txt(Hud + "BossInfo") == "第3关 泡泡魔王", 120, KillAll);
+        Playing(() => EndlessLevelManager.instance.EndlessLeveltate == LevelState.Win, 200, KillAll);
         Assert.Equal(1, completed);
         Assert.Equal(EndlessPortData.MaxLevel + 1, EndlessLevelManager.instance.CurrentLevel);
         Assert.Empty(Engine.Errors);
@@ -134,11 +100,11 @@ public class EndlessLevelTests
         Assert.Equal(2000f, JsonDataCenter.GOLD_TIME);
         Assert.Equal(before + 2 * 5 * JsonDataCenter.GOLD_ADD, Currency);
         Assert.Equal(Currency.ToString(), Txt(Gold + "/CurrencyText"));
-        Until(() => Shown(Gold + "/AddCurrency(Clone)"), 1.1f);
+        Playing(() => Shown(Gold + "/AddCurrency(Clone)"), 1.1f);
         Assert.Matches(@"^\+\d+$", Txt(Gold + "/AddCurrency(Clone)"));
 
         // A kill gives b_coin x coin_rate: 10 for a 101 on lane 1, 20 for a 102 on lane 2.
-        Until(() => Agents().Count >= 5, 3);
+        Playing(() => Agents().Count >= 5, 3);
         Agent slime = AgentInsManager.instance.GetWaveLineList()[0].listAgent[0];
         Agent tree = AgentInsManager.instance.GetWaveLineList()[1].listAgent[0];
         before = Currency;
@@ -162,15 +128,15 @@ public class EndlessLevelTests
         Play.Do("wait 5");
 
         // The first enemy home takes a third of the lane's row-3 cell; its health bar shows.
-        Until(() => Play.Find("BuyButtonContainer").GetComponentsInChildren<TowerBloodVis>().Length > 0, 40);
+        Playing(() => Play.Find("BuyButtonContainer").GetComponentsInChildren<TowerBloodVis>().Length > 0, 40);
         PlayerHomeBase front = EndlessLevelManager.instance.HomeBases[0];
-        Until(() => front.isDead, 120);
+        Playing(() => front.isDead, 120);
         // Row 3 of lane 1 falls: its enemies now go to the row-2 cell, and the game goes on.
         Assert.False(grid.IsGridOpen(0, 3));
         Assert.Same(Play.Find("Lanes/Lane1/HomeBase2").GetComponent<Node>(), Play.Find("Lanes/Lane1/StartNode").GetComponent<FixedNodeSelector>().GetNextNode());
         Assert.NotEqual(EndlessGameUI.State.GameOver, EndlessGameUI.instance.state);
 
-        Until(() => EndlessGameUI.instance.state == EndlessGameUI.State.GameOver, 200);
+        Playing(() => EndlessGameUI.instance.state == EndlessGameUI.State.GameOver, 200);
         Assert.Contains(Enumerable.Range(0, 5), x => !grid.IsGridOpen(x, 3) && !grid.IsGridOpen(x, 2));
         Assert.Empty(Agents());
         Assert.Equal(0, EndlessLevelManager.instance.NumberOfEnemies);
@@ -200,7 +166,7 @@ public class EndlessLevelTests
     {
         Start();
         Play.Do("wait 5", "tap " + Cards + "Buff0");
-        Until(() => Agents().Count > 0, 6);
+        Playing(() => Agents().Count > 0, 6);
         Assert.Equal(5, Agents().Count); // each lane's first of 2; the next comes 0.8 s later
 
         EndlessLevelManager.instance.PauseWave();
@@ -226,7 +192,7 @@ public class EndlessLevelTests
     {
         Start();
         Func<Agent> bomb = () => Agents().FirstOrDefault(a => a.AgentType == SpawnAgentType.BubbleBomb);
-        Until(() => bomb() != null, 200, KillAll); // boss 3 of level 3 releases bubble bombs
+        Playing(() => bomb() != null, 200, KillAll); // boss 3 of level 3 releases bubble bombs
         int lane = bomb().waveLineID;
         // Both attack rows of the bomb's lane fall, as two dead home bases make them fall.
         Task over = Task.Run(() =>

@@ -12,6 +12,8 @@ using TowerDefense.Towers.Placement;
 using TowerDefense.UI.HUD;
 using UnityEngine;
 using Xunit;
+using static Tests.Play;
+using static Tests.EndlessPlay;
 
 /// <summary>Endless mode's towers: bought, dragged (merge, swap, move, deploy), shooting, and attack cells unlocked, in
 /// "Endless2D" by a player who has done the tutorial.</summary>
@@ -31,8 +33,6 @@ public class EndlessTowerTests
         Play.Do("tap UICamera/TopCanvas/BuffSelect/Panel/Buff" + card);
     }
 
-    static int Currency => EndlessLevelManager.instance.Currency.currentCurrency;
-
     static TMP_Text Price => Play.Find(Buy + "/cashText").GetComponent<TMP_Text>();
 
     static List<Tower> Towers()
@@ -45,8 +45,6 @@ public class EndlessTowerTests
     }
 
     static Tower At(int x, int y) => EndlessGameUI.instance.FindTowerWithGridIdx(x, y);
-
-    static List<Agent> Agents() => AgentInsManager.instance.GetWaveLineList().SelectMany(l => l.listAgent).ToList();
 
     /// <summary>A cell's screen point; the dragged ghost sits 55 px below the pointer, so a drop aims 55 px higher.</summary>
     static Vector3 Cell(int x, int y, int up = 0) => new Vector3(540 + 138.6f * (x - 2), 474.9f + 138.6f * y + up, 0f);

@@ -15,16 +15,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Play;
 
 /// <summary>The GemBattle mode in "GemBattle": the countdown and both sides' waves, the player's towers (buy, open, merge,
 /// shoot), the AI board, and hearts to the end of the game.</summary>
 public class GemBattleTests
 {
     const string Ui = "BattleMainUI/";
-
-    static string Txt(string path) => Play.Find(path).GetComponent<TMP_Text>()?.text ?? Play.Find(path).GetComponent<Text>().text;
-
-    static bool Shown(string path) => GameObject.Find(path) != null;
 
     static int Gold => LevelManager.instance.currency.currentCurrency;
 
@@ -42,17 +39,6 @@ public class GemBattleTests
     {
         Transform hearts = Play.Find(Ui + "Hearts/" + side).transform;
         return Enumerable.Range(0, hearts.childCount).Count(i => hearts.GetChild(i).gameObject.activeSelf);
-    }
-
-    /// <summary>Frames until done (at most limit game seconds); every runs each frame.</summary>
-    static void Until(Func<bool> done, float limit, Action every = null)
-    {
-        for (int i = 0; i < limit * 60 && !done(); i++)
-        {
-            every?.Invoke();
-            Engine.Step();
-        }
-        Assert.True(done());
     }
 
     /// <summary>The screen point "x,y" of the player's cell, for drag.</summary>

@@ -51,6 +51,27 @@ namespace Tests
 
         public static GameObject Find(string path) => Host.Commands.Find(path);
 
+        /// <summary>Whether an active object stands at path.</summary>
+        public static bool Shown(string path) => GameObject.Find(path) != null;
+
+        /// <summary>The text a Text or TextMesh Pro text at path shows.</summary>
+        public static string Txt(string path)
+        {
+            GameObject go = Find(path);
+            return go.GetComponent<UnityEngine.UI.Text>()?.text ?? go.GetComponent<TMPro.TMP_Text>().text;
+        }
+
+        /// <summary>Frames until done, at most limit game seconds; every runs each frame.</summary>
+        public static void Until(Func<bool> done, float limit, Action every = null)
+        {
+            for (int i = 0; i < limit * 60 && !done(); i++)
+            {
+                every?.Invoke();
+                Engine.Step();
+            }
+            Xunit.Assert.True(done());
+        }
+
         /// <summary>Takes the first values when the test assembly loads, before any test runs game code.</summary>
         [System.Runtime.CompilerServices.ModuleInitializer]
         internal static void Snapshot()

@@ -14,6 +14,7 @@ using TowerDefense.UI.HUD;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Play;
 
 /// <summary>The tutorial (GuideCtrl and GuidePanelNew) in "Endless2D": played by a new player, and not given to a player who
 /// has done it.</summary>
@@ -22,17 +23,6 @@ public class TutorialTests
     const string G = "UICamera/GuideCanvas/Panel/GuideCtrl";
     const string Buy = "UICamera/BottomCanvas/Panel/TowerBuyBtn";
     const string Skill = "UICamera/BottomCanvas/Panel/Energy/FireSkillBg/SkillBtn";
-
-    static bool Shown(string path) => GameObject.Find(path) != null;
-
-    static void Until(Func<bool> done, float limit)
-    {
-        for (int i = 0; i < limit * 60 && !done(); i++)
-        {
-            Engine.Step();
-        }
-        Assert.True(done());
-    }
 
     /// <summary>Reads the dialogue to its end: a tap while a line types shows it whole, the next tap goes on.</summary>
     static List<string> Talk()
