@@ -146,8 +146,8 @@ public class TestTcpSocket:Core.Utilities.Singleton<TestTcpSocket>
 
         try
         {
-            // close is true when the callback belongs to the current client, whose connection is
-            // closed when the peer drops it.
+            // The name is misleading: close is true when the callback belongs to the current
+            // client. In that case it skips closing, and only stale connections are closed here.
             close = client == this.client;
             NetworkStream stream = state.socketStream;
             bytesRead = stream.EndRead(asr);
@@ -156,7 +156,7 @@ public class TestTcpSocket:Core.Utilities.Singleton<TestTcpSocket>
             if (bytesRead < 1)
             {
                 // read error
-                if (close)
+                if (!close)
                 {
                     stream.Close();
                     client.Close();
@@ -175,7 +175,7 @@ public class TestTcpSocket:Core.Utilities.Singleton<TestTcpSocket>
         {
 
             Debug.Log("出现了异常：" + e.ToString());
-            if (close)
+            if (!close)
             {
                 socketStream.Close();
                 client.Close();
