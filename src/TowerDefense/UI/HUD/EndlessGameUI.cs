@@ -1188,6 +1188,7 @@ namespace TowerDefense.UI.HUD
                 }
                 else
                 {
+                    Debug.LogError("只能移动3种塔");
                     CancelPlaceTower(pointerInfo);
                 }
                 return;
