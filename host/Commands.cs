@@ -28,7 +28,7 @@ namespace Host
                 switch (args[0])
                 {
                     case "wait":
-                        Engine.Run(float.Parse(args[1], CultureInfo.InvariantCulture));
+                        Wait(float.Parse(args[1], CultureInfo.InvariantCulture));
                         break;
                     case "tap":
                         Tap(Find(args[1]));
@@ -57,6 +57,20 @@ namespace Host
             catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is InvalidOperationException)
             {
                 output.WriteLine("error: " + e.Message);
+            }
+        }
+
+        /// <summary>Runs 1/60 s frames for that much time; while a web request is in flight each frame also takes real time,
+        /// as on a device, so its reply can come.</summary>
+        public static void Wait(float seconds)
+        {
+            for (int i = 0; i < seconds * 60 - 1e-3f; i++)
+            {
+                if (Engine.WebRequestsPending)
+                {
+                    System.Threading.Thread.Sleep(1000 / 60);
+                }
+                Engine.Step();
             }
         }
 

@@ -16,6 +16,9 @@ namespace StandIn
         /// <summary>Full texts of the exceptions thrown by game code (messages, coroutines, callbacks) since Reset.</summary>
         public static IReadOnlyList<string> Errors => World.errors;
 
+        /// <summary>True while a web request is in flight (its reply comes in real time, not on the frame clock).</summary>
+        public static bool WebRequestsPending => World.webRequests.Count > 0;
+
         /// <summary>The mouse position in screen pixels, read through Input.mousePosition.</summary>
         public static Vector3 MousePosition { get; set; }
 
