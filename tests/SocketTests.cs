@@ -40,22 +40,24 @@ public class SocketTests
         var server = new SocketServer(0);
         var got = new List<IMessage>();
         EventBase.CallBack<IMessage> onMsg = got.Add;
+        bool connected = false;
+        EventBase.CallBack<bool> onResult = c => connected = c;
         try
         {
+            // As a caller in the game: StartConnect within a frame, frames run while the connect is pending, then messages are sent.
             MasterSocket socket = Boot(server.Port);
-            Assert.True(Connect(socket));
+            EventCenter.Ins.Add((int)TeldeVio.EventType.MasterSocketConnectResult, onResult);
             SocketEvent.Ins.Add((int)Opcode.LoginC2S, onMsg);
             SocketEvent.Ins.Add((int)Opcode.FamilyCreateC2S, onMsg);
+            socket.Invoke("StartConnect", 0f);
+            Steps(() => connected);
+            Assert.True(connected);
 
             socket.SendMsg(Opcode.LoginC2S, new Login_C2S { Username = "player1", Channel = 1, SessionKey = "key" });
             var create = new FamilyCreate_C2S { Name = "Clan", Desc = "hi", FreeJoin = 1, NeedScore = 300 };
             create.Icons.Add(new[] { 3, 7 });
             socket.SendMsg(Opcode.FamilyCreateC2S, create);
-            for (int i = 0; i < 200 && got.Count < 2; i++)
-            {
-                Engine.Step();
-                Thread.Sleep(5);
-            }
+            Steps(() => got.Count == 2);
 
             Assert.Equal(2, got.Count);
             var login = Assert.IsType<Login_C2S>(got[0]);
@@ -70,6 +72,15 @@ public class SocketTests
             Engine.Quit();
             server.Stop();
             SocketEvent.Ins.RemoveAllListener();
+        }
+    }
+
+    static void Steps(Func<bool> done)
+    {
+        for (int i = 0; i < 200 && !done(); i++)
+        {
+            Engine.Step();
+            Thread.Sleep(5);
         }
     }
 

@@ -20,6 +20,7 @@ namespace TeldeVio
         protected Socket tcpSock;//和服务器通讯的socket
         string ip;//记录是哪个ip，重连使用
         int port;//记录是哪个端口，重连使用
+        volatile bool connecting;//连接尚未返回结果
         /// <summary>
         /// The length field counts the header too, so an empty body gives a length of 4.
         /// </summary>
@@ -68,6 +69,7 @@ namespace TeldeVio
             tcpSock = new Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
             tcpSock.SetSocketOption(System.Net.Sockets.SocketOptionLevel.Tcp, System.Net.Sockets.SocketOptionName.NoDelay, true);    //关闭Nagle
             tcpSock.LingerState = new LingerOption(false, 0);    //关闭LingerOption
+            connecting = true;
             tcpSock.BeginConnect(ip, port, new AsyncCallback(OnEndConnect), tcpSock);
         }
 
@@ -90,6 +92,7 @@ namespace TeldeVio
                 UnityEngine.Debug.Log(e);
                 OnConnected(false);
             }
+            connecting = false;
         }
 
         #endregion
@@ -109,6 +112,10 @@ namespace TeldeVio
             while (true)
             {
                 yield return new WaitForEndOfFrame();
+                if (connecting && tcpSock != null)
+                {
+                    continue;
+                }
                 if (tcpSock == null || tcpSock.Connected == false)
                 {
                     yield break;

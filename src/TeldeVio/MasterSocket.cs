@@ -32,8 +32,7 @@ namespace TeldeVio
             _Ins = this;
         }
         /// <summary>
-        /// Starts receiving at once; the receive loop exits on a frame where the socket is not yet
-        /// connected.
+        /// Starts receiving at once; the receive loop waits while the connect is pending.
         /// </summary>
         public void StartConnect()
         {
