@@ -411,24 +411,6 @@ public class AgentInsManager : Singleton<AgentInsManager>
         Invoke("releaseAllCenterAgent", last_time + 0.1f);
     }
 
-    /// <summary>
-    /// Ends the gathering: targeting is switched on again and the gathered agents, now off their
-    /// paths, are removed.
-    /// </summary>
-    private void releaseAllCenterAgent()
-    {
-        bBossCreateState = false;
-        Targetter.bSearchTarget = true;
-        while (agentInsList.Count > 0)
-        {
-            agentInsList[0].Remove();
-        }
-        while (oppoAgentInsList.Count > 0)
-        {
-            oppoAgentInsList[0].Remove();
-        }
-    }
-
     public void restartLevel()
     {
         bBossCreateState = false;

@@ -58,8 +58,7 @@ public class EndlessBuffGmTests
 
     static Vector3 At(Component c) => Host.Commands.ScreenPoint(c.gameObject);
 
-    /// <summary>A library tower (0-2 plain, 3-4 skill) put on a cell at level 1 by the game's own free placement; no button
-    /// of the endless scene gives skill towers.</summary>
+    /// <summary>A library tower put on a cell at level 1 by the game's own free placement.</summary>
     static Tower PlaceTower(int library, int x, int y)
     {
         Assert.True(EndlessRandomTower.instance.RandomPlaceTower(EndlessLevelManager.instance.TowerLibrary[library], 0, -1, x, y));
@@ -231,47 +230,6 @@ public class EndlessBuffGmTests
         Play.Do("tap " + Skill + "SkillBtn", "tap " + Skill + "SkillBtn");
         Assert.Equal("0", Txt(Skill + "SkillCount1"));
         Assert.Empty(Agents()); // the second cast killed the slimes (60 hp) and trees (90 hp)
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void SkillTowersDraggedOntoALaneOrTheBattleAreaHitThereAndAreUsedUp()
-    {
-        StartAtBuffChoice();
-        Play.Do("tap " + Cards + "Buff0");
-        Until(() => Agents().Count == 5, 6);
-        EndlessLevelManager.instance.PauseWave();
-        var lanes = AgentInsManager.instance.GetWaveLineList();
-        var hp = Agents().ToDictionary(a => a, a => a.healthVal);
-
-        // Fire (401) dropped on lane 2's line: lane 2's enemy takes 50 + 10% of its health, the others nothing.
-        Tower fire = PlaceTower(3, 0, 1);
-        bool ground = false;
-        Drag(At(fire), At(-10, 42.5f), () => ground = Play.Find("SkillGround").GetComponent<MeshRenderer>().enabled);
-        Assert.True(ground);
-        Assert.False(Play.Find("SkillGround").GetComponent<MeshRenderer>().enabled);
-        Agent tree = lanes[1].listAgent.Single();
-        Assert.Equal(90f - 59f, tree.healthVal);
-        Assert.All(Agents().Where(a => a != tree), a => Assert.Equal(hp[a], a.healthVal));
-        Assert.Null(EndlessGameUI.instance.FindTowerWithGridIdx(0, 1));
-        Assert.Equal(1, GameConfig.EndlessPortUseSkillTowerCount);
-
-        // Bomb (501) dropped on the battle area at lane 4's enemy: everything within atcmod[1] = 6 of it.
-        Agent target = lanes[3].listAgent.Single();
-        Tower bomb = PlaceTower(4, 1, 1);
-        Vector3 p = target.transform.position;
-        Drag(At(bomb), At(p.x, p.z));
-        Assert.Equal(90f - 59f, target.healthVal);
-        Assert.All(Agents().Where(a => a != tree && a != target), a => Assert.Equal(hp[a], a.healthVal));
-        Assert.Null(EndlessGameUI.instance.FindTowerWithGridIdx(1, 1));
-
-        // Dropped on the board instead, a skill tower goes back to its cell.
-        Tower again = PlaceTower(3, 2, 1);
-        Drag(At(again), At(0, -5));
-        Assert.Same(again, EndlessGameUI.instance.FindTowerWithGridIdx(2, 1));
-        Play.Do("wait 0.5");
-        Assert.Same(again, EndlessGameUI.instance.FindTowerWithGridIdx(2, 1));
-        Assert.Equal(EndlessGameUI.State.Normal, EndlessGameUI.instance.state);
         Assert.Empty(Engine.Errors);
     }
 

@@ -149,7 +149,6 @@ namespace TowerDefense.Input
                 m_GameUI.TryMoveGhost(pointer, false);
                 if (m_GameUI.HasTower)
                 {
-                    m_GameUI.CheckAllCanPlace();
                     Core.Utilities.Singleton<EndlessUIStart>.instance.SetDarkGround(true);
                     isInDragState = true;
                     AudioSourceManager.Ins.Play(AudioEnum.DragTower);

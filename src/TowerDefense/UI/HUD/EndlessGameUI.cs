@@ -1175,22 +1175,11 @@ namespace TowerDefense.UI.HUD
                 return;
             }
 
-            // A skill tower is cast where it is dropped and used up; a miss puts it back.
+            // Only plain towers are moved here. Skill ghosts return early, still in place and
+            // still in drag state.
             if (m_CurrentTower.controller.towerFeature != EFeatureTower.NULL)
             {
-                if (SkillPlayEndDrag(pointerInfo))
-                {
-                    CancelGhostPlacement();
-                    delTower(towerToMove);
-                    towerToMove.showTower(true);
-                    towerToMove.Sell();
-                    towerToMove = null;
-                }
-                else
-                {
-                    Debug.LogError("只能移动3种塔");
-                    CancelPlaceTower(pointerInfo);
-                }
+                Debug.LogError("只能移动3种塔");
                 return;
             }
 
