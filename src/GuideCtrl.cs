@@ -195,7 +195,7 @@ public class GuideCtrl : MonoBehaviour
         CommonDebugHelper.DebugError("步骤3 ：对话---出兵后杀光---对话---展示火鸡");
         Debug.Log("玉米上阵了，打点");
         TDAA_SDKManager.Ins.GuideStep(2);
-        // Only the first two lines are shown here. Line 2 waits for AttackDone in KillDone.
+        // Only the first two lines are shown here. Line 2 waits for the KillDone event in KillDone.
         string[] tmpStr = new string[2] { allGuideDic[currentStep][0], allGuideDic[currentStep][1] };
         panel.Step3(tmpStr, AfterTalk);
     }
@@ -255,13 +255,13 @@ public class GuideCtrl : MonoBehaviour
     {
         Debug.Log("火鸡上阵了，打点");
         TDAA_SDKManager.Ins.GuideStep(4);
-        // Step5 has no panel call of its own. It waits for the level to raise StartDrag, which
+        // Step5 has no panel call of its own. It waits for the level to raise DragStep, which
         // reaches DragStep.
         EventCenter.Ins.BroadCast((int)EventType.CreateThirdWave);
     }
 
     /// <summary>
-    /// 出现33333后，关卡触发GameEvent.StartDrag，二技能释放引导
+    /// 出现33333后，关卡触发EventType.DragStep，二技能释放引导
     /// </summary>
     private void DragStep()
     {
@@ -348,7 +348,7 @@ public class GuideCtrl : MonoBehaviour
     {
         Debug.Log("第三关杀完怪了，打点");
         TDAA_SDKManager.Ins.GuideStep(6);
-        // Step7 only updates the panel. Its dialogue waits for CreateEnemyFourthWaveDone.
+        // Step7 only updates the panel. Its dialogue waits for CreateFourthWaveDone.
         panel.Step7();
     }
 
@@ -388,7 +388,7 @@ public class GuideCtrl : MonoBehaviour
         panel.FinishGuide();
         Singleton<EndlessRandomTower>.instance.SetCountDown(false, true);
         EventCenter.Ins.BroadCast((int)EventType.GuideFinish);
-        // The GemBattleGuide key is set to 1 only here, after NewGuideDone is broadcast.
+        // The GemBattleGuide key is set to 1 only here, after GuideFinish is broadcast.
         PlayerPrefs.SetInt("GemBattleGuide", 1);
         // Destroy comes last, so every call above still runs on a live controller.
         Destroy(gameObject);

@@ -458,7 +458,7 @@ public class GuidePanel : MonoBehaviour
     /// <summary>
     /// Each call chains the next one from the tween's OnComplete. colorCount goes 1,2,3,4, so the
     /// alpha targets are 1,0,1,0 at one second each. The image ends transparent after 4 s, then
-    /// GuideEnd is broadcast once.
+    /// GuideFinish is broadcast once.
     /// </summary>
     private void SetWarningColor()
     {

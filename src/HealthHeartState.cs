@@ -40,7 +40,7 @@ public class HealthHeartState : Singleton<HealthHeartState>
         if (opponent)
         {
             // Breaks the first heart still intact, so hearts are lost from index 0 upward. With no
-            // hearts left the call does nothing.
+            // hearts left that side loses (below).
             for (int i = 0; i < oppoHeartState.Length; i++)
             {
                 if (oppoHeartState[i])

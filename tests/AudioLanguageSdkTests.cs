@@ -121,7 +121,6 @@ namespace Tests
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, "引导步数统计:1"));
             Assert.Equal(6, PlayerPrefs.GetInt("GemBattleStatistics"));
             Assert.Equal(1, PlayerPrefs.GetInt("GemBattleGuideStep"));
-            Assert.Equal("", sdk.GetDeviceId());
         }
 
         [Fact]

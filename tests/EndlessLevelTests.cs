@@ -33,7 +33,8 @@ public class EndlessLevelTests
     public void CountdownStartsLevelsWhoseWavesWalkTheLanesThroughTheLastLevel()
     {
         Start();
-        Assert.False(GameConfig.IsNewbie);
+        Assert.False(GameConfig.IsNewbie); // a player who has done the tutorial gets the countdown, not the guide
+        Assert.False(Shown("UICamera/GuideCanvas/Panel/GuideCtrl"));
         Assert.Equal("3", Txt("UICamera/TopCanvas/CountDownText"));
         Assert.True(Shown("UICamera/TopCanvas/UIMask"));
         Play.Do("wait 4.2");

@@ -54,14 +54,6 @@ namespace Tests
         }
 
         [Fact]
-        public void TablesLoadAtBootInTheFrontScene()
-        {
-            Play.Start("Front");
-            Play.Do("wait 1");
-            Assert.True(GameConfig.JsonReadDone, string.Join("\n", Engine.Errors));
-        }
-
-        [Fact]
         public void MainMenuShowsTheVersionPressesTheButtonAndStartsBothModes()
         {
             Play.Start("MainMenu");
@@ -82,6 +74,7 @@ namespace Tests
             Play.Start("MainMenu");
             Assert.Contains("scene: LoadingScene", Play.Do("tap Canvas/MainMenuScene/GemBattleBtn", "scene"));
             Assert.Equal("GemBattle", GameConfig.NextSceneName);
+            Assert.Contains("scene: GemBattle", Play.Do("wait 2", "scene"));
             Assert.Empty(Engine.Errors);
         }
 

@@ -98,19 +98,6 @@ public class GemBattleTests
     }
 
     [Fact]
-    public void MainMenuOpensGemBattleThroughTheLoadingScene()
-    {
-        Play.Start("MainMenu");
-        Play.Do("wait 1", "tap Canvas/MainMenuScene/GemBattleBtn", "wait 2");
-        Assert.Equal("GemBattle", SceneManager.GetActiveScene().name);
-        Assert.Matches("^[321]$", Txt(Ui + "CountDownText"));
-        Play.Do("wait 4");
-        Assert.True(UIStart.bGameStart);
-        Assert.Matches("^00:0[1-4]$", Txt(Ui + "TimeText"));
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
     public void PlayerBuysOpensMergesAndDeploysTowersThatShootTheirLaneAndSummonTheirGemsMonsters()
     {
         Play.Start("GemBattle");

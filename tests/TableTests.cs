@@ -10,16 +10,11 @@ namespace Tests
 {
     public class TableTests
     {
-        /// <summary>Loads a scene holding ManagerRoot, as the front scene does, and runs frames until the tables are read.</summary>
+        /// <summary>The front scene, as the game starts, and frames until the tables are read.</summary>
         private static void Boot()
         {
-            Play.Fresh();
-            GameConfig.JsonReadDone = false;
-            JsonDataCenter.GOLD_ADD = 0;
-            JsonDataCenter.GRIDOPEN_CDTIME = 10f;
-            Engine.RegisterScene("Front", () => new GameObject("Front").AddComponent<ManagerRoot>());
-            Engine.LoadScene("Front");
-            Engine.Run(2f);
+            Play.Start("Front");
+            Play.Do("wait 2");
         }
 
         [Fact]

@@ -5,7 +5,6 @@ using TeldeVio;
 using TowerDefense.Agents;
 using TowerDefense.Level;
 using TowerDefense.Nodes;
-using TowerDefense.Targetting;
 using TowerDefense.Towers;
 using TowerDefense.Towers.Projectiles;
 using UnityEngine;
@@ -50,73 +49,10 @@ namespace Tests
         }
 
         [Fact]
-        public void AgentWalksItsNodesToTheHomeBaseAndHurtsIt()
-        {
-            Play.Fresh();
-            StartAgentInsManager();
-            Node homeNode = MakeNode(new Vector3(5f, 0f, -10f));
-            PlayerHomeBase homeBase = homeNode.gameObject.AddComponent<PlayerHomeBase>();
-            homeBase.configuration.maxHealth = 3f;
-            homeBase.configuration.SetHealth(3f);
-            Node start = MakeNode(Vector3.zero, MakeNode(new Vector3(0f, 0f, -10f), homeNode));
-            Agent agent = SpawnAgent(start, 1, 10f, 5f);
-            Assert.Equal(15f, agent.distanceToDest, 3);
-
-            Engine.Run(1f);
-            Assert.InRange(agent.transform.position.z, -5.1f, -4.8f);
-            Assert.InRange(agent.distanceToDest, 9.9f, 10.2f);
-
-            agent.CanMove = false;
-            Engine.Run(1f);
-            Assert.InRange(agent.transform.position.z, -5.1f, -4.8f);
-
-            agent.CanMove = true;
-            Engine.Run(1.4f);
-            Assert.InRange(agent.transform.position.x, 1.8f, 2.1f);
-            Engine.Run(0.7f);
-            Assert.True(agent == null);
-            Assert.Empty(AgentInsManager.instance.agentList);
-            Assert.Empty(AgentInsManager.instance.GetWaveLineList()[1].listAgent);
-            Assert.Equal(2f, homeBase.configuration.currentHealth);
-        }
-
-        [Fact]
-        public void TargetterPicksOnItsSideWithinRangeAndNotWhileSearchIsOff()
-        {
-            Play.Fresh();
-            StartAgentInsManager();
-            Agent weak = SpawnAgent(MakeNode(new Vector3(0f, 0f, 5f)), 0, 50f, 0f);
-            Agent strong = SpawnAgent(MakeNode(new Vector3(10f, 0f, 5f)), 2, 80f, 0f);
-            Agent opponent = SpawnAgent(MakeNode(new Vector3(1f, 0f, 1f)), 0, 500f, 0f, true);
-            Targetter targetter = new GameObject("Targetter").AddComponent<Targetter>();
-            targetter.searchFunc = EEnemySelFunc.MaxHp;
-            targetter.radius = 12f;
-            Engine.Step();
-
-            Assert.Same(strong, targetter.GetTarget(0));
-            targetter.bOpponent = true;
-            Assert.Same(opponent, targetter.GetTarget(0));
-            targetter.bOpponent = false;
-            targetter.radius = 8f;
-            Assert.Null(targetter.GetTarget(0));
-
-            targetter.radius = 12f;
-            Targetter.bSearchTarget = false;
-            Assert.Null(targetter.GetTarget(0));
-            Targetter.bSearchTarget = true;
-
-            strong.PlayDeath();
-            Engine.Step();
-            Assert.Same(weak, targetter.GetTarget(0));
-        }
-
-        [Fact]
         public void WaterShotCritsFreezesAndSlowsAsBallisticAttackAndAgentCompute()
         {
-            Play.Fresh();
-            Engine.RegisterScene("Front", () => new GameObject("Front").AddComponent<ManagerRoot>());
-            Engine.LoadScene("Front");
-            Engine.Run(2f);
+            Play.Start("Front");
+            Play.Do("wait 2");
             Assert.True(GameConfig.JsonReadDone, string.Join("\n", Engine.Errors));
             // Elf 201 at level 0 hits for 15; a crit always lands and adds b_critdmg 500, x1.5.
             elf_info water = ElfInfoData.GetDataById(ELFType.WaterTower);

@@ -16,8 +16,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Tests.Play;
 
-/// <summary>The tutorial (GuideCtrl and GuidePanelNew) in "Endless2D": played by a new player, and not given to a player who
-/// has done it.</summary>
+/// <summary>The tutorial (GuideCtrl and GuidePanelNew) in "Endless2D", played by a new player.</summary>
 public class TutorialTests
 {
     const string G = "UICamera/GuideCanvas/Panel/GuideCtrl";
@@ -193,16 +192,5 @@ public class TutorialTests
         Assert.Equal("交换", Play.Find(G + "/Image_Tip/Text").GetComponent<Text>().text);
         Assert.Equal(5, EndlessLevelManager.instance.WaveManager.SpawnedTotalEnemies);
         Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void PlayerWhoHasDoneItGetsTheCountdownInstead()
-    {
-        Play.Start("Endless2D", ("GemBattleGuide", 1));
-        Play.Do("wait 1");
-        Assert.False(GameConfig.IsNewbie);
-        Assert.False(Shown(G));
-        Assert.True(Shown(Buy));
-        Assert.Equal("2", Play.Find("UICamera/TopCanvas/CountDownText").GetComponent<TMP_Text>().text);
     }
 }

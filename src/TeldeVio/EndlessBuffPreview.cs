@@ -23,7 +23,7 @@ namespace TeldeVio
         private float preTimeScale;
 
         /// <summary>
-        /// The ON_ENDLESS_BUFF_CHANGE listener is added here and never removed.
+        /// The EndlessBuffRefresh listener is added here and never removed.
         /// </summary>
         private void Start()
         {

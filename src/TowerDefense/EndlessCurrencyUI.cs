@@ -48,7 +48,7 @@ namespace TowerDefense
                         Debug.LogError("[UI] No EndlessLevelManager to get currency from");
                     }
 
-                    // Plays the gold sparkle whenever the AddCurrencyShow event is raised.
+                    // Plays the gold sparkle whenever the PlayGetGoldPS event is raised.
                     TeldeVio.EventCenter.Ins.Add((int)TeldeVio.EventType.PlayGetGoldPS, PlayGetGoldPS);
                 }
 

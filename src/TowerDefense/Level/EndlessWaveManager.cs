@@ -48,7 +48,7 @@ namespace TowerDefense.Level
             faZhenDic = new Dictionary<string, List<GameObject>>();
             HideTunel();
 
-            // Damage from each BossAttacked event is subtracted from the boss's current HP.
+            // Damage from each EndlessAgentTaskDamage event is subtracted from the boss's current HP.
             EventCenter.Ins.Add<float>((int)EventType.EndlessAgentTaskDamage, OnHit);
             EventCenter.Ins.Add<int>((int)EventType.WaveLineFinish, WaveLineFinish);
         }
