@@ -13,18 +13,6 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        protected virtual void Start()
-        {
-        }
-
-        protected virtual void OnDisable()
-        {
-        }
-
-        protected virtual void OnDestroy()
-        {
-        }
-
         public virtual bool IsActive() => isActiveAndEnabled;
     }
 

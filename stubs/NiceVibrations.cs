@@ -5,16 +5,10 @@ namespace MoreMountains.NiceVibrations
 {
     public enum HapticTypes
     {
-        Selection,
         Success,
-        Warning,
-        Failure,
-        LightImpact,
         MediumImpact,
         HeavyImpact,
-        RigidImpact,
-        SoftImpact,
-        None
+        SoftImpact
     }
 
     public static class MMVibrationManager

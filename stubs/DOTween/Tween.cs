@@ -18,19 +18,12 @@ namespace DG.Tweening
 
     public enum LogBehaviour
     {
-        Default,
-        Verbose,
-        ErrorsOnly
+        Verbose
     }
 
     public enum ScrambleMode
     {
-        None,
-        All,
-        Uppercase,
-        Lowercase,
-        Numerals,
-        Custom
+        None
     }
 
     public interface IDOTweenInit

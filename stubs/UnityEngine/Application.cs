@@ -9,13 +9,11 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         OSXEditor = 0,
-        OSXPlayer = 1,
         WindowsPlayer = 2,
         WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 
     public static class Application
@@ -25,7 +23,6 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static bool isPlaying => true;
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string persistentDataPath { get; } = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "standin-persistent")).FullName;
 
         public static void Quit()
         {
@@ -51,7 +48,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Engine.Write(message?.ToString() ?? "Null");
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Engine.Write("Warning: " + message);
         public static void LogError(object message) => Engine.Write("Error: " + message);
     }
@@ -141,11 +137,8 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition => Engine.MousePosition;
-        public static int touchCount => 0;
-        public static bool GetMouseButton(int button) => InputState.held[button];
         public static bool GetMouseButtonDown(int button) => InputState.down[button];
         public static bool GetMouseButtonUp(int button) => InputState.up[button];
-        public static bool GetKey(KeyCode key) => InputState.keys.Contains(key);
         public static bool GetKeyDown(KeyCode key) => InputState.keys.Contains(key);
     }
 

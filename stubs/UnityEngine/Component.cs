@@ -28,22 +28,10 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return gameObject.tag == t;
-        }
-
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
     }
 
     public class Behaviour : Component
@@ -101,16 +89,6 @@ namespace UnityEngine
         public void Invoke(string methodName, float time)
         {
             Coroutines.Invoke(this, methodName, time);
-        }
-
-        public void CancelInvoke()
-        {
-            Coroutines.CancelInvoke(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Coroutines.CancelInvoke(this, methodName);
         }
     }
 }

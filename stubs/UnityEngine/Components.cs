@@ -45,8 +45,7 @@ namespace UnityEngine
 
     public enum ParticleSystemStopBehavior
     {
-        StopEmittingAndClear,
-        StopEmitting
+        StopEmittingAndClear
     }
 
     /// <summary>Playback is a flag: Play sets isPlaying, Stop and Clear reset it.</summary>
@@ -115,14 +114,6 @@ namespace UnityEngine
         {
             m_Playing = true;
             m_StartTime = Time.time;
-        }
-
-        public void PlayOneShot(AudioClip oneShot)
-        {
-        }
-
-        public void PlayOneShot(AudioClip oneShot, float volumeScale)
-        {
         }
 
         public void Stop() => m_Playing = false;

@@ -61,19 +61,9 @@ namespace UnityEngine
             return Cloner.Instantiate(original, parent, false, null, Quaternion.identity);
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return Cloner.Instantiate(original, parent, worldPositionStays, null, Quaternion.identity);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return Cloner.Instantiate(original, null, false, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return Cloner.Instantiate(original, parent, false, position, rotation);
         }
 
         public static void Destroy(Object obj)

@@ -43,12 +43,6 @@ namespace UnityEngine
             set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 localEulerAngles
         {
             get { return m_LocalRotation.eulerAngles; }
@@ -62,9 +56,6 @@ namespace UnityEngine
             get { return rotation * Vector3.forward; }
             set { rotation = Quaternion.LookRotation(value); }
         }
-
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Transform parent
         {
@@ -103,11 +94,6 @@ namespace UnityEngine
         private static float Div(float a, float b)
         {
             return b == 0f ? 0f : a / b;
-        }
-
-        public Vector3 TransformDirection(Vector3 d)
-        {
-            return rotation * d;
         }
 
         public void SetParent(Transform p)
@@ -200,11 +186,6 @@ namespace UnityEngine
         public void Rotate(float x, float y, float z)
         {
             Rotate(new Vector3(x, y, z));
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            position += TransformDirection(translation);
         }
     }
 
