@@ -152,6 +152,9 @@ namespace Host
             Toggle toggle = t.GetComponent<Toggle>();
             InputField field = t.GetComponent<InputField>();
             Selectable selectable = t.GetComponent<Selectable>();
+            Image image = t.GetComponent<Image>();
+            if (image != null && !string.IsNullOrEmpty(image.sprite?.name)) sb.Append(" sprite=").Append(image.sprite.name);
+            if (image != null && image.color.a < 1f) sb.Append(" alpha=").Append(image.color.a.ToString("0.##", CultureInfo.InvariantCulture));
             if (text != null) sb.Append(" \"").Append(text.text).Append('"');
             if (tmp != null) sb.Append(" \"").Append(tmp.text).Append('"');
             if (field != null) sb.Append(" [").Append(field.text).Append(']');

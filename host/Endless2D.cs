@@ -74,6 +74,7 @@ namespace Host
             ground.AddComponent<SkillGround>();
 
             UICamera(bossCtrl);
+            Rewards(managers.GetComponent<EndlessDropManager>());
         }
 
         /// <summary>Per lane: EndlessWave with its start node (switching between the two home bases of the lane's attack

@@ -1,4 +1,5 @@
 using DG.Tweening;
+using TeldeVio;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,9 +19,15 @@ public class DoubleHitImg : MonoBehaviour
 		normal = new Color(1, 1, 1, 1);
 		dark = new Color(1, 1, 1, 0);
 		isShowing = false;
+		EventCenter.Ins.Add<int>((int)EventType.EndlessOneTimeKillCount, SetkillCount);
 	}
 
-	public void SetkillCount()
+	void OnDestroy()
+	{
+		EventCenter.Ins.Remove<int>((int)EventType.EndlessOneTimeKillCount, SetkillCount);
+	}
+
+	public void SetkillCount(int killCount = 0)
 	{
 		_image.DOKill();
 		_image.color = dark;

@@ -9,7 +9,7 @@ using UnityEngine;
 
 /// <summary>
 /// 无尽模式的开始与暂停: 3-2-1倒计时后开始关卡, 新手则开启新手引导并由引导事件推进关卡;
-/// 游戏结束后显示结束动画和结算面板.
+/// 通过最后一关或游戏结束后(LevelCompleted)显示结束动画和结算面板.
 /// </summary>
 public class EndlessUIStart : Singleton<EndlessUIStart>
 {
@@ -47,7 +47,7 @@ public class EndlessUIStart : Singleton<EndlessUIStart>
 
     void Start()
     {
-        EndlessGameUI.instance.GameOverEvent += OnGameOver;
+        EndlessLevelManager.instance.LevelCompleted += OnGameOver;
         EventCenter.Ins.Add<int>((int)EventType.GuideEnergyUp, GuideEnergyUp);
         guideEvents = new Dictionary<EventType, EventBase.CallBack>
         {
@@ -219,7 +219,7 @@ public class EndlessUIStart : Singleton<EndlessUIStart>
         EventCenter.Ins.Remove((int)EventType.GameOverEnd, ShowFinalPanel);
         EndlessWaveManager waveManager = EndlessLevelManager.instance.WaveManager;
         int level = GameConfig.IsNewbieStart ? waveManager.Level - EndlessPortData.NewbieTotalLevel : waveManager.Level;
-        string waveInfo = string.Format("{0}关 {1}波", level, waveManager.CurrentWaveIndex + 1);
+        string waveInfo = string.Format("{0}关 {1}波", level, Mathf.Min(waveManager.CurrentWaveIndex + 1, waveManager.TotalWaves));
         GameObject finalPanel = Instantiate(Resources.Load<GameObject>("UI/Final/FinalPanel"), transform);
         finalPanel.GetComponent<FinalPanel>().SetData(waveInfo, EndlessScoreData.CurrentSocre);
     }

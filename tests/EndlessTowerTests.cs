@@ -132,6 +132,7 @@ public class EndlessTowerTests
         while (Towers().Count < 20) Play.Do("tap " + Buy);
         Assert.True(EndlessGameUI.instance.tdBuyDisable);
         Assert.Equal(new Color(0.5f, 0.5f, 0.5f), Price.color);
+        Until(() => !Shown("UICamera/MainUI/TextPanel/DropGold(Clone)"), 2); // no drop gold still flying to the counter
         gold = Currency;
         Play.Do("tap " + Buy);
         Assert.Equal(gold, Currency);

@@ -299,13 +299,18 @@ namespace TowerDefense.Agents
         }
 
         /// <summary>
-        /// Gold goes to the side whose towers made the kill.
+        /// Gold goes to the side whose towers made the kill; a wave enemy of the endless level
+        /// also lets the drop manager roll its drop.
         /// </summary>
         protected void GiveReward()
         {
             if (EndlessLevelManager.instanceExists)
             {
                 EndlessLevelManager.instance.Currency.AddCurrency(m_Coin);
+                if (AgentType == SpawnAgentType.Normal)
+                {
+                    Singleton<EndlessDropManager>.instance.Drop(transform.position);
+                }
             }
             else if (opponentAgent && OpponentMgr.instanceExists)
             {
@@ -326,8 +331,7 @@ namespace TowerDefense.Agents
         }
 
         /// <summary>
-        /// A wave enemy of the endless level leaves its count here, which also lets the drop
-        /// manager roll its drop.
+        /// A wave enemy of the endless level leaves its count here.
         /// </summary>
         public override void Remove()
         {
