@@ -1,7 +1,4 @@
 using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Runtime.CompilerServices;
 using StandIn;
 using Tests;
 using TowerDefense.Agents;
@@ -13,8 +10,8 @@ using Xunit;
 using static Tests.Play;
 using static Tests.EndlessPlay;
 
-/// <summary>Endless mode's rewards: the final panel after the last level survived, the wave's drop gold, the multi-kill
-/// popup, and the player's own row in the ranking after a run started from the front scene.</summary>
+/// <summary>Endless mode's rewards: the final panel after the last level survived, the wave's drop gold and the multi-kill
+/// popup.</summary>
 public class EndlessRewardTests
 {
     const string Final = "UICamera/TopCanvas/FinalPanel(Clone)";
@@ -66,28 +63,5 @@ public class EndlessRewardTests
         Assert.Empty(Agents());
         Assert.InRange(popup.color.a, 0.3f, 1f);
         Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void ARunStartedFromTheFrontSceneFindsItsOwnRowMarkedInTheRanking()
-    {
-        // The engine's one HttpClient keeps the proxy it first saw: the one FinalPanelTests sets, so the server listens there.
-        RuntimeHelpers.RunClassConstructor(typeof(FinalPanelTests).TypeHandle);
-        var server = new RankServer(((WebProxy)HttpClient.DefaultProxy).Address.Port);
-        try
-        {
-            Play.Start("Front", ("GemBattleGuide", 1));
-            Play.Do("wait 0.5", "tap Canvas/MainStartUI/GoToBattleBtn");
-            Playing(() => Shown(Final + "/InputNamePanel(Clone)"), 900);
-            Play.Do($"type \"{Final}/InputNamePanel(Clone)/InputFieldName\" Alice", $"tap \"{Final}/InputNamePanel(Clone)/OKBtn\"", "wait 2");
-            FinalPanelItem own = Find(Final + "/ItemPanel/ItemMask/FinalPanelItemFirst").GetComponent<FinalPanelItem>();
-            Assert.Equal("Alice", own.playerNameTxt.text);
-            Assert.Same(own.tmpBackGround, own.backGround.sprite);
-            Assert.Empty(Engine.Errors);
-        }
-        finally
-        {
-            server.Stop();
-        }
     }
 }

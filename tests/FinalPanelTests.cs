@@ -46,14 +46,14 @@ public class FinalPanelTests
         }
     }
 
-    // As EndlessUIStart does after game over; the SDK stand-in (SDK_PC) signs in first, which sets GameConfig.Imei.
-    static Transform Show(string waveInfo, int score, params (string, object)[] prefs)
+    // A run as a player plays it: the front scene, whose SDK sign-in (SDK_PC) gives the player id the score is posted
+    // under, then the battle with no towers until game over opens the final panel.
+    static Transform Show(params (string, object)[] prefs)
     {
-        Play.Start("Endless2D", prefs);
-        TALTERIO_SDKManager.Ins.sdk.login();
-        GameObject panel = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/Final/FinalPanel"), EndlessUIStart.instance.transform);
-        panel.GetComponent<FinalPanel>().SetData(waveInfo, score);
-        return panel.transform;
+        Play.Start("Front", prefs);
+        Play.Do("wait 0.5", "tap Canvas/MainStartUI/GoToBattleBtn");
+        EndlessPlay.Playing(() => Play.Shown("UICamera/TopCanvas/FinalPanel(Clone)"), 900);
+        return Play.Find("UICamera/TopCanvas/FinalPanel(Clone)").transform;
     }
 
     // Frames until done, giving the loopback requests real time.
@@ -78,8 +78,10 @@ public class FinalPanelTests
         var server = new RankServer(ProxyPort);
         try
         {
-            Seed(("p1", "Ann", 9000), ("p2", "Bob", 5000), ("p3", "Cid", 3000), ("p4", "Dan", 800), ("p5", "Eve", 500));
-            Transform panel = Show("3关 2波", 1234, ("GemBattleGuide", 1));
+            Seed(("p1", "Ann", 9000), ("p2", "Bob", 5000), ("p3", "Cid", 3000), ("p4", "Dan", 10), ("p5", "Eve", 5));
+            Transform panel = Show(("GemBattleGuide", 1));
+            int score = EndlessScoreData.CurrentSocre;
+            Assert.InRange(score, 11, 2999); // the levels passed before the lanes fell
             Play.Do("wait 0.1");
             Tap(panel, "InputNamePanel(Clone)/OKBtn");
             Assert.NotNull(panel.Find("InputNamePanel(Clone)"));
@@ -90,26 +92,28 @@ public class FinalPanelTests
             Assert.Equal("4", Txt(panel, "Image_HScore/Text_Index"));
             Assert.Equal(new[] { "Ann", "Bob", "Cid" }, new[] { "First", "Second", "Third" }.Select(n => Txt(panel, "ItemPanel/ItemMask/FinalPanelItem" + n + "/BackGround/Text_Name")));
             FinalPanelItem[] cells = panel.Find("Scroller/Container").GetComponentsInChildren<FinalPanelItem>();
-            Assert.Equal(new[] { "4 Alice 1234 3关 2波", "5 Dan 800 9关 1波", "6 Eve 500 9关 1波" },
+            string wave = cells[0].playerWaveTxt.text;
+            Assert.Matches("^[1-3]关 [1-3]波$", wave);
+            Assert.Equal(new[] { $"4 Alice {score} {wave}", "5 Dan 10 9关 1波", "6 Eve 5 9关 1波" },
                 cells.Select(c => c.indexTxt.text + " " + c.playerNameTxt.text + " " + c.playerScoreTxt.text + " " + c.playerWaveTxt.text));
             Assert.Equal(new[] { true, false, false }, cells.Select(c => c.backGround.sprite == c.tmpBackGround && c.playerNameTxt.color == c.tmpColor));
-            Assert.Equal((1234, 4, "Alice"), (PlayerPrefs.GetInt("GemBattleHScore"), PlayerPrefs.GetInt("GemBattleHRank"), PlayerPrefs.GetString("GemBattlePlayerNickName")));
+            Assert.Equal((score, 4, "Alice"), (PlayerPrefs.GetInt("GemBattleHScore"), PlayerPrefs.GetInt("GemBattleHRank"), PlayerPrefs.GetString("GemBattlePlayerNickName")));
 
             Play.Do("wait 1.9");
             int counting = int.Parse(Txt(panel, "Text_Score"));
-            Assert.InRange(counting, 1, 1233);
+            Assert.InRange(counting, 1, score - 1);
             Tap(panel, "BackGround");
             Assert.Equal("Endless2D", SceneManager.GetActiveScene().name);
             Play.Do("wait 1.5");
-            Assert.Equal(("1234", "3关 2波"), (Txt(panel, "Text_Score"), Txt(panel, "Text_Wave")));
-            Assert.Equal(("Alice", "1234"), (Txt(panel, "Image_HScore/Text_Name"), Txt(panel, "Image_HScore/Text_HScore")));
+            Assert.Equal((score.ToString(), wave), (Txt(panel, "Text_Score"), Txt(panel, "Text_Wave")));
+            Assert.Equal(("Alice", score.ToString()), (Txt(panel, "Image_HScore/Text_Name"), Txt(panel, "Image_HScore/Text_HScore")));
             Assert.True(panel.Find("Image_HScore").gameObject.activeInHierarchy && panel.Find("Image_NewRecord").gameObject.activeSelf);
             Assert.Empty(Engine.Errors);
             Tap(panel, "BackGround");
             Assert.Equal(("LoadingScene", "Endless2D"), (SceneManager.GetActiveScene().name, GameConfig.NextSceneName));
 
             // GiveUp instead of a name: a guest name is stored and posted.
-            panel = Show("1关 1波", 50, ("GemBattleGuide", 1));
+            panel = Show(("GemBattleGuide", 1));
             Play.Do("wait 0.1");
             Tap(panel, "InputNamePanel(Clone)/GiveUpBtn");
             Until(() => Txt(panel, "Image_HScore/Text_Index") != "");
@@ -127,9 +131,9 @@ public class FinalPanelTests
     [Fact]
     public void RefusedRequestShowsTheCountdownPanel()
     {
-        Transform panel = Show("1关 3波", 300, ("GemBattleGuide", 1), ("GemBattlePlayerNickName", "Alice"));
+        Transform panel = Show(("GemBattleGuide", 1), ("GemBattlePlayerNickName", "Alice"));
         Until(() => panel.Find("HttpCountDownPanel").gameObject.activeSelf);
-        Assert.Equal(("300", "", false), (Txt(panel, "Text_Score"), Txt(panel, "Image_HScore/Text_Index"), panel.Find("Image_HScore").gameObject.activeSelf));
+        Assert.Equal((EndlessScoreData.CurrentSocre.ToString(), "", false), (Txt(panel, "Text_Score"), Txt(panel, "Image_HScore/Text_Index"), panel.Find("Image_HScore").gameObject.activeSelf));
         Assert.Empty(Engine.Errors);
     }
 }
