@@ -136,13 +136,16 @@ namespace Host
             grid.FreezeBreathChargeEffect = E.Effect(null);
         }
 
-        /// <summary>The gem towers: fire (gem 101), water (105) and wood (109), each summoning its race's monsters onto the other board.</summary>
+        /// <summary>The gem towers: fire (gem 101), water (105) and wood (109), each summoning its race's monsters onto the other board;
+        /// then the two skill towers (as in Endless2D), cast on a lane or the battle area.</summary>
         private static TowerLibrary Library()
         {
             TowerLibrary library = ScriptableObject.CreateInstance<TowerLibrary>();
             library.Add(E.TowerPrefab("FireGem", ElfIds[0], EFeatureTower.NULL, ETowerFuntion.NULL, E.Shot.Hitscan));
             library.Add(E.TowerPrefab("WaterGem", ElfIds[1], EFeatureTower.NULL, ETowerFuntion.NULL, E.Shot.Homing));
             library.Add(E.TowerPrefab("WoodGem", ElfIds[2], EFeatureTower.NULL, ETowerFuntion.NULL, E.Shot.Ballistic));
+            library.Add(E.TowerPrefab("Skill_Fire", 401, EFeatureTower.Skill_Fire, ETowerFuntion.NULL, E.Shot.None));
+            library.Add(E.TowerPrefab("Skill_Bomb", 501, EFeatureTower.Skill_Bomb, ETowerFuntion.NULL, E.Shot.None));
             return library;
         }
 
@@ -218,15 +221,19 @@ namespace Host
             return homes.ToArray();
         }
 
-        /// <summary>WaveLines: the player's lane lines and both sides' boss skulls (WaveLineSelMgr), and the AI's lane effects
-        /// (WaveLineOpponentManager).</summary>
+        /// <summary>WaveLines: the player's lane lines (on the wave-line layer, with WaveLineSelEffect) over the lanes between the
+        /// player's board and the middle, the battle area between the boards (battle-area layer) and both sides' boss skulls
+        /// (WaveLineSelMgr), and the AI's lane effects (WaveLineOpponentManager).</summary>
         private static void WaveLines()
         {
             WaveLineSelMgr lines = B.Obj("WaveLines").AddComponent<WaveLineSelMgr>();
             WaveLineOpponentManager oppo = B.Obj("OpponentWaveLines").AddComponent<WaveLineOpponentManager>();
             lines.skillFirePrefab = E.Effect(null);
+            lines.skillFirePrefab.name = "SkillFire";
             lines.skillBombPrefab = E.Effect(null);
-            lines.battleAreaObject = B.Obj("BattleArea", lines.transform, new Vector3(0f, 0f, 20f));
+            lines.skillBombPrefab.name = "SkillBomb";
+            float boardTop = PlayerOrigin.z + 3 * Cell;
+            lines.battleAreaObject = E.Collider("BattleArea", lines.transform, new Vector3(0f, 0f, 20f), new Vector3(5 * Cell, 0f, OpponentOrigin.z - boardTop), E.BattleAreaLayer);
             lines.cdBossWarningPrefab = Engine.Prefab(null, go =>
             {
                 go.name = "BossWarning";
@@ -235,7 +242,9 @@ namespace Host
             for (int i = 0; i < 5; i++)
             {
                 float x = PlayerOrigin.x + (i + 0.5f) * Cell;
-                lines.waveLineList.Add(Shown(B.Obj("WaveLine" + (i + 1), lines.transform, new Vector3(x, 0.1f, 0f))));
+                GameObject line = Shown(E.Collider("WaveLine" + (i + 1), lines.transform, new Vector3(x, 0.1f, (boardTop + PlayerStartZ) / 2), new Vector3(Cell, 0f, PlayerStartZ - boardTop), E.WaveLineLayer));
+                line.AddComponent<WaveLineSelEffect>().waveLineId = i;
+                lines.waveLineList.Add(line);
                 lines.selfSkullList.Add(Shown(B.Obj("SelfSkull" + (i + 1), lines.transform, new Vector3(x, 0.2f, PlayerStartZ))));
                 lines.oppoSkullList.Add(Shown(B.Obj("OppoSkull" + (i + 1), lines.transform, new Vector3(x, 0.2f, OpponentStartZ))));
                 oppo.fireSkillStartPosList.Add(B.Obj("FireStart" + (i + 1), oppo.transform, new Vector3(x, 0f, OpponentStartZ)).transform);

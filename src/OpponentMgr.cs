@@ -54,7 +54,7 @@ public class OpponentMgr : Singleton<OpponentMgr>
         m_AiTime = 0f;
         if (currency.currentCurrency >= TowerPrice.instance.opponentTowerPrice && m_CurrentArea.getFreePos(1, 1, true).x >= 0)
         {
-            RandomTower.instance.randomOpponentTower();
+            RandomTower.instance.randomOpponentTower(false);
             return;
         }
         Tower tower = m_ListTower.Find(t => !t.IsMaxLevel && getSameTower(t) != null);

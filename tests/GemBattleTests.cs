@@ -219,4 +219,36 @@ public class GemBattleTests
         Assert.Equal(aiTowers, Towers(true).Count);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void AfterTheSkillTimeABoughtSkillTowerCastsOnALaneOrTheBattleAreaAndOneDroppedWhereItCastsNothingGoesBack()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2");
+        Until(() => Clock >= 61f, 65);
+        Agent boss = Enemies(false, 2).Single(a => a.name == "Boss(Clone)");
+        // After SKILL_TOWER_TIME the buy button draws any tower of the library; two equal towers merge when the board is full.
+        Tower skill = null;
+        Until(() => (skill = Towers(false).FirstOrDefault(t => t.towerFeature != EFeatureTower.NULL)) != null, 30, () =>
+        {
+            List<Tower> mine = Towers(false);
+            Tower[] pair = mine.GroupBy(t => (t.towerName, t.currentLevel)).Select(g => g.Take(2).ToArray()).FirstOrDefault(g => g.Length == 2);
+            Play.Do(mine.Count < 10 ? "tap " + Ui + "TowerBuyBtn" : $"drag {Cell(pair[0].gridPosition.x, pair[0].gridPosition.y)} {Cell(pair[1].gridPosition.x, pair[1].gridPosition.y)}");
+        });
+        IntVector2 at = skill.gridPosition;
+
+        // Dropped on a closed attack cell it casts nothing and goes back.
+        Play.Do($"drag {Cell(at.x, at.y)} {Cell(2, 2)}");
+        Assert.True(skill != null && skill.gameObject.activeSelf);
+        Assert.Equal(skill, GameUI.instance.FindTowerWithGridIdx(at.x, at.y));
+        Assert.Equal(boss.configuration.maxHealth, boss.healthVal);
+
+        // Dropped on the boss, on its lane (the fire) or in the battle area (the bomb), it hurts the boss and is used up.
+        Vector3 p = Play.Find("SceneCamera3D").GetComponent<Camera>().WorldToScreenPoint(boss.transform.position);
+        Play.Do($"drag {Cell(at.x, at.y)} {p.x:0},{p.y:0}");
+        Assert.True(boss.healthVal < boss.configuration.maxHealth);
+        Assert.True(skill == null);
+        Assert.Null(GameUI.instance.FindTowerWithGridIdx(at.x, at.y));
+        Assert.Empty(Engine.Errors);
+    }
 }
