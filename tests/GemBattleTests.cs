@@ -251,4 +251,17 @@ public class GemBattleTests
         Assert.Null(GameUI.instance.FindTowerWithGridIdx(at.x, at.y));
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void DragsAfterTheGameEndedDuringADragRaiseNoError()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2", "tap " + Ui + "TowerBuyBtn");
+        IntVector2 held = Towers(false)[0].gridPosition;
+        // A finger holds the tower, moving slowly off the screen, while the game ends; later drags start on a free cell.
+        Play.Do($"drag {Cell(held.x, held.y)} 540,-300000");
+        Assert.Equal(GameUI.State.GameOver, GameUI.instance.state);
+        Play.Do($"drag {Cell(2, 2)} {Cell(1, 2)}");
+        Assert.Empty(Engine.Errors);
+    }
 }

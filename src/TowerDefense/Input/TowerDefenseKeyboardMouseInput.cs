@@ -41,7 +41,10 @@ namespace TowerDefense.Input
         protected virtual void OnStartDrag(PointerActionInfo pointer)
         {
             m_GameUI.TrySelectTower(pointer);
-            m_GameUI.TryMoveGhost(pointer, false);
+            if (m_GameUI.isBuilding)
+            {
+                m_GameUI.TryMoveGhost(pointer, false);
+            }
         }
 
         protected override void OnDrag(PointerActionInfo pointer)
