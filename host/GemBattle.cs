@@ -97,8 +97,8 @@ namespace Host
             cam.AddComponent<TowerDefenseInputSchemeSwitcher>();
         }
 
-        /// <summary>A board: TowerPlacementGrid on the placement layer. Only the player's attack cells wait behind buy buttons
-        /// (PlayerBoard/WaitBuyBtn(Clone), column 0 first); the AI places its towers on its open rows.</summary>
+        /// <summary>A board: TowerPlacementGrid on the placement layer. Each side's attack cells wait behind buy buttons
+        /// (PlayerBoard/WaitBuyBtn(Clone), OpponentBoard/WaitBuyBtn(Clone), column 0 first); the AI places its towers on its open cells.</summary>
         private static void Board(string name, string tag, Vector3 origin, bool opponent)
         {
             GameObject go = B.Obj(name, null, origin);
@@ -108,17 +108,16 @@ namespace Host
             grid.dimensions = new Core.Utilities.IntVector2(5, 3);
             grid.gridSize = Cell;
             grid.opponent = opponent;
-            if (!opponent)
+            grid.waitBuyBtnPrefab = Engine.Prefab(null, b =>
             {
-                grid.waitBuyBtnPrefab = Engine.Prefab(null, b =>
-                {
-                    b.name = "WaitBuyBtn";
-                    TowerGridOpen open = b.AddComponent<TowerGridOpen>();
-                    open.mImage = b.AddComponent<Image>();
-                    Engine.Wire(b.AddComponent<Button>().onClick, (UnityAction)open.OnClick);
-                    open.cashText = B.Tmp("cashText", b.transform, ((int)TowerPlacementGrid.GRID_OPENCASH_SELF).ToString(), 0, 0);
-                }, true).GetComponent<TowerGridOpen>();
-            }
+                b.name = "WaitBuyBtn";
+                TowerGridOpen open = b.AddComponent<TowerGridOpen>();
+                open.mImage = b.AddComponent<Image>();
+                Button button = b.AddComponent<Button>();
+                button.interactable = !opponent; // OpponentMgr presses the AI's buttons, the player cannot
+                Engine.Wire(button.onClick, (UnityAction)open.OnClick);
+                open.cashText = B.Tmp("cashText", b.transform, ((int)(opponent ? TowerPlacementGrid.GRID_OPENCASH_OPPO : TowerPlacementGrid.GRID_OPENCASH_SELF)).ToString(), 0, 0);
+            }, true).GetComponent<TowerGridOpen>();
             grid.towerBloodUIPrefab = Engine.Prefab(null, b =>
             {
                 b.name = "TowerBlood";

@@ -11,7 +11,8 @@ using UnityEngine;
 /// The AI side of the GemBattle mode: its currency, towers, board (tag PlaceTowerOpponent) and
 /// WaveManager, and the tower attacking on each lane, from which Wave picks the monsters it sends.
 /// Once the match runs it plays the AI board: every aiInterval seconds it buys a random tower
-/// while it can pay and has a free cell, else merges two towers of one kind and level.
+/// while it can pay and has a free cell, else unlocks a cell of its attack row through the
+/// cell's button when it can pay, else merges two towers of one kind and level.
 /// </summary>
 public class OpponentMgr : Singleton<OpponentMgr>
 {
@@ -56,6 +57,14 @@ public class OpponentMgr : Singleton<OpponentMgr>
         {
             RandomTower.instance.randomOpponentTower(false);
             return;
+        }
+        for (int x = 0; x < MAX_TOWER; x++)
+        {
+            // Row 0 is the AI's attack row, whose cells wait behind unlock buttons.
+            if (currency.currentCurrency >= TowerPlacementGrid.GRID_OPENCASH_OPPO && m_CurrentArea.buyWaitBuyGrid(x, 0))
+            {
+                return;
+            }
         }
         Tower tower = m_ListTower.Find(t => !t.IsMaxLevel && getSameTower(t) != null);
         if (tower != null)

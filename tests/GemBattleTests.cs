@@ -264,4 +264,17 @@ public class GemBattleTests
         Play.Do($"drag {Cell(2, 2)} {Cell(1, 2)}");
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void AiUnlocksACellOfItsAttackRowThroughItsButtonWhenItCanPay()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2");
+        IPlacementArea area = Play.Find("OpponentBoard").GetComponent<IPlacementArea>();
+        // The AI's row 0 opens once it has pressed a cell's button and the countdown ran; its price rises, the player's stays.
+        Until(() => Enumerable.Range(0, 5).Any(x => area.isFreeAtackPos(x, 0) || OpponentMgr.instance.getTower(x, 0) != null), 90);
+        Assert.All(Play.Find("OpponentBoard").GetComponentsInChildren<TowerGridOpen>(), b => Assert.Equal("250", b.cashText.text));
+        Assert.All(Play.Find("PlayerBoard").GetComponentsInChildren<TowerGridOpen>(), b => Assert.Equal("200", b.cashText.text));
+        Assert.Empty(Engine.Errors);
+    }
 }
