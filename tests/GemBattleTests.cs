@@ -206,4 +206,62 @@ public class GemBattleTests
         Assert.Equal(aiTowers, Towers(true).Count);
         Assert.Empty(Engine.Errors);
     }
+
+    [Fact]
+    public void AfterTheSkillTimeABoughtSkillTowerCastsOnALaneOrTheBattleAreaAndOneDroppedWhereItCastsNothingGoesBack()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2");
+        Until(() => Clock >= 61f, 65);
+        Agent boss = Enemies(false, 2).Single(a => a.name == "Boss(Clone)");
+        // After SKILL_TOWER_TIME the buy button draws any tower of the library; two equal towers merge when the board is full.
+        Tower skill = null;
+        Until(() => (skill = Towers(false).FirstOrDefault(t => t.towerFeature != EFeatureTower.NULL)) != null, 30, () =>
+        {
+            List<Tower> mine = Towers(false);
+            Tower[] pair = mine.GroupBy(t => (t.towerName, t.currentLevel)).Select(g => g.Take(2).ToArray()).FirstOrDefault(g => g.Length == 2);
+            Play.Do(mine.Count < 10 ? "tap " + Ui + "TowerBuyBtn" : $"drag {Cell(pair[0].gridPosition.x, pair[0].gridPosition.y)} {Cell(pair[1].gridPosition.x, pair[1].gridPosition.y)}");
+        });
+        IntVector2 at = skill.gridPosition;
+
+        // Dropped on a closed attack cell it casts nothing and goes back.
+        Play.Do($"drag {Cell(at.x, at.y)} {Cell(2, 2)}");
+        Assert.True(skill != null && skill.gameObject.activeSelf);
+        Assert.Equal(skill, GameUI.instance.FindTowerWithGridIdx(at.x, at.y));
+        Assert.Equal(boss.configuration.maxHealth, boss.healthVal);
+
+        // Dropped on the boss, on its lane (the fire) or in the battle area (the bomb), it hurts the boss and is used up.
+        Vector3 p = Play.Find("SceneCamera3D").GetComponent<Camera>().WorldToScreenPoint(boss.transform.position);
+        Play.Do($"drag {Cell(at.x, at.y)} {p.x:0},{p.y:0}");
+        Assert.True(boss.healthVal < boss.configuration.maxHealth);
+        Assert.True(skill == null);
+        Assert.Null(GameUI.instance.FindTowerWithGridIdx(at.x, at.y));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void DragsAfterTheGameEndedDuringADragRaiseNoError()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2", "tap " + Ui + "TowerBuyBtn");
+        IntVector2 held = Towers(false)[0].gridPosition;
+        // A finger holds the tower, moving slowly off the screen, while the game ends; later drags start on a free cell.
+        Play.Do($"drag {Cell(held.x, held.y)} 540,-300000");
+        Assert.Equal(GameUI.State.GameOver, GameUI.instance.state);
+        Play.Do($"drag {Cell(2, 2)} {Cell(1, 2)}");
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AiUnlocksACellOfItsAttackRowThroughItsButtonWhenItCanPay()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2");
+        IPlacementArea area = Play.Find("OpponentBoard").GetComponent<IPlacementArea>();
+        // The AI's row 0 opens once it has pressed a cell's button and the countdown ran; its price rises, the player's stays.
+        Until(() => Enumerable.Range(0, 5).Any(x => area.isFreeAtackPos(x, 0) || OpponentMgr.instance.getTower(x, 0) != null), 90);
+        Assert.All(Play.Find("OpponentBoard").GetComponentsInChildren<TowerGridOpen>(), b => Assert.Equal("250", b.cashText.text));
+        Assert.All(Play.Find("PlayerBoard").GetComponentsInChildren<TowerGridOpen>(), b => Assert.Equal("200", b.cashText.text));
+        Assert.Empty(Engine.Errors);
+    }
 }
