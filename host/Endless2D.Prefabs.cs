@@ -31,6 +31,7 @@ namespace Host
                     agent.hitEffect = Particle("HitEffect", go.transform);
                     agent.fireSkillHitEffect = Particle("FireSkillHit", go.transform);
                     agent.woodAimEffect = B.Obj("WoodAim", go.transform);
+                    agent.woodAimEffect.SetActive(false);
                 });
             }
             for (int id = 1; id <= 3; id++)

@@ -49,6 +49,7 @@ public class EndlessUIStart : Singleton<EndlessUIStart>
     {
         EndlessGameUI.instance.GameOverEvent += OnGameOver;
         EventCenter.Ins.Add<int>((int)EventType.GuideEnergyUp, GuideEnergyUp);
+        EventCenter.Ins.Add<int>((int)EventType.EnergyUp, GuideEnergyUp);
         guideEvents = new Dictionary<EventType, EventBase.CallBack>
         {
             { EventType.WoodEntered, () => CreateGuideTower("BlinkTower", 0, 2, EventType.CreateWoodLv2) },
@@ -83,6 +84,7 @@ public class EndlessUIStart : Singleton<EndlessUIStart>
     {
         base.OnDestroy();
         EventCenter.Ins.Remove<int>((int)EventType.GuideEnergyUp, GuideEnergyUp);
+        EventCenter.Ins.Remove<int>((int)EventType.EnergyUp, GuideEnergyUp);
         foreach (var pair in guideEvents)
         {
             EventCenter.Ins.Remove((int)pair.Key, pair.Value);

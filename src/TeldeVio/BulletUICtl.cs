@@ -34,5 +34,26 @@ namespace TeldeVio
         {
             SetCtlProcess(MaxBullet);
         }
+
+        /// <summary>
+        /// A shot takes a bullet; the last one fills the gauge again.
+        /// </summary>
+        public void Shoot()
+        {
+            SetCtlProcess(CurrentProgress > 1 ? CurrentProgress - 1 : MaxBullet);
+        }
+
+        /// <summary>
+        /// Uses up a crit bullet, if one is left.
+        /// </summary>
+        public bool UseCritBullet()
+        {
+            if (CritBulletNum <= 0)
+            {
+                return false;
+            }
+            CritBulletNum--;
+            return true;
+        }
     }
 }

@@ -112,7 +112,8 @@ namespace TowerDefense.Towers.Projectiles
                     // The buff result is added on top of the base, not used in place of it.
                     basicDamage += EndlessBuffManager.instance.ProcessEndlessBuffAttack(basicDamage, TowerPtr.ElfId);
                 }
-                bool      bCrit   = IsCrit(TowerPtr.ElfId);
+                // A crit bullet (CritBulletAdd buff) lands as a crit.
+                bool      bCrit   = (TowerPtr.bulletCtl != null && TowerPtr.bulletCtl.UseCritBullet()) || IsCrit(TowerPtr.ElfId);
                 if (bCrit)
                 {
                     float fRate = info != null ? info.b_critdmg/ 1000.0f : 0f;
