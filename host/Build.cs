@@ -78,10 +78,10 @@ namespace Host
         }
 
         /// <summary>The scene's EventSystem and a screen-space canvas to hold its UI.</summary>
-        public static Transform Canvas(string name = "Canvas")
+        public static Transform Canvas()
         {
             Obj("EventSystem").AddComponent<EventSystem>();
-            GameObject canvas = Ui(name, null, 540, 960, 1080, 1920);
+            GameObject canvas = Ui("Canvas", null, 540, 960, 1080, 1920);
             canvas.AddComponent<Canvas>();
             return canvas.transform;
         }

@@ -261,18 +261,18 @@ namespace Host
             return go;
         }
 
-        internal static ParticleSystem Particle(string name, Transform parent, float duration = 1f)
+        internal static ParticleSystem Particle(string name, Transform parent)
         {
             ParticleSystem ps = (parent is RectTransform ? B.Ui(name, parent, parent.position.x, parent.position.y) : B.Obj(name, parent)).AddComponent<ParticleSystem>();
             ParticleSystem.MainModule main = ps.main;
-            main.duration = duration;
+            main.duration = 1f;
             return ps;
         }
 
         /// <summary>An effect: an object whose first child plays a particle system (the code looks on the root, then the child).</summary>
-        internal static GameObject Effect(string path, float duration = 1f)
+        internal static GameObject Effect(string path)
         {
-            return Engine.Prefab(path, go => Particle("Particle System", go.transform, duration));
+            return Engine.Prefab(path, go => Particle("Particle System", go.transform));
         }
 
         internal static AnimationClip Clip(string name, float length)

@@ -8,10 +8,10 @@ namespace Host
     /// registered, the first scene loaded.</summary>
     public static class Game
     {
-        public static void Boot(string scene, IEnumerable<string> prefs = null)
+        public static void Boot(string scene, IEnumerable<string> prefs)
         {
             Engine.Reset();
-            foreach (string pref in prefs ?? new string[0])
+            foreach (string pref in prefs)
             {
                 string[] kv = pref.Split('=', 2);
                 if (int.TryParse(kv[1], out int i)) PlayerPrefs.SetInt(kv[0], i);
