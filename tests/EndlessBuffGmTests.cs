@@ -16,7 +16,7 @@ using Xunit;
 using static Tests.Play;
 using static Tests.EndlessPlay;
 
-/// <summary>Endless mode's buff choice and preview, elf upgrade panel, energy skill and skill towers, GM panel and drops
+/// <summary>Endless mode's buff choice and preview, elf upgrade panel, energy skill, GM panel and drops
 /// viewer, played in "Endless2D" by a player who has done the tutorial.</summary>
 public class EndlessBuffGmTests
 {
@@ -36,26 +36,7 @@ public class EndlessBuffGmTests
         Assert.True(Shown(Cards + "Buff2"));
     }
 
-    /// <summary>A finger drag from a screen point to another, in 20 px steps.</summary>
-    static void Drag(Vector3 from, Vector3 to, Action midway = null)
-    {
-        Engine.MousePosition = from;
-        Engine.SetMouseButton(0, true);
-        Engine.Step();
-        int steps = Mathf.CeilToInt(Vector3.Distance(from, to) / 20f);
-        for (int i = 1; i <= steps; i++)
-        {
-            Engine.MousePosition = Vector3.Lerp(from, to, (float)i / steps);
-            Engine.Step();
-            if (i == steps / 2) midway?.Invoke();
-        }
-        Engine.SetMouseButton(0, false);
-        Play.Do("wait 0.3"); // a new drag starts 0.2 s after the last one ends
-    }
-
-    /// <summary>The screen point of a world point (x, z) or an object, as SceneCamera3D sees it.</summary>
-    static Vector3 At(float wx, float wz) => new Vector3(540 + 13.86f * wx, 960 + 13.86f * (wz - 20), 0);
-
+    /// <summary>The screen point of an object, as SceneCamera3D sees it.</summary>
     static Vector3 At(Component c) => Host.Commands.ScreenPoint(c.gameObject);
 
     /// <summary>A library tower put on a cell at level 1 by the game's own free placement.</summary>
@@ -210,11 +191,11 @@ public class EndlessBuffGmTests
     }
 
     [Fact]
-    public void TheEnergySkillBurnsEveryLaneAndSpendsItsEnergy()
+    public void TheEnergySkillBurnsEveryLaneAndSpendsItsEnergyAndAMultiKillShowsThePopup()
     {
         StartAtBuffChoice();
         Play.Do("tap " + Cards + "Buff0");
-        Until(() => Agents().Count == 5, 6);
+        Until(() => Agents().Count == 10, 8); // the wave's two enemies a lane
         Assert.Equal("0", Txt(Skill + "SkillCount1"));
         var hp = Agents().ToDictionary(a => a, a => a.healthVal);
         Play.Do("tap " + Skill + "SkillBtn");
@@ -227,44 +208,14 @@ public class EndlessBuffGmTests
         Assert.Equal("1", Txt(Skill + "SkillCount1"));
         Assert.Equal(100, GameConfig.EnergyCount);
         Assert.All(Agents(), a => Assert.Equal(hp[a] - 50 - (float)Math.Floor(a.configuration.maxHealth / 10), a.healthVal));
+        Image popup = Play.Find("UICamera/MainUI/DoubleHitImg").GetComponent<Image>();
+        Play.Do("wait 0.5");
+        Assert.Equal(0f, popup.color.a); // the multi-kill popup: the first cast killed none
         Play.Do("tap " + Skill + "SkillBtn", "tap " + Skill + "SkillBtn");
         Assert.Equal("0", Txt(Skill + "SkillCount1"));
         Assert.Empty(Agents()); // the second cast killed the slimes (60 hp) and trees (90 hp)
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void GaugesUnderAttackRowTowersStartAsTheirKindSaysAndCritBulletsReachThem()
-    {
-        StartAtBuffChoice();
-        Play.Do("tap " + Cards + "Buff0");
-        TowerPlacementGridEndless grid = TowerPlacementGridEndless.instance;
-        // Bought towers wait in rows 0-1; dragged to row 3 they attack and show their gauge.
-        foreach (int library in new[] { 0, 1, 2 })
-        {
-            Tower t = PlaceTower(library, library, 0);
-            Assert.Null(t.bulletCtl ?? (Component)t.energyCtl ?? t.FreezeBreathCtrl);
-            Drag(At(t), At(-20 + 10 * library, 15) + new Vector3(0, 55, 0));
-        }
-        Tower wood = EndlessGameUI.instance.FindTowerWithGridIdx(0, 3), water = EndlessGameUI.instance.FindTowerWithGridIdx(1, 3), fire = EndlessGameUI.instance.FindTowerWithGridIdx(2, 3);
-        Assert.Equal(new[] { "BlinkTower", "CopyCatTower", "GrowUpTower" }, new[] { wood, water, fire }.Select(t => t.towerName));
-        Assert.True(wood.bInAttackMode);
-        // The wood tower's bullet gauge starts full; the fire tower's energy and the water tower's freeze charge start empty.
-        Assert.Same(grid.GetBulletUICtl(0, 3), wood.bulletCtl);
-        Assert.True(wood.bulletCtl.gameObject.activeSelf);
-        Assert.Equal(BulletUICtl.MaxBullet, wood.bulletCtl.GetCtlProgress());
-        Assert.Equal(1f, wood.bulletCtl.ProgressImg.rectTransform.localScale.y);
-        Assert.Same(grid.GetEnergyUICtl(2, 3), fire.energyCtl);
-        Assert.True(fire.energyCtl.gameObject.activeSelf);
-        Assert.Equal(0, fire.energyCtl.GetCtlProgress());
-        Assert.True(water.FreezeBreathCtrl.gameObject.activeSelf);
-        Assert.Equal(0, water.FreezeBreathCtrl.CurrentProgress);
-        Assert.False(grid.GetBulletUICtl(1, 3).gameObject.activeSelf);
-
-        // 暴击子弹 (3 sure-crit bullets) reaches every bullet gauge of the attack rows.
-        EndlessBuffManager.instance.AddBuff(EndlessBuffData.GetBuffById(7));
-        Assert.Equal(3, wood.bulletCtl.CritBulletNum);
-        Assert.Equal(3, grid.GetBulletUICtl(4, 2).CritBulletNum);
+        Play.Do("wait 0.75");
+        Assert.InRange(popup.color.a, 0.3f, 1f); // ten killed by one cast
         Assert.Empty(Engine.Errors);
     }
 

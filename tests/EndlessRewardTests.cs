@@ -5,18 +5,14 @@ using TowerDefense.Agents;
 using TowerDefense.Level;
 using TowerDefense.UI.HUD;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static Tests.Play;
 using static Tests.EndlessPlay;
 
-/// <summary>Endless mode's rewards: the final panel after the last level survived, the wave's drop gold and the multi-kill
-/// popup.</summary>
+/// <summary>Endless mode's rewards: the final panel after the last level survived and the wave's drop gold.</summary>
 public class EndlessRewardTests
 {
     const string Final = "UICamera/TopCanvas/FinalPanel(Clone)";
-    const string Gm = "UICamera/TopCanvas/GM/";
-    const string SkillBtn = "UICamera/BottomCanvas/Panel/Energy/FireSkillBg/SkillBtn";
 
     [Fact]
     public void SurvivingTheLastLevelOpensTheFinalPanel()
@@ -47,21 +43,6 @@ public class EndlessRewardTests
         Assert.Equal(before + coin, Currency);
         Assert.InRange(Vector3.Distance(drop.transform.position, counter.position), 0f, far / 5);
         Assert.Equal(Currency.ToString(), Txt("UICamera/BottomCanvas/Panel/Bottom/CurrencyContainer/CurrencyText"));
-        Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void ASkillKillingTheWholeWaveShowsTheMultiKillPopup()
-    {
-        Play.Start("Endless2D", ("GemBattleGuide", 1));
-        Play.Do("wait 4.2", "tap " + Cards + "Buff0");
-        Until(() => Agents().Count == 10, 8);
-        Image popup = Find("UICamera/MainUI/DoubleHitImg").GetComponent<Image>();
-        Play.Do("tap " + Gm + "GMBtn", "tap " + Gm + "GMPanel/Energy", "tap " + Gm + "GMPanel/Close", "tap " + SkillBtn, "wait 0.5");
-        Assert.Equal(0f, popup.color.a); // the first cast kills none
-        Play.Do("tap " + SkillBtn, "wait 0.75");
-        Assert.Empty(Agents());
-        Assert.InRange(popup.color.a, 0.3f, 1f);
         Assert.Empty(Engine.Errors);
     }
 }
