@@ -17,12 +17,13 @@ using Xunit;
 using static Tests.Play;
 using static Tests.EndlessPlay;
 
-/// <summary>Endless mode's level flow, gold, fallen lanes and game over, and the wave pause, played in "Endless2D" by a
-/// player who has done the tutorial.</summary>
+/// <summary>Endless mode's level flow to the win and its final panel, gold (income, kills, drops), fallen lanes and game
+/// over, and the wave pause, played in "Endless2D" by a player who has done the tutorial.</summary>
 public class EndlessLevelTests
 {
     const string Hud = "UICamera/MainUI/BossHP/";
     const string Gold = "UICamera/BottomCanvas/Panel/Bottom/CurrencyContainer";
+    const string Final = "UICamera/TopCanvas/FinalPanel(Clone)";
 
     static void Start()
     {
@@ -83,6 +84,12 @@ public class EndlessLevelTests
         Playing(() => EndlessLevelManager.instance.EndlessLeveltate == LevelState.Win, 200, KillAll);
         Assert.Equal(1, completed);
         Assert.Equal(EndlessPortData.MaxLevel + 1, EndlessLevelManager.instance.CurrentLevel);
+
+        // The win opens the final panel through LevelCompleted, as a loss does; its wave is the last level's one wave.
+        string log = FrontSceneTests.Logged(() => Playing(() => Shown(Final), 5));
+        Assert.NotEqual(EndlessGameUI.State.GameOver, EndlessGameUI.instance.state);
+        Assert.True(Shown(Final + "/InputNamePanel(Clone)"));
+        Assert.Contains("_myScore:600  _waveInfo:3关 1波", log);
         Assert.Empty(Engine.Errors);
     }
 
@@ -115,6 +122,26 @@ public class EndlessLevelTests
         Assert.Equal("HP：570/720", Txt(Hud + "HPInfoText")); // the boss HP falls by the damage taken
         Assert.DoesNotContain(slime, Agents());
         Assert.DoesNotContain(tree, Agents());
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void AKilledEnemysDropGoldFliesToTheCounterAndAddsTheWavesDropCoin()
+    {
+        Play.Start("Endless2D", ("GemBattleGuide", 1));
+        Play.Do("wait 4.2", "tap " + Cards + "Buff0");
+        const string Drop = "UICamera/MainUI/TextPanel/DropGold(Clone)";
+        Playing(() => Shown(Drop), 30, () => Agents().Take(1).ToList().ForEach(a => a.TakeDamage(a.healthVal, a.position, null)));
+        GameObject drop = Find(Drop);
+        int coin = EndlessLevelManager.instance.DropCoin; // the count of the wave's drop reward
+        Assert.Equal("+" + coin, Txt(Drop + "/GoldText"));
+        Transform counter = Find(Gold + "/CurrencyImage").transform;
+        float far = Vector3.Distance(drop.transform.position, counter.position);
+        int before = 0;
+        Until(() => !drop.activeSelf, 2, () => before = Currency);
+        Assert.Equal(before + coin, Currency);
+        Assert.InRange(Vector3.Distance(drop.transform.position, counter.position), 0f, far / 5);
+        Assert.Equal(Currency.ToString(), Txt(Gold + "/CurrencyText"));
         Assert.Empty(Engine.Errors);
     }
 
