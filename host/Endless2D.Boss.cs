@@ -1,7 +1,6 @@
 using StandIn;
 using TeldeVio;
 using TowerDefense.Agents;
-using UnityEngine;
 using B = Host.Build;
 
 namespace Host

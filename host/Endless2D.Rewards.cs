@@ -1,6 +1,5 @@
 using StandIn;
 using TeldeVio;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using B = Host.Build;

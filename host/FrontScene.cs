@@ -1,5 +1,4 @@
 using TeldeVio;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

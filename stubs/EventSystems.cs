@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (headless): UnityEngine.EventSystems (UIBehaviour, EventSystem, PointerEventData, handler interfaces).
-using UnityEngine;
 
 namespace UnityEngine.EventSystems
 {

@@ -8,7 +8,6 @@ using TMPro;
 using TowerDefense.Agents;
 using TowerDefense.Level;
 using TowerDefense.Towers;
-using TowerDefense.UI.HUD;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -73,19 +72,7 @@ public class EndlessBossSkillTests
     {
         var before = UnityEngine.Object.FindObjectsOfType<Tower>().ToList();
         Play.Do("tap " + Gm + "GMBtn", "tap " + Gm + "GMPanel/" + gmButton, "tap " + Gm + "GMPanel/Close");
-        Vector3 from = Host.Commands.ScreenPoint(UnityEngine.Object.FindObjectsOfType<Tower>().Single(t => !before.Contains(t)).gameObject);
-        Vector3 to = new Vector3(540f + 13.86f * (-20f + 10f * lane), 960f + 13.86f * (15f - 20f) + 55f, 0f);
-        Engine.MousePosition = from;
-        Engine.SetMouseButton(0, true);
-        for (int i = 1; i <= 30; i++)
-        {
-            Engine.Step();
-            Engine.MousePosition = Vector3.Lerp(from, to, i / 30f);
-        }
-        Engine.Step();
-        Engine.SetMouseButton(0, false);
-        Play.Do("wait 0.3");
-        return EndlessGameUI.instance.FindTowerWithGridIdx(lane, 3);
+        return ToAttackRow(UnityEngine.Object.FindObjectsOfType<Tower>().Single(t => !before.Contains(t)), lane);
     }
 
     [Fact]

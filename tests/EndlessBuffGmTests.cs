@@ -4,7 +4,6 @@ using System.Linq;
 using StandIn;
 using TeldeVio;
 using Tests;
-using TMPro;
 using TowerDefense.Agents;
 using TowerDefense.Level;
 using TowerDefense.Towers;

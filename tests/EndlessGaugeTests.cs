@@ -6,7 +6,6 @@ using TeldeVio;
 using Tests;
 using TowerDefense.Agents;
 using TowerDefense.Towers;
-using TowerDefense.UI.HUD;
 using UnityEngine;
 using Xunit;
 using static Tests.Play;
@@ -18,19 +17,11 @@ public class EndlessGaugeTests
 {
     const string Skill = "UICamera/BottomCanvas/Panel/Energy/FireSkillBg/";
 
-    /// <summary>The level runs, its buff choice answered with a card that gives neither gold, towers nor a chance to freeze
-    /// (the level-1 cards hold one).</summary>
-    static void Start()
-    {
-        Play.Start("Endless2D", ("GemBattleGuide", 1));
-        Play.Do("wait 4.2");
-        int card = Enumerable.Range(0, 3).First(i => EndlessBuffData.GetBuffByIndex(i).EffectType
-            is not (EndlessBuffEffectType.GoldAdd or EndlessBuffEffectType.ObtainTower or EndlessBuffEffectType.FrostProbabilityAdd));
-        Play.Do("tap " + Cards + "Buff" + card);
-    }
+    /// <summary>The level runs, its buff choice answered with a card that gives no chance to freeze either (the level-1
+    /// cards hold one).</summary>
+    static void Start() => StartRunning(EndlessBuffEffectType.FrostProbabilityAdd);
 
-    /// <summary>Buys until a tower of that name waits, then drags it onto the lane's row-3 cell (the dragged ghost sits 55 px
-    /// below the pointer).</summary>
+    /// <summary>Buys until a tower of that name waits, then drags it onto the lane's row-3 cell.</summary>
     static Tower Deploy(string name, int lane)
     {
         Tower t;
@@ -38,9 +29,7 @@ public class EndlessGaugeTests
         {
             Play.Do("tap UICamera/BottomCanvas/Panel/TowerBuyBtn");
         }
-        Vector3 from = Host.Commands.ScreenPoint(t.gameObject);
-        Play.Do("wait 0.3", $"drag {from.x:0},{from.y:0} {540 + 138.6f * (lane - 2):0},{474.9f + 138.6f * 3 + 55:0}", "wait 0.3");
-        return EndlessGameUI.instance.FindTowerWithGridIdx(lane, 3);
+        return ToAttackRow(t, lane);
     }
 
     static List<Agent> Lane(int lane) => AgentInsManager.instance.GetWaveLineList()[lane].listAgent;

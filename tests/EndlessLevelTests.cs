@@ -1,18 +1,15 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using StandIn;
 using TeldeVio;
 using Tests;
-using TMPro;
 using TowerDefense.Agents;
 using TowerDefense.Level;
 using TowerDefense.Nodes;
 using TowerDefense.Towers.Placement;
 using TowerDefense.UI.HUD;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static Tests.Play;
 using static Tests.EndlessPlay;

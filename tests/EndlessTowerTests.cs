@@ -22,16 +22,7 @@ public class EndlessTowerTests
     const string Buy = "UICamera/BottomCanvas/Panel/TowerBuyBtn";
     const string Gold = "UICamera/BottomCanvas/Panel/Bottom/CurrencyContainer/CurrencyText";
 
-    /// <summary>The level runs: the countdown is over and the buff choice answered with a card that neither gives gold
-    /// nor towers (the cards are drawn at random).</summary>
-    static void Start()
-    {
-        Play.Start("Endless2D", ("GemBattleGuide", 1));
-        Play.Do("wait 4.2");
-        int card = Enumerable.Range(0, 3).First(i => EndlessBuffData.GetBuffByIndex(i).EffectType
-            is not (EndlessBuffEffectType.GoldAdd or EndlessBuffEffectType.ObtainTower));
-        Play.Do("tap UICamera/TopCanvas/BuffSelect/Panel/Buff" + card);
-    }
+    static void Start() => StartRunning();
 
     static TMP_Text Price => Play.Find(Buy + "/cashText").GetComponent<TMP_Text>();
 

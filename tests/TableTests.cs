@@ -3,7 +3,6 @@ using System.IO;
 using LitJson;
 using StandIn;
 using TeldeVio;
-using UnityEngine;
 using Xunit;
 
 namespace Tests

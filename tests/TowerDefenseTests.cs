@@ -3,7 +3,6 @@ using ActionGameFramework.Health;
 using StandIn;
 using TeldeVio;
 using TowerDefense.Agents;
-using TowerDefense.Level;
 using TowerDefense.Nodes;
 using TowerDefense.Towers;
 using TowerDefense.Towers.Projectiles;

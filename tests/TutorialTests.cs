@@ -7,7 +7,6 @@ using StandIn;
 using TeldeVio;
 using Tests;
 using TMPro;
-using TowerDefense.Agents;
 using TowerDefense.Level;
 using TowerDefense.Towers;
 using TowerDefense.UI.HUD;

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (headless): renderers, materials, particles, canvas, audio and animation holders, Animator state machine.
 using System;
 using System.Collections.Generic;
-using StandIn;
 
 namespace UnityEngine
 {

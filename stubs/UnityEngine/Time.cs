@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (headless): Time (one clock driven by StandIn.Engine) and the yield instructions.
-using StandIn;
 
 namespace UnityEngine
 {
