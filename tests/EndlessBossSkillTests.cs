@@ -125,6 +125,8 @@ public class EndlessBossSkillTests
         Assert.Equal(301, fire.ElfId);
         Assert.Equal(101, wood.ElfId);
         ToLevel(2);
+        // The wave's spawning held, so it does not end (taking the piles with it) and the piles are the towers' only targets.
+        EndlessLevelManager.instance.WaveManager.PauseAllWave();
         Playing(() => Agents(SpawnAgentType.WoodPile).Count == 2, 20);
         Agent onFire = Agents(SpawnAgentType.WoodPile).Single(p => p.waveLineID == 1);
         Agent onWood = Agents(SpawnAgentType.WoodPile).Single(p => p.waveLineID == 3);
