@@ -14,11 +14,10 @@ namespace Tests
 {
     public class TowerDefenseTests
     {
-        private static AgentInsManager StartAgentInsManager()
+        private static void StartAgentInsManager()
         {
-            AgentInsManager manager = new GameObject("AgentInsManager").AddComponent<AgentInsManager>();
+            new GameObject("AgentInsManager").AddComponent<AgentInsManager>();
             Engine.Step();
-            return manager;
         }
 
         private static Node MakeNode(Vector3 position, Node next = null)
@@ -33,14 +32,13 @@ namespace Tests
         }
 
         /// <summary>A lane agent as the waves make it: placed at the start node, then SetNode, Initialize, SetAgentData, addAgent.</summary>
-        private static Agent SpawnAgent(Node start, int lane, float health, float speed, bool opponent = false)
+        private static Agent SpawnAgent(Node start, int lane, float health, float speed)
         {
             GameObject go = new GameObject("Agent");
             go.AddComponent<NavMeshAgent>();
             Agent agent = go.AddComponent<AttackingAgent>();
             agent.transform.position = start.transform.position;
             agent.SetNode(start, lane);
-            agent.opponentAgent = opponent;
             agent.Initialize();
             agent.SetAgentData(health, speed, 5);
             AgentInsManager.instance.addAgent(agent);
