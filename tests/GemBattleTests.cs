@@ -256,8 +256,10 @@ public class GemBattleTests
         Play.Start("GemBattle");
         Play.Do("wait 4.2");
         IPlacementArea area = Play.Find("OpponentBoard").GetComponent<IPlacementArea>();
-        // The AI's row 0 opens once it has pressed a cell's button and the countdown ran; its price rises, the player's stays.
-        Until(() => Enumerable.Range(0, 5).Any(x => area.isFreeAtackPos(x, 0) || OpponentMgr.instance.getTower(x, 0) != null), 90);
+        // With all enemies shot down the match lasts till the AI pressed a row-0 button and the countdown ran; its price
+        // rises, the player's stays.
+        Until(() => Enumerable.Range(0, 5).Any(x => area.isFreeAtackPos(x, 0) || OpponentMgr.instance.getTower(x, 0) != null), 90,
+            () => AllEnemies(false).Concat(AllEnemies(true)).ToList().ForEach(a => a.TakeDamage(a.healthVal, a.position, null)));
         Assert.All(Play.Find("OpponentBoard").GetComponentsInChildren<TowerGridOpen>(), b => Assert.Equal("250", b.cashText.text));
         Assert.All(Play.Find("PlayerBoard").GetComponentsInChildren<TowerGridOpen>(), b => Assert.Equal("200", b.cashText.text));
         Assert.Empty(Engine.Errors);

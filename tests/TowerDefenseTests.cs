@@ -31,7 +31,7 @@ namespace Tests
             return node;
         }
 
-        /// <summary>A lane agent as the waves make it: placed at the start node, then SetNode, Initialize, SetAgentData, addAgent.</summary>
+        /// <summary>A lane agent as the waves make it.</summary>
         private static Agent SpawnAgent(Node start, int lane, float health, float speed)
         {
             GameObject go = new GameObject("Agent");
