@@ -192,6 +192,40 @@ public class EndlessTowerTests
     }
 
     [Fact]
+    public void AnAttackCellsGaugeStaysWithTheTowerThatNowStandsThereAndGoesOutWhenTheCellIsLeftEmpty()
+    {
+        Start();
+        // The GM panel gives three fire towers (an energy gauge each) and makes merges keep the type.
+        const string Gm = "UICamera/TopCanvas/GM/";
+        Play.Do("tap " + Gm + "GMBtn", "tap " + Gm + "GMPanel/Fire", "tap " + Gm + "GMPanel/Fire", "tap " + Gm + "GMPanel/Fire",
+            "tap " + Gm + "GMPanel/MergeMode", "tap " + Gm + "GMPanel/Close");
+        var cells = Towers().Select(t => (t.gridPosition.x, t.gridPosition.y)).ToArray();
+        GameObject gauge = TowerPlacementGridEndless.instance.GetEnergyUICtl(2, 3).gameObject;
+        Drag(cells[0].x, cells[0].y, 2, 3);
+        Assert.True(gauge.activeSelf);
+        // Merged onto the deployed tower, then swapped with one of its kind a level lower: the gauge stays lit.
+        Drag(cells[1].x, cells[1].y, 2, 3);
+        Play.Do("wait 0.1");
+        Assert.Equal(("GrowUpTower", 1), (At(2, 3).towerName, At(2, 3).currentLevel));
+        Assert.True(gauge.activeSelf);
+        Drag(cells[2].x, cells[2].y, 2, 3);
+        Play.Do("wait 0.1");
+        Assert.Equal(0, At(2, 3).currentLevel);
+        Assert.True(gauge.activeSelf);
+
+        // Moved back to the board, or lost with its lane: the cell's gauge goes out.
+        Drag(2, 3, cells[0].x, cells[0].y);
+        Assert.False(gauge.activeSelf);
+        Drag(cells[0].x, cells[0].y, 2, 3);
+        Assert.True(gauge.activeSelf);
+        EndlessGameUI.instance.DestroyTowerGrid(2);
+        Play.Do("wait 0.1");
+        Assert.Null(At(2, 3));
+        Assert.False(gauge.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void TowersInAnAttackRowShootTheirLanesEnemiesOnTheirRateUntilTheyDieAndPay()
     {
         Start();

@@ -720,6 +720,12 @@ namespace TowerDefense.Towers {
             base.Remove();
             attackRise = 0;
             placementArea.Clear(gridPosition, dimensions);
+            // The cell's gauges are let go now: a tower put in this cell in the same frame takes them
+            // before Destroy would reach OnDisable.
+            OnDisable();
+            bulletCtl = null;
+            energyCtl = null;
+            FreezeBreathCtrl = null;
             Destroy(gameObject);
         }
 
