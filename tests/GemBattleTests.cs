@@ -238,7 +238,7 @@ public class GemBattleTests
     }
 
     [Fact]
-    public void DragsAfterTheGameEndedDuringADragRaiseNoError()
+    public void AfterTheGameEndedDuringADragDragsRaiseNoErrorAndABuyNeitherBuysNorRestartsTheClock()
     {
         Play.Start("GemBattle");
         Play.Do("wait 4.2", "tap " + Ui + "TowerBuyBtn");
@@ -247,6 +247,11 @@ public class GemBattleTests
         Play.Do($"drag {Cell(held.x, held.y)} 540,-300000");
         Assert.Equal(GameUI.State.GameOver, GameUI.instance.state);
         Play.Do($"drag {Cell(2, 2)} {Cell(1, 2)}");
+
+        (int towers, int gold, string time) = (Towers(false).Count, Gold, Txt(Ui + "TimeText"));
+        Play.Do("tap " + Ui + "TowerBuyBtn", "wait 5");
+        Assert.Equal((towers, gold, time), (Towers(false).Count, Gold, Txt(Ui + "TimeText")));
+        Assert.Equal(0f, Time.timeScale);
         Assert.Empty(Engine.Errors);
     }
 

@@ -277,6 +277,9 @@ namespace TowerDefense.UI.HUD
         public void GameOver()
         {
             SetState(State.GameOver);
+            // No buy after the end: the button stays disabled, whatever the gold does.
+            LevelManager.instance.currency.currencyChanged -= OnCurrencyChanged;
+            disableRandomTowerBtn();
         }
 
         public void Pause()
