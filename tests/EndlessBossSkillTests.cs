@@ -18,7 +18,6 @@ using static Tests.EndlessPlay;
 /// wood pile, shield wall), played by a player who has done the tutorial.</summary>
 public class EndlessBossSkillTests
 {
-    const string Gm = "UICamera/TopCanvas/GM/";
     const string Title = "UICamera/MainUI/BossSkillTitle";
     const string Grid = "TowerPlacementGrid/GridContainer";
 

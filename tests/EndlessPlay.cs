@@ -14,6 +14,7 @@ namespace Tests
     {
         public const string Cards = "UICamera/TopCanvas/BuffSelect/Panel/";
         public const string ElfPanel = "UICamera/BottomCanvas/Panel/ElfUpgradePanel(Clone)";
+        public const string Gm = "UICamera/TopCanvas/GM/";
 
         public static List<Agent> Agents() => AgentInsManager.instance.GetWaveLineList().SelectMany(l => l.listAgent).ToList();
 

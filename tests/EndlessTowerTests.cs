@@ -196,7 +196,6 @@ public class EndlessTowerTests
     {
         Start();
         // The GM panel gives three fire towers (an energy gauge each) and makes merges keep the type.
-        const string Gm = "UICamera/TopCanvas/GM/";
         Play.Do("tap " + Gm + "GMBtn", "tap " + Gm + "GMPanel/Fire", "tap " + Gm + "GMPanel/Fire", "tap " + Gm + "GMPanel/Fire",
             "tap " + Gm + "GMPanel/MergeMode", "tap " + Gm + "GMPanel/Close");
         var cells = Towers().Select(t => (t.gridPosition.x, t.gridPosition.y)).ToArray();
