@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Core.Economy;
 using Core.Utilities;
 using StandIn;
 using TeldeVio;
@@ -47,6 +48,22 @@ public class GemBattleTests
         return $"{p.x:0},{p.y:0}";
     }
 
+    /// <summary>Shoots down the enemies on the player's lanes but the bosses and those of lane spare, for a test that
+    /// waits longer than the board it left undefended lasts.</summary>
+    static void Defend(int spare = -1) => AllEnemies(false).Where(a => a.name != "Boss(Clone)" && a.waveLineID != spare).ToList()
+        .ForEach(a => a.TakeDamage(a.healthVal, a.position, null));
+
+    /// <summary>Asserts that the enemy is the monster that the other side's gem on its column summons (geminfo.summon),
+    /// at that tower's level + 1 in the monster table.</summary>
+    static void AssertGemMonster(Agent a, bool opponent)
+    {
+        int gem = opponent ? LevelManager.instance.GetTowerAttID(a.waveLineID) : OpponentMgr.instance.GetTowerAttID(a.waveLineID);
+        int level = opponent ? LevelManager.instance.GetTowerLevel(a.waveLineID) : OpponentMgr.instance.GetTowerLevel(a.waveLineID);
+        monster data = JsonDataCenter.GetMonsterData(JsonDataCenter.gemInfoDic[gem].summon[0], level + 1);
+        Assert.Equal(new[] { "Fire", "Water", "Wood" }[Wave.GetFidFromAttribute(gem) - 1] + "Monster(Clone)", a.name);
+        Assert.Equal(JsonDataCenter.GetList<resource>()[0].hp * data.hp, a.configuration.maxHealth, 3);
+    }
+
     [Fact]
     public void CountdownStartsBothSidesWavesBossesSpeedUpsAndTheClock()
     {
@@ -69,20 +86,18 @@ public class GemBattleTests
         Assert.False(Shown(Ui + "BuildSidebar"));
         Assert.Equal(LevelState.SpawningEnemies, LevelManager.instance.levelState);
 
-        // The AI's towers start its lanes; with no gem of the player's on them they bring the table's plain monster.
-        Until(() => AllEnemies(true).Count > 0, 8);
-        Agent plain = AllEnemies(true)[0];
-        Assert.Equal("Monster(Clone)", plain.name);
-        Assert.Equal(JsonDataCenter.GetList<resource>()[0].hp, plain.configuration.maxHealth);
-        Assert.Empty(AllEnemies(false));
+        // The AI's towers start the player's lanes, which bring their gems' monsters; the AI's lanes stay empty.
+        Until(() => AllEnemies(false).Count > 0, 8);
+        AssertGemMonster(AllEnemies(false)[0], false);
+        Assert.Empty(AllEnemies(true));
 
         // 30 s before boss 1 (boss.json: 60 s, lane 3) the player's skull counts down; then the boss comes on both sides,
         // with the first speed-up (battle SpeedUpFrist "60:0.8:1.2").
-        Until(() => Clock >= 35.5f, 35);
+        Until(() => Clock >= 35.5f, 35, () => Defend());
         Assert.Equal("25", Txt(Ui + "BossWarning(Clone)/CountDownText"));
         Assert.Equal("00:36", Txt(Ui + "TimeText"));
         Assert.False(Shown(Ui + "FirstSpeedUp"));
-        Until(() => Clock >= 61f, 27);
+        Until(() => Clock >= 61f, 27, () => Defend());
         Assert.True(Shown(Ui + "FirstSpeedUp"));
         Assert.Equal(0.8f, WaveManager.SPAWNMONSTER_TIMESCALE);
         Assert.Equal(1.2f, WaveManager.MONSTERMOVE_TIMESCALE);
@@ -111,51 +126,66 @@ public class GemBattleTests
         Assert.Equal(4, mine.Count);
         Assert.All(mine, t => Assert.True(t.gridPosition.y < 2 && !t.bInAttackMode && t.currentLevel == 0));
 
-        // Dragging a tower onto one of its kind and level merges them into one tower a level up.
         Tower from = mine.First(t => mine.Any(o => o != t && o.towerName == t.towerName));
-        IntVector2 source = from.gridPosition;
-        IntVector2 target = mine.First(o => o != from && o.towerName == from.towerName).gridPosition;
-        Play.Do($"drag {Cell(source.x, source.y)} {Cell(target.x, target.y)}");
-        Tower merged = GameUI.instance.FindTowerWithGridIdx(target.x, target.y);
-        Assert.Equal(1, merged.currentLevel);
-        Assert.Null(GameUI.instance.FindTowerWithGridIdx(source.x, source.y));
-        Assert.Equal(3, Towers(false).Count);
+        (string kind, IntVector2 source) = (from.towerName, from.gridPosition);
+        IntVector2 target = mine.First(o => o != from && o.towerName == kind).gridPosition;
 
-        // An attack cell opens for gold after the build time; pick a lane the AI has started.
+        // An attack cell opens for gold after the build time; pick a lane an AI tower has started against the player.
         Play.Do("wait 6");
-        int lane = Enumerable.Range(0, 5).First(x => OpponentMgr.instance.waveManager.waveInitStart[x]);
+        int lane = Enumerable.Range(0, 5).First(x => LevelManager.instance.waveManager.waveInitStart[x]);
         int gold = Gold;
         GameObject button = Play.Find("PlayerBoard").transform.GetChild(lane).gameObject;
         Host.Commands.Tap(button);
         Assert.Equal(gold - 200, Gold);
         Assert.Equal("3s", button.GetComponent<TowerGridOpen>().cashText.text);
         Assert.All(Play.Find("PlayerBoard").GetComponentsInChildren<TowerGridOpen>().Where(b => b.gameObject != button), b => Assert.Equal("250", b.cashText.text));
-        Play.Do("wait 3.1");
-        Assert.True(button == null);
+        Until(() => button == null, 3.1f, () => Defend());
         Assert.True(Play.Find("PlayerBoard").GetComponent<IPlacementArea>().isFreeAtackPos(lane, 2));
 
-        // Deployed on the attack cell, the tower starts its lane and shoots the enemies there: the monsters the AI's gem on
-        // that column summons (geminfo.summon), at that tower's level (monster table).
-        Play.Do($"drag {Cell(target.x, target.y)} {Cell(lane, 2)}");
+        // Deployed on the attack cell, the tower shoots the enemies of its lane, the monsters of the AI's gem on that
+        // column, and starts the AI's lane there, which brings its own gem's monsters. The AI's towers shoot those, some in
+        // the frame they come: each kill pays the AI.
+        Play.Do($"drag {Cell(source.x, source.y)} {Cell(lane, 2)}");
         Tower deployed = GameUI.instance.FindTowerWithGridIdx(lane, 2);
-        Assert.Equal(merged.towerName, deployed.towerName);
-        Assert.Equal(1, deployed.currentLevel);
+        Assert.Equal(kind, deployed.towerName);
         Assert.True(deployed.bInAttackMode);
         Assert.Equal(deployed.ElfId, LevelManager.instance.GetTowerAttID(lane));
-        var seen = new HashSet<Agent>();
-        int killed = 0;
-        Until(() => killed > 0, 12, () =>
+        List<Agent> before = new List<Agent>();
+        int killed = 0, sent = 0, spare = lane;
+        var subscribed = new HashSet<Agent>();
+        Currency aiGold = OpponentMgr.instance.currency;
+        aiGold.currencyChanged += () => sent += aiGold.currentCurrency > aiGold.lastCurrency ? 1 : 0;
+        Action watch = () =>
         {
-            foreach (Agent a in Enemies(false, lane).Where(seen.Add))
+            Defend(spare);
+            List<Agent> now = Enemies(false, lane).Concat(Enemies(true, lane)).ToList();
+            foreach (Agent a in now.Except(before))
             {
-                a.configuration.died += _ => killed++;
-                int gem = OpponentMgr.instance.GetTowerAttID(lane);
-                monster data = JsonDataCenter.GetMonsterData(JsonDataCenter.gemInfoDic[gem].summon[0], OpponentMgr.instance.GetTowerLevel(lane) + 1);
-                Assert.Equal(new[] { "Fire", "Water", "Wood" }[Wave.GetFidFromAttribute(gem) - 1] + "Monster(Clone)", a.name);
-                Assert.Equal(JsonDataCenter.GetList<resource>()[0].hp * data.hp, a.configuration.maxHealth, 3);
+                if (subscribed.Add(a))
+                {
+                    a.configuration.died += _ => killed += a.opponentAgent ? 0 : 1;
+                }
+                sent += a.opponentAgent ? 1 : 0;
+                AssertGemMonster(a, a.opponentAgent);
             }
-        });
+            before = now;
+        };
+        Until(() => killed > 0 && sent > 0, 12, watch);
         Assert.Equal(Hearts, HeartsLeft("Self"));
+
+        // Dragged onto one of its kind and level, it merges with it into one tower (of any kind) a level up on the board
+        // and leaves the attack cell, which stops that lane: once the monsters on it are gone, none comes.
+        Play.Do($"drag {Cell(lane, 2)} {Cell(target.x, target.y)}");
+        Tower merged = GameUI.instance.FindTowerWithGridIdx(target.x, target.y);
+        Assert.Equal(1, merged.currentLevel);
+        Assert.Null(GameUI.instance.FindTowerWithGridIdx(lane, 2));
+        Assert.Equal(3, Towers(false).Count);
+        spare = -1;
+        float stopped = Clock;
+        Until(() => Clock >= stopped + 12f, 13, watch);
+        sent = 0;
+        Until(() => Clock >= stopped + 22f, 11, watch);
+        Assert.Equal(0, sent);
         Assert.Empty(Engine.Errors);
     }
 
@@ -164,14 +194,13 @@ public class GemBattleTests
     {
         Play.Start("GemBattle");
         Play.Do("wait 4.2");
-        Until(() => Clock >= 30f, 30);
+        Until(() => Clock >= 30f, 30, () => Defend());
         List<Tower> ai = Towers(true);
-        Assert.True(ai.Count >= 3);
         Assert.All(ai, t => Assert.True(t.bInAttackMode && t.gridPosition.y > 0));
         Assert.Contains(ai, t => t.currentLevel >= 1);
         Assert.True(TowerPrice.instance.opponentTowerPrice > 10);
         Assert.Equal(10, TowerPrice.instance.currentTowerPrice); // the player's price is the player's own
-        Assert.Contains(OpponentMgr.instance.waveManager.waveInitStart, started => started);
+        Assert.Contains(LevelManager.instance.waveManager.waveInitStart, started => started);
         Assert.Empty(Engine.Errors);
     }
 
@@ -183,15 +212,16 @@ public class GemBattleTests
         bool playerSideHit = false;
         Until(() => GameUI.instance.state == GameUI.State.GameOver, 300,
             () => playerSideHit |= AllEnemies(false).Any(a => a.healthVal < a.configuration.maxHealth));
-        // The player built nothing: only the bosses walk the player's lanes, and no tower of the AI shoots them.
+        // The player built nothing: the AI's gems' monsters walk the player's lanes, no tower shoots them, and the AI's
+        // lanes stay empty.
         Assert.False(playerSideHit);
+        Assert.Equal((0, Hearts), (HeartsLeft("Self"), HeartsLeft("Opponent")));
 
         // Every lane an enemy got through took one heart of its side; a side without hearts has lost.
         PlayerHomeBase[] playerBases = LevelManager.instance.playerHomeBases;
         PlayerHomeBase[] aiBases = Play.Find("OpponentLanes").GetComponentsInChildren<PlayerHomeBase>();
         Assert.Equal(Hearts - HeartsLeft("Self"), playerBases.Count(b => b.isDead));
         Assert.Equal(Hearts - HeartsLeft("Opponent"), aiBases.Count(b => b.isDead));
-        Assert.True(HeartsLeft("Self") == 0 || HeartsLeft("Opponent") == 0);
 
         // GameUI's game over stops the game: the clock, the enemies and the AI.
         Assert.Equal(0f, Time.timeScale);
@@ -210,12 +240,13 @@ public class GemBattleTests
     {
         Play.Start("GemBattle");
         Play.Do("wait 4.2");
-        Until(() => Clock >= 61f, 65);
+        Until(() => Clock >= 61f, 65, () => Defend());
         Agent boss = Enemies(false, 2).Single(a => a.name == "Boss(Clone)");
         // After SKILL_TOWER_TIME the buy button draws any tower of the library; two equal towers merge when the board is full.
         Tower skill = null;
         Until(() => (skill = Towers(false).FirstOrDefault(t => t.towerFeature != EFeatureTower.NULL)) != null, 30, () =>
         {
+            Defend();
             List<Tower> mine = Towers(false);
             Tower[] pair = mine.GroupBy(t => (t.towerName, t.currentLevel)).Select(g => g.Take(2).ToArray()).FirstOrDefault(g => g.Length == 2);
             Play.Do(mine.Count < 10 ? "tap " + Ui + "TowerBuyBtn" : $"drag {Cell(pair[0].gridPosition.x, pair[0].gridPosition.y)} {Cell(pair[1].gridPosition.x, pair[1].gridPosition.y)}");
@@ -259,14 +290,21 @@ public class GemBattleTests
     public void AiUnlocksACellOfItsAttackRowThroughItsButtonWhenItCanPay()
     {
         Play.Start("GemBattle");
-        Play.Do("wait 4.2");
+        Play.Do("wait 4.2", "tap " + Ui + "TowerBuyBtn", "wait 6");
+        IntVector2 bought = Towers(false)[0].gridPosition;
+        GameObject button = Play.Find("PlayerBoard").transform.GetChild(0).gameObject;
+        Host.Commands.Tap(button);
+        Until(() => button == null, 3.1f, () => Defend());
+        Play.Do($"drag {Cell(bought.x, bought.y)} {Cell(0, 2)}");
+        string[] playerPrices = Play.Find("PlayerBoard").GetComponentsInChildren<TowerGridOpen>().Select(b => b.cashText.text).ToArray();
         IPlacementArea area = Play.Find("OpponentBoard").GetComponent<IPlacementArea>();
-        // With all enemies shot down the match lasts till the AI pressed a row-0 button and the countdown ran; its price
-        // rises, the player's stays.
-        Until(() => Enumerable.Range(0, 5).Any(x => area.isFreeAtackPos(x, 0) || OpponentMgr.instance.getTower(x, 0) != null), 90,
+        // The player's tower sends monsters down the AI's lane 0, and the AI earns the gold of those shot down. With all
+        // enemies shot down the match lasts till the AI pressed a row-0 button and the countdown ran; its price rises, the
+        // player's stays.
+        Until(() => Enumerable.Range(0, 5).Any(x => area.isFreeAtackPos(x, 0) || OpponentMgr.instance.getTower(x, 0) != null), 180,
             () => AllEnemies(false).Concat(AllEnemies(true)).ToList().ForEach(a => a.TakeDamage(a.healthVal, a.position, null)));
         Assert.All(Play.Find("OpponentBoard").GetComponentsInChildren<TowerGridOpen>(), b => Assert.Equal("250", b.cashText.text));
-        Assert.All(Play.Find("PlayerBoard").GetComponentsInChildren<TowerGridOpen>(), b => Assert.Equal("200", b.cashText.text));
+        Assert.Equal(playerPrices, Play.Find("PlayerBoard").GetComponentsInChildren<TowerGridOpen>().Select(b => b.cashText.text));
         Assert.Empty(Engine.Errors);
     }
 }

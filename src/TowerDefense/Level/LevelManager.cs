@@ -105,11 +105,12 @@ namespace TowerDefense.Level
         }
 
         /// <summary>
-        /// opponent picks OpponentMgr's WaveManager instead of this side's.
+        /// A tower starts the lane that carries its gem's monsters to the other board: the
+        /// player's tower starts OpponentMgr's WaveManager, the opponent's (opponent) this side's.
         /// </summary>
         public void startWaveLine(int x, bool opponent, int elfId)
         {
-            (opponent ? OpponentMgr.instance.waveManager : waveManager).startWaveLine(x, elfId);
+            (opponent ? waveManager : OpponentMgr.instance.waveManager).startWaveLine(x, elfId);
         }
 
         public void stopWaveLine(int x, bool opponent)
