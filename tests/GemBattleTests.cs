@@ -173,6 +173,14 @@ public class GemBattleTests
         Until(() => killed > 0 && sent > 0, 12, watch);
         Assert.Equal(Hearts, HeartsLeft("Self"));
 
+        // Dragged onto the empty storage cell it came from, it stays deployed and starts no other lane of the AI's.
+        bool[] started = OpponentMgr.instance.waveManager.waveInitStart.ToArray();
+        Play.Do($"drag {Cell(lane, 2)} {Cell(source.x, source.y)}");
+        Assert.Same(deployed, GameUI.instance.FindTowerWithGridIdx(lane, 2));
+        Assert.True(deployed.bInAttackMode);
+        Assert.Null(GameUI.instance.FindTowerWithGridIdx(source.x, source.y));
+        Assert.Equal(started, OpponentMgr.instance.waveManager.waveInitStart);
+
         // Dragged onto one of its kind and level, it merges with it into one tower (of any kind) a level up on the board
         // and leaves the attack cell, which stops that lane: once the monsters on it are gone, none comes.
         Play.Do($"drag {Cell(lane, 2)} {Cell(target.x, target.y)}");

@@ -153,7 +153,7 @@ namespace TowerDefense.Towers.Placement
 
         public bool isFreeAtackPos(int x, int y)
         {
-            return !m_AvailableCells[x, y] && m_arrGridType[x, y] == PlacementGridType.EGridOpen;
+            return y == AttackRow && !m_AvailableCells[x, y] && m_arrGridType[x, y] == PlacementGridType.EGridOpen;
         }
 
         public bool hasFreeAttackPos()
