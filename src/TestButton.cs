@@ -85,12 +85,12 @@ public class TestButton : MonoBehaviour
     void SendPost( string nickname, int score , int level , string waveInfo)
     {
         Debug.Log("开始Post");
-        // Overlapping posts are dropped; isSending is cleared only in LoadPostTxt, which runs only
-        // when the reply is non-null.
+        // Overlapping posts are dropped; isSending is cleared when the reply or its failure arrives.
         if (isSending) {
             return;
         }
         isSending = true;
+        this.score = score;
 
         string url = "http://rank-server.example:8600/users/addrank";
 
@@ -105,6 +105,7 @@ public class TestButton : MonoBehaviour
 
         HttpHelper.Request(this , url , HttpHelper.MethodType.POST, dic, (value) =>
         {
+            isSending = false;
             if (value == null) {
                 return;
             }

@@ -185,7 +185,7 @@ public class TestTcpSocket:Core.Utilities.Singleton<TestTcpSocket>
 
     private void OnReceive(Byte[] byteBuffer,int bytesRead)
     {
-        string messages = new ASCIIEncoding().GetString(byteBuffer);
+        string messages = new ASCIIEncoding().GetString(byteBuffer, 0, bytesRead);
 
         Debug.Log("客户端收到消息:" + messages);
     }
