@@ -85,6 +85,46 @@ public class SocketTests
     }
 
     [Fact]
+    public void ReconnectAfterADroppedConnectionKeepsTheNewOne()
+    {
+        var server = new SocketServer(0);
+        int port = server.Port;
+        var results = new List<bool>();
+        var got = new List<IMessage>();
+        EventBase.CallBack<bool> onResult = c => { lock (results) results.Add(c); };
+        EventBase.CallBack<IMessage> onMsg = got.Add;
+        try
+        {
+            MasterSocket socket = Boot(port);
+            EventCenter.Ins.Add((int)TeldeVio.EventType.MasterSocketConnectResult, onResult);
+            SocketEvent.Ins.Add((int)Opcode.LoginC2S, onMsg);
+            socket.StartConnect();
+            Steps(() => results.Count == 1);
+
+            // The server drops the connection and is back on its port; the game reconnects once and keeps that connection
+            // past the three 5 s retry periods.
+            server.Stop();
+            server = new SocketServer(port);
+            socket.StartCoroutine("Reconnect");
+            Steps(() => results.Count == 2);
+            Engine.Run(16f);
+            Thread.Sleep(200);
+            lock (results) Assert.Equal(new[] { true, true }, results);
+
+            socket.SendMsg(Opcode.LoginC2S, new Login_C2S { Username = "player1", Channel = 1, SessionKey = "key" });
+            Steps(() => got.Count == 1);
+            Assert.Equal("player1", Assert.IsType<Login_C2S>(Assert.Single(got)).Username);
+            Assert.Empty(Engine.Errors);
+        }
+        finally
+        {
+            Engine.Quit();
+            server.Stop();
+            SocketEvent.Ins.RemoveAllListener();
+        }
+    }
+
+    [Fact]
     public void RefusedConnectionBroadcastsFalseAndLogsIt()
     {
         var closed = new SocketServer(0);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using LitJson;
 using StandIn;
@@ -41,6 +42,31 @@ namespace Tests
             GameConfig.IsNewbie = false;
             Assert.Equal(7, EndlessPortData.MaxLevel);
             Assert.Equal(-4, EndlessPortData.GetLevelWaveData(1)[0][0].Config.level);
+            // Another newbie Init, as a second tutorial run makes, counts the four newbie levels once.
+            GameConfig.IsNewbie = true;
+            EndlessPortData.Init();
+            GameConfig.IsNewbie = false;
+            Assert.Equal(4, EndlessPortData.NewbieTotalLevel);
+        }
+
+        [Fact]
+        public void TablesLoadUnderACommaDecimalCulture()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Boot();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+            Assert.True(GameConfig.JsonReadDone, string.Join("\n", Engine.Errors));
+            Assert.Equal(0.8f, JsonDataCenter.monSpeedUp[0].spawnTimeScale);
+            Assert.Equal(1.2f, JsonDataCenter.monSpeedUp[0].moveSpeedScale);
+            Assert.Equal(1.5f, JsonDataCenter.monSpeedUp[1].moveSpeedScale);
+            Assert.Equal(2.5f, JsonDataCenter.GetById<boss>(3).speed);
         }
 
         [Fact]

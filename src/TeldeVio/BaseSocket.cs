@@ -275,8 +275,9 @@ namespace TeldeVio
             Close();
             reconnectTime++;
             Connect(ip, port);
-            // Checked right after an asynchronous connect begins, so it can read false while the
-            // connection is still pending.
+            // Checked only once the asynchronous connect has returned its result.
+            while (connecting)
+                yield return null;
             if (!tcpSock.Connected)
             {
                 if (reconnectTime <= 3)

@@ -59,6 +59,7 @@ namespace TeldeVio
         public static void InitPortList()
         {
             maxLevel = 0;
+            NewbieTotalLevel = 0;
             int? previousLevel = null;
             portConfigList.Clear();
             portDic.Clear();

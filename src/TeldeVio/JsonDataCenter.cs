@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System.Linq;
 using TowerDefense.Level;
@@ -130,6 +131,8 @@ namespace TeldeVio
         {
             // Recreated each call so repeated loads do not append duplicate speed-up stages.
             monSpeedUp = new List<MonsterSpeedUp>();
+            gemInfoDic.Clear();
+            monsterDic.Clear();
 
             List<battle> battle_list = GetList<battle>();
             for(int x = 0;x < battle_list.Count;++x)
@@ -198,8 +201,8 @@ namespace TeldeVio
                         // The time part must be an integer string even though it is stored as a
                         // float; "5.5" throws.
                         msu.speedTime = int.Parse(broken[0]);
-                        msu.spawnTimeScale = float.Parse(broken[1]);
-                        msu.moveSpeedScale = float.Parse(broken[2]);
+                        msu.spawnTimeScale = float.Parse(broken[1], CultureInfo.InvariantCulture);
+                        msu.moveSpeedScale = float.Parse(broken[2], CultureInfo.InvariantCulture);
                         monSpeedUp.Add(msu);
                         break;
                     }
@@ -217,8 +220,8 @@ namespace TeldeVio
                             break;
                         }
                         msu.speedTime = int.Parse(broken[0]);
-                        msu.spawnTimeScale = float.Parse(broken[1]);
-                        msu.moveSpeedScale = float.Parse(broken[2]);
+                        msu.spawnTimeScale = float.Parse(broken[1], CultureInfo.InvariantCulture);
+                        msu.moveSpeedScale = float.Parse(broken[2], CultureInfo.InvariantCulture);
                         monSpeedUp.Add(msu);
                         break;
                     }
