@@ -15,6 +15,7 @@ namespace TeldeVio
         private GameObject particleObj;
 
         private int upgradeLevel;
+        private Tween hintTween;
 
         private float startAlpha = 0.3f;
         private Vector3 rotation = Vector3.forward;
@@ -52,17 +53,18 @@ namespace TeldeVio
         void Tween1()
         {
             continueText.color = new Color(1, 1, 1, startAlpha);
-            DOTween.To(() => continueText.color, v => continueText.color = v, new Color(1, 1, 1, 1), 0.3f).SetEase(Ease.OutCubic).OnComplete(Tween2);
+            hintTween = DOTween.To(() => continueText.color, v => continueText.color = v, new Color(1, 1, 1, 1), 0.3f).SetEase(Ease.OutCubic).OnComplete(Tween2);
         }
 
         void Tween2()
         {
-            DOTween.To(() => continueText.color, v => continueText.color = v, new Color(1, 1, 1, startAlpha), 0.6f).SetDelay(0.5f).OnComplete(Tween1);
+            hintTween = DOTween.To(() => continueText.color, v => continueText.color = v, new Color(1, 1, 1, startAlpha), 0.6f).SetDelay(0.5f).OnComplete(Tween1);
         }
 
         public void OnClick()
         {
             Core.Utilities.Singleton<EndlessUIStart>.instance.HideUIMask();
+            hintTween?.Kill();
             // The particle object is a separate scene object, so it has to be destroyed on its
             // own.
             Destroy(gameObject);

@@ -42,8 +42,8 @@ namespace TeldeVio
 				progress = 0;
 			}
 
-			// Stops any running scale tween so it cannot overwrite the instant set below.
-			ProgressImg.rectTransform.DOKill(false);
+			// Completes any running scale tween so it cannot overwrite the instant set below.
+			ProgressImg.rectTransform.DOKill(true);
 			SetProgress(progress, false);
 		}
 

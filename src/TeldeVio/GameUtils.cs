@@ -11,6 +11,7 @@ namespace TeldeVio
     public class GameUtils
     {
         private static int id { get; set; } = 1;
+        private static System.Random random = new System.Random();
         
         /// <summary>
         /// Returns 1, 2, 3 and so on in call order. The counter is shared by every caller for the
@@ -142,7 +143,6 @@ namespace TeldeVio
         /// </summary>
         public static List<T> Shuffle<T>(List<T> list)
         {
-            System.Random random = new System.Random();
             // i counts down from Count, and index is drawn from [0, i). The last unfixed slot
             // therefore swaps with any slot at or before it, including itself.
             for (int i = list.Count; i > 0; i--)
