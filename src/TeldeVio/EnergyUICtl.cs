@@ -28,7 +28,7 @@ namespace TeldeVio
             {
                 progress = 0;
             }
-            ProgressImg.rectTransform.DOKill(false);
+            ProgressImg.rectTransform.DOKill(true);
             SetEnergyProgress(progress, false);
         }
 
