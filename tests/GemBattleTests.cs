@@ -142,6 +142,14 @@ public class GemBattleTests
         Until(() => button == null, 3.1f, () => Defend());
         Assert.True(Play.Find("PlayerBoard").GetComponent<IPlacementArea>().isFreeAtackPos(lane, 2));
 
+        // Held 25 px above its centre and let go over the attack cell with the finger just past the board's edge, it is not
+        // placed there, and it stays where it was.
+        int[] s = Array.ConvertAll(Cell(source.x, source.y).Split(','), int.Parse), d = Array.ConvertAll(Cell(lane, 2).Split(','), int.Parse);
+        Play.Do($"drag {s[0]},{s[1] + 25} {d[0]},{d[1] + 85}");
+        Assert.Same(from, GameUI.instance.FindTowerWithGridIdx(source.x, source.y));
+        Assert.True(from != null && from.gameObject.activeSelf);
+        Assert.Null(GameUI.instance.FindTowerWithGridIdx(lane, 2));
+
         // Deployed on the attack cell, the tower shoots the enemies of its lane, the monsters of the AI's gem on that
         // column, and starts the AI's lane there, which brings its own gem's monsters. The AI's towers shoot those, some in
         // the frame they come: each kill pays the AI.

@@ -467,8 +467,8 @@ namespace TowerDefense.UI.HUD
 					delTower (cTower);
 					cTower.Sell ();
 				}
-				if (m_CurrentArea!=null)
-				    m_CurrentArea.SetDestroyedGrid (xidx,yidx);
+				if (selfTowerPlaceArea!=null)
+				    selfTowerPlaceArea.SetDestroyedGrid (xidx,yidx);
 			}
 		}
 
@@ -500,11 +500,12 @@ namespace TowerDefense.UI.HUD
 				if (towerToMove != null) {
 					towertoRemove = towerToMove;
 				}
-				// Zero cost, because the tower is being moved, not bought. It returns false only
-				// when the pointer is over UI, and then the dragged tower stays hidden and
-				// unchanged.
-				if (!TryPlaceTower (pointerInfo, false, true))
+				// Zero cost, because the tower is being moved, not bought. When nothing is placed
+				// (the pointer over UI or off the board), the dragged tower goes back.
+				if (!TryPlaceTower (pointerInfo, false, true)) {
+					CancelPlaceTower (pointerInfo);
 					return;
+				}
 				
 				if (towertoRemove != null) {
 					if (towertoRemove.bInAttackMode) {
@@ -633,12 +634,13 @@ namespace TowerDefense.UI.HUD
 				int posy = currentSelectedTower.gridPosition.y;
 				currentSelectedTower.Sell();
 				delTower(currentSelectedTower);
+				towerToMove = null;
 				RandomPlaceTower (tow, posx, posy, 0,false);
 			}
 		}
 
 		/// <summary>
-		/// true only means BuyTower ran, not that a tower was placed.
+		/// true when BuyTower placed or merged a tower.
 		/// </summary>
 		public bool TryPlaceTower(PointerInfo pointerInfo,bool force=false, bool zeroCost=false)
 		{
@@ -647,8 +649,7 @@ namespace TowerDefense.UI.HUD
 				Debug.Log ("在UI上了，直接返回");
 				return false;
 			}
-			BuyTower (uiPointer, force, zeroCost);
-			return true;
+			return BuyTower (uiPointer, force, zeroCost);
 		}
 
         protected TowerDefense.Towers.Tower PickTowerInGrid(UIPointer pointer)
@@ -792,12 +793,13 @@ namespace TowerDefense.UI.HUD
 		/// <summary>
 		/// When the ghost cannot sit where it is, a tower under the pointer with the same name and
 		/// level turns this into a merge. A non-matching tower leaves the ghost untouched. An empty
-		/// spot falls back to placing onto the placement area.
+		/// spot falls back to placing onto the placement area. Returns whether a tower was placed
+		/// or merged.
 		/// </summary>
-		public void BuyTower(UIPointer pointer, bool force=false, bool zeroCost=false)
+		public bool BuyTower(UIPointer pointer, bool force=false, bool zeroCost=false)
 		{
             if (!isBuilding)
-                return;
+                return false;
 
             if (m_CurrentTower == null || !IsGhostAtValidPosition())
 			{
@@ -812,7 +814,7 @@ namespace TowerDefense.UI.HUD
                         this.currentSelectedTower = selTower;
                         this.SetState(State.Normal);
                         randomUpgradeTower();
-                        return;
+                        return true;
                     }
 				}
 				else
@@ -821,12 +823,12 @@ namespace TowerDefense.UI.HUD
 					if (!pointer.raycast.HasValue ||
 						pointer.raycast.Value.collider == null) {
 						CancelGhostPlacement ();
-						return;
+						return false;
 					}
 
-					PlaceGhost (pointer);
+					return PlaceGhost (pointer);
 				}
-				return ;
+				return false;
 			}
 
 			// force lets the placement raycast run even over UI.
@@ -836,10 +838,10 @@ namespace TowerDefense.UI.HUD
 				pointer.raycast.Value.collider == null)
             {
                 CancelGhostPlacement();
-                return;
+                return false;
             }
 
-			PlaceGhost(pointer);
+			return PlaceGhost(pointer);
         }
         /// <summary>
         /// Plain towers use a per-ElfId resource (ElfId 3 loads "UI/ToBattle_3"). Feature towers
@@ -1161,7 +1163,7 @@ namespace TowerDefense.UI.HUD
             oldTower.Sell ();
 
 			if (!isOpponent) {
-				if (m_CurrentArea == null)
+				if (selfTowerPlaceArea == null)
 					return;
 			} else {
 				if (m_OpponentArea == null)
@@ -1275,8 +1277,8 @@ namespace TowerDefense.UI.HUD
             if (tower != null)
             {
                 SelectTower(tower);
+                CalSelTowerScreenOffset(info,tower);
             }
-            CalSelTowerScreenOffset(info,tower);            
         }
         /// <summary>
         /// Stores the tower's screen offset from the finger, so the ghost keeps that offset while
@@ -1486,7 +1488,7 @@ namespace TowerDefense.UI.HUD
             hit.point = hitPoint;
             m_CurrentTower.Move(hit.point, hit.collider.transform.rotation, false);
         }
-        protected void PlaceGhost(UIPointer pointer)
+        protected bool PlaceGhost(UIPointer pointer)
         {
 			MoveGhost(pointer, true);
 
@@ -1502,8 +1504,10 @@ namespace TowerDefense.UI.HUD
 					dragTowerLevel = 0;
 					this.CancelGhostPlacement();
 					this.PlayToAttackEffect(tower.ElfId, tower.transform.position);
+					return true;
 				}
 			}
+			return false;
         }
         public void PlayToAttackEffect(int ElfId, Vector3 worldPos){
             GameObject effObj = Instantiate(Resources.Load<GameObject>(String.Format("UI/ToBattle_{0}", ElfId)));
