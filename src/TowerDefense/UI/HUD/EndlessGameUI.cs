@@ -358,6 +358,7 @@ namespace TowerDefense.UI.HUD
             // takes the list below the cap.
             int val = m_listTower.Count;
             m_listTower.Remove(t);
+            UpdateMinLevelArr();
             if (val == MAX_TOWERNUM)
                 enableRandomTowerBtn();
         }
@@ -796,7 +797,7 @@ namespace TowerDefense.UI.HUD
 
                     // With no placement area yet, the grid is not marked. The flag above is still
                     // set.
-                    if (m_CurrentArea == null)
+                    if (selfTowerPlaceArea == null)
                     {
                         break;
                     }
@@ -1429,6 +1430,7 @@ namespace TowerDefense.UI.HUD
                 int posy = currentSelectedTower.gridPosition.y;
                 currentSelectedTower.Sell();
                 delTower(currentSelectedTower);
+                towerToMove = null;
                 RandomPlaceTower(towerByName, posx, posy, 0, -1, false);
             }
         }
@@ -2106,7 +2108,7 @@ namespace TowerDefense.UI.HUD
             delTower(oldTower);
             oldTower.showTower(true);
             oldTower.Sell();
-            if (m_CurrentArea == null)
+            if (selfTowerPlaceArea == null)
             {
                 return;
             }
@@ -2241,12 +2243,8 @@ namespace TowerDefense.UI.HUD
                 if (ctwLevel.IsStartBondage)
                     return;
                 SelectTower(ctwLevel);
+                CalSelTowerScreenOffset(info, ctwLevel);
             }
-            
-            // Runs even when the hit collider has no Tower, in which case ctwLevel is null and
-            // dereferenced.
-            CalSelTowerScreenOffset(info, ctwLevel);
-            
         }
 
         public void OnPressed(PointerInfo info)
