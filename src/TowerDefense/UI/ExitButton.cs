@@ -31,8 +31,8 @@ namespace TowerDefense.UI
         {
             base.Awake();
 
-            // Hidden only in play mode, so edit-mode Awake calls leave it visible in the editor.
-            if (Application.isPlaying) gameObject.SetActive(false);
+            // Hidden on phones, where an app is left through the system; shown on PC and in the editor.
+            if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) gameObject.SetActive(false);
         }
 
         #endregion

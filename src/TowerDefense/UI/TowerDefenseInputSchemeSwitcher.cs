@@ -6,7 +6,7 @@ namespace TowerDefense.UI
 {
     public class TowerDefenseInputSchemeSwitcher : InputSchemeSwitcher
     {
-        public bool isPaused => GameUI.instance.state == GameUI.State.Paused;
+        public bool isPaused => GameUI.instanceExists && GameUI.instance.state == GameUI.State.Paused;
         
         protected virtual void Start()
         {

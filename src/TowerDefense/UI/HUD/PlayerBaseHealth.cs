@@ -20,10 +20,10 @@ namespace TowerDefense.UI.HUD
 
             if (levelManager.numberOfHomeBases > 0)
             {
-                // Only the first base's damaged event is listened to, while the text shows the sum
-                // over all bases.
+                // Every base's damage refreshes the text, which shows the sum over all bases.
                 Damageable damageable = levelManager.playerHomeBases[0].configuration;
-                damageable.damaged += OnBaseDamaged;
+                for (int i = 0; i < levelManager.numberOfHomeBases; i++)
+                    levelManager.playerHomeBases[i].configuration.damaged += OnBaseDamaged;
 
                 // 计算最大生命值
                 float currentHealth = damageable.currentHealth;
