@@ -202,7 +202,18 @@ public class GemBattleTests
     {
         Play.Start("GemBattle");
         Play.Do("wait 4.2");
-        Until(() => Clock >= 30f, 30, () => Defend());
+        var sent = new int[5];
+        var before = new HashSet<Agent>();
+        Until(() => Clock >= 30f, 30, () =>
+        {
+            foreach (Agent a in AllEnemies(false).Except(before)) sent[a.waveLineID]++;
+            Defend();
+            before = AllEnemies(false).ToHashSet();
+        });
+        // A lane an AI tower started sends one monster every 3 s (resource.json), also once a second AI tower stands on its
+        // column and starts it again.
+        Assert.All(sent, n => Assert.InRange(n, 0, 10));
+        Assert.Contains(sent, n => n > 0);
         List<Tower> ai = Towers(true);
         Assert.All(ai, t => Assert.True(t.bInAttackMode && t.gridPosition.y > 0));
         Assert.Contains(ai, t => t.currentLevel >= 1);

@@ -131,6 +131,8 @@ namespace TowerDefense.Level
             bBossCreated = false;
             waveLineID = waveLine;
             bWaveStoped = false;
+            m_CurrentIndex = 0;
+            StopTimer(m_SpawnTimer);
             // Init reads instruction 0, so an empty resource table throws here.
             m_SpawnTimer = new RepeatingTimer(spawnInstructions[0].delayToSpawn, SpawnCurrent);
             StartTimer(m_SpawnTimer);

@@ -79,8 +79,8 @@ namespace TowerDefense.Level
             {
                 BossSpawnData bData = new BossSpawnData();
                 boss bTmp = bossBuffer[j];
-                // The integer division drops the sub-second part. A time of 61500 ms becomes 61 s.
-                bData.time = (float)(bTmp.time / 1000);
+                // A time of 61500 ms becomes 61.5 s.
+                bData.time = bTmp.time / 1000.0f;
                 bData.hp = bTmp.hp;
                 bData.speed = bTmp.speed;
                 // The table lanes start at 1 and the lane index starts at 0.
@@ -199,13 +199,16 @@ namespace TowerDefense.Level
             }
 
             eTimeUpdate += Time.deltaTime;
-            // The loop catches up if a long frame covers more than one 9.99 s step. Only
-            // waves[m_CurrentIndex] gets the new base health.
+            // The loop catches up if a long frame covers more than one 9.99 s step. Every lane
+            // gets the new base health.
             while (eTimeUpdate > 9.99f)
             {
                 eTimeUpdate -= 9.99f;
                 commonAgentHealth += 100f;
-                waves[m_CurrentIndex].commonAgentHealth = commonAgentHealth;
+                foreach (Wave wave in waves)
+                {
+                    wave.commonAgentHealth = commonAgentHealth;
+                }
             }
         }
 
