@@ -190,6 +190,22 @@ public class EndlessBuffGmTests
     }
 
     [Fact]
+    public void AfterAReplayFromLevelOneTheUpgradePanelClosesIntoLevelTwo()
+    {
+        StartAtBuffChoice();
+        Play.Do("tap " + Cards + "Buff0");
+        // The replay loads the scene again before the first run's manager ever showed the panel.
+        Engine.LoadScene("Endless2D");
+        Play.Do("wait 4.2", "tap " + Cards + "Buff0", "tap " + Bottom + "TowerBuyBtn");
+        Until(() => Shown(ElfPanel), 60, KillAll);
+        Play.Do($"tap \"{ElfPanel}\"", "wait 5");
+        Assert.Equal(1, Towers().Single().currentLevel);
+        Assert.True(EndlessUIStart.instance.IsGameRunning);
+        Assert.NotEmpty(Agents());
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void TheEnergySkillBurnsEveryLaneAndSpendsItsEnergyAndAMultiKillShowsThePopup()
     {
         StartAtBuffChoice();

@@ -289,6 +289,9 @@ public class EndlessTowerTests
         var gaps = hits[1].Zip(hits[1].Skip(1), (a, b) => b - a).ToList();
         Assert.All(gaps, d => Assert.True(d > rate - 0.02f));
         Assert.Contains(gaps, d => d < rate + 0.02f);
+        // Its shot effect goes with the stop of its effect timer: only the last shot's may stand.
+        string effect = At(1, 3).GetComponentInChildren<TowerDefense.Towers.TowerLaunchers.HitscanLauncher>().fireParticleObj.name + "(Clone)";
+        Assert.InRange(UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.parent == null && t.name == effect), 0, 1);
         // Elf 201's hits slow its targets to 80 % of their speed.
         Assert.NotEmpty(slowedSpeed);
         Assert.All(slowedSpeed, f => Assert.InRange(f, 0f, 0.81f));

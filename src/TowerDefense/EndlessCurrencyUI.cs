@@ -56,8 +56,9 @@ namespace TowerDefense
 
                 protected virtual void OnDestroy()
                 {
-                    // Detaches from the currency so it stops calling a destroyed display.
+                    // Detaches from the currency and the event so they stop calling a destroyed display.
                     if(currency != null) currency.currencyChanged -= UpdateDisplay;
+                    TeldeVio.EventCenter.Ins.Remove((int)TeldeVio.EventType.PlayGetGoldPS, PlayGetGoldPS);
                 }
 
                 /// <summary>

@@ -14,12 +14,15 @@ namespace TowerDefense
 
             public void Play(string animationName)
             {
+                if (m_Animation == null)
+                {
+                    m_Animation = GetComponent<Animation>();
+                }
                 m_Animation.Play(animationName);
             }
 
             private void Start()
             {
-                // Play only works once Start has run and cached this component.
                 m_Animation = GetComponent<Animation>();
             }
         }

@@ -289,6 +289,15 @@ namespace TowerDefense.Level
             {
                 WaveManager.AllWaveCompleted -= AllWaveCompleted;
             }
+            if (EndlessBuffSelect.instanceExists)
+            {
+                EndlessBuffSelect.instance.BuffSelectCompleted -= OnBuffSelectCompleted;
+            }
+            if (EndlessGameUI.instanceExists)
+            {
+                EndlessGameUI.instance.GameOverEvent -= SafelyCallLevelCompleted;
+            }
+            EventCenter.Ins.Remove((int)EventType.ElfUpgradePanelClosed, ElfUpgradePanelClosed);
         }
 
         /// <summary>

@@ -45,9 +45,9 @@ namespace TowerDefense.Level
             waveData = data;
             isWaveStoped = false;
             spawnedEnemies = 0;
-            SpawnCurrent();
             spawnTimer = new RepeatingTimer(data.Config.interval/1000f, SpawnCurrent);
             StartTimer(spawnTimer);
+            SpawnCurrent();
         }
         //停止生成
         public void StopWave()

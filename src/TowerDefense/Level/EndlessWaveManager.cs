@@ -162,7 +162,7 @@ namespace TowerDefense.Level
                 ps.Play();
                 // The effect lives three times the particle duration, e.g. 2 s gives 6 s.
                 float duration = ps.main.duration * 3;
-                maxDuration = duration;
+                maxDuration = Mathf.Max(maxDuration, duration);
                 UnityEngine.Object.Destroy(faZhen, duration);
             }
             // UpdateWave starts only when this timer fires. A new timer is made only when none is

@@ -553,7 +553,7 @@ namespace TowerDefense.Towers {
                 energyCtl = eUICtrl;
                 eUICtrl.SetEnergyProgress(0,true);
             }
-            else
+            else if (eUICtrl != null)
             {
                 eUICtrl.gameObject.SetActive(false);
                 energyCtl = null;
@@ -569,7 +569,7 @@ namespace TowerDefense.Towers {
                 FreezeBreathCtrl = FreezeBreathUICtrl;
                 FreezeBreathUICtrl.SetProgress(0, true);
             }
-            else
+            else if (FreezeBreathUICtrl != null)
             {
                 FreezeBreathUICtrl.gameObject.SetActive(false);
                 FreezeBreathCtrl = null;
@@ -738,6 +738,13 @@ namespace TowerDefense.Towers {
             else if(EndlessLevelManager.instanceExists)
             {
                 EndlessLevelManager.instance.LevelStateChanged -= OnLevelStateChanged;
+            }
+            DestroyBondageWarningObj();
+            HideTapPrompt();
+            if (bondageObj != null)
+            {
+                Destroy(bondageObj);
+                AudioSourceManager.Ins.StopBossWaterSkill();
             }
         }
 

@@ -180,7 +180,7 @@ namespace TowerDefense.Towers
         /// </summary>
         public float GetFireRate()
         {
-            DecreaseTowerAttackCD attackCdAdd      = (DecreaseTowerAttackCD)EndlessBuffManager.instance.GetBuffInstanceByType(EndlessBuffEffectType.DecreaseTowerAttackCD);            
+            DecreaseTowerAttackCD attackCdAdd      = (DecreaseTowerAttackCD)EndlessBuffManager.instance?.GetBuffInstanceByType(EndlessBuffEffectType.DecreaseTowerAttackCD);            
 
             return Mathf.Max(attackCdAdd == null ? 1f / ElfInfo.b_atkf : attackCdAdd.GetDecreaseCD(ParentTower.ElfId,1f / ElfInfo.b_atkf), 0.1f);
         }

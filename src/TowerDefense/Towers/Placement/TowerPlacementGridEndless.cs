@@ -185,13 +185,13 @@ namespace TowerDefense.Towers.Placement
                     }
                 }
             }
-            // Goes column by column and takes the first unoccupied origin that satisfies the force
-            // rule.
+            // Goes column by column and takes the first origin whose footprint fits and that
+            // satisfies the force rule.
             for (int x = 0; x < Width; x++)
             {
                 for (int y = 0; y < Height; y++)
                 {
-                    if (!m_AvailableCells[x, y])
+                    if (Fits(new IntVector2(x, y), new IntVector2(xdim, ydim)) == TowerFitStatus.Fits)
                     {
                         if (!forceGet || (m_arrGridType[x, y] == PlacementGridType.EGridOpen))
                         {

@@ -71,7 +71,7 @@ namespace TowerDefense.Towers.Projectiles
                 fCrit         = info.b_crit / 1000.0f;
             }
 
-            CritProbabilityAdd critAdd = (CritProbabilityAdd)EndlessBuffManager.instance.GetBuffInstanceByType(EndlessBuffEffectType.CritProbabilityAdd);
+            CritProbabilityAdd critAdd = (CritProbabilityAdd)EndlessBuffManager.instance?.GetBuffInstanceByType(EndlessBuffEffectType.CritProbabilityAdd);
             if (critAdd          != null)
             {
                 fCrit  = critAdd.GetCrit(elfId, fCrit);
@@ -82,7 +82,7 @@ namespace TowerDefense.Towers.Projectiles
 
         public static float GetCritDamageRate(int elfId)
         {
-            CritDamageAdd critDamageAdd = (CritDamageAdd) EndlessBuffManager.instance.GetBuffInstanceByType(EndlessBuffEffectType.CritDamageAdd);
+            CritDamageAdd critDamageAdd = (CritDamageAdd) EndlessBuffManager.instance?.GetBuffInstanceByType(EndlessBuffEffectType.CritDamageAdd);
             if (critDamageAdd       != null)
             {
                 return critDamageAdd.GetCritDamageRate(elfId);
@@ -177,7 +177,7 @@ namespace TowerDefense.Towers.Projectiles
                     (enemy as Agent).IsFrost = true;
                     (enemy as Agent).FrostRemainTime = FrostTimeAdd.DefaultFrostTime;
                     // Default frost time, replaced by the buff's time when the buff is active.
-                    FrostTimeAdd frostTimeAdd = (FrostTimeAdd)EndlessBuffManager.instance.GetBuffInstanceByType(EndlessBuffEffectType.FrostTimeAdd);
+                    FrostTimeAdd frostTimeAdd = (FrostTimeAdd)EndlessBuffManager.instance?.GetBuffInstanceByType(EndlessBuffEffectType.FrostTimeAdd);
                     if (frostTimeAdd != null)
                     {
                         (enemy as Agent).FrostRemainTime = frostTimeAdd.GetFrostTime(TowerPtr.ElfId);
@@ -209,7 +209,7 @@ namespace TowerDefense.Towers.Projectiles
             {
                 if (enemy.IsFrost)
                 {
-                    FrostDamageAdd frostDamageAdd = (FrostDamageAdd)EndlessBuffManager.instance.GetBuffInstanceByType(EndlessBuffEffectType.FrostDamageAdd);
+                    FrostDamageAdd frostDamageAdd = (FrostDamageAdd)EndlessBuffManager.instance?.GetBuffInstanceByType(EndlessBuffEffectType.FrostDamageAdd);
                     if (frostDamageAdd != null)
                     {
                         // For example, a bonus of 0.3 multiplies damage by 1.3.
@@ -218,7 +218,7 @@ namespace TowerDefense.Towers.Projectiles
                 }
                 else
                 {
-                    FrostProbabilityAdd add = (FrostProbabilityAdd)EndlessBuffManager.instance.GetBuffInstanceByType(EndlessBuffEffectType.FrostProbabilityAdd);
+                    FrostProbabilityAdd add = (FrostProbabilityAdd)EndlessBuffManager.instance?.GetBuffInstanceByType(EndlessBuffEffectType.FrostProbabilityAdd);
                     if (add                != null)
                     {
                         float frostPro      = add.GetFrostProbaility(elfId);
@@ -240,7 +240,7 @@ namespace TowerDefense.Towers.Projectiles
                 return;
             }
             // Base slow of 0.2 plus any buff. For example, a 0.1 buff gives 0.3.
-            SlowDown add = (SlowDown)EndlessBuffManager.instance.GetBuffInstanceByType(EndlessBuffEffectType.SlowDown);
+            SlowDown add = (SlowDown)EndlessBuffManager.instance?.GetBuffInstanceByType(EndlessBuffEffectType.SlowDown);
             (enemy as Agent).addSpeedSlowRate(0.2f + (add == null ? 0 : add.GetSlowDownAdd(TowerPtr.ElfId)));
         }
                

@@ -92,6 +92,8 @@ namespace TowerDefense.Towers.TowerLaunchers
                 }
                 fireps?.Play();
                 particleToPlay       = fireps;
+                // The instance is destroyed after the stop delay set below.
+                Destroy(effectG, fireRate / 5);
             }
             else  if (idx == 1)
             {
