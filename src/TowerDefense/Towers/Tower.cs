@@ -160,7 +160,10 @@ namespace TowerDefense.Towers {
         private void Start()
         {
             originY = transform.position.y;
-            promptDic = new Dictionary<string, bool>();
+            if (promptDic == null)
+            {
+                promptDic = new Dictionary<string, bool>();
+            }
         }
 
         private void Update()
