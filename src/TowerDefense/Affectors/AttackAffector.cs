@@ -57,7 +57,7 @@ namespace TowerDefense.Affectors
             {
                 return;
             }
-            EndlessBuffBase woodCharge = EndlessBuffManager.instance.GetBuffInstanceByType(EndlessBuffEffectType.DecreaseWoodChargeTime);
+            EndlessBuffBase woodCharge = EndlessBuffManager.instance?.GetBuffInstanceByType(EndlessBuffEffectType.DecreaseWoodChargeTime);
             m_FireTimer = towerLevel.GetFireRate() * (1f - (woodCharge == null ? 0f : woodCharge.GetValue(towerPtr.ElfId)));
             towerLevel.ChangeState(TowerActionState.Attack);
             if (!m_FireOnTrigger)
