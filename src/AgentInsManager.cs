@@ -515,7 +515,9 @@ public class AgentInsManager : Singleton<AgentInsManager>
         for (int i = 0; i < wavelineArr.Length; ++i)
         {
             var wl = wavelineArr[i];
-            for (int j = 0; j < wl.listAgent.Count; ++j)
+            // Iterates backwards because a kill may remove the agent from this lane's list during
+            // TakeDamage.
+            for (int j = wl.listAgent.Count - 1; j >= 0; --j)
             {
                 var ag = wl.listAgent[j];
                 var agpos = ag.transform.position;

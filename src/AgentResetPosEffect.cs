@@ -44,6 +44,7 @@ public class AgentResetPosEffect : AgentEffect
     }
     public void Update()
     {
+        if (m_DestroyTimer == null) return;
         m_DestroyTimer.Tick(Time.deltaTime);
         // Once the agent has been sent back, the flag stops the reset timer from ticking again.
         if (!bPosReset)

@@ -281,8 +281,7 @@ public class AudioSourceManager : MonoBehaviour
 
     public void StopAudio(bool isStop)
     {
-        // With isStop false, Play is called on every source, including idle ones and finished
-        // one-shots.
+        // With isStop false, only paused sources go on; idle ones and finished one-shots stay quiet.
         foreach (var item in audioSourceList)
         {
             if (isStop && item)
@@ -291,7 +290,7 @@ public class AudioSourceManager : MonoBehaviour
             }
             else if (item)
             {
-                item.Play();
+                item.UnPause();
             }
         }
     }

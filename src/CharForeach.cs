@@ -41,6 +41,7 @@ public class CharForeach : MonoBehaviour
         word = str;
         text.text = "";
         callBack = cb;
+        callBackFinal = null;
         StartCoroutine("TypeText");
     }
 
@@ -60,6 +61,7 @@ public class CharForeach : MonoBehaviour
             word = wordArray[arrayIndex];
             text.text = "";
             callBack = cb;
+            callBackFinal = null;
             StartCoroutine("TypeText");
         }
     }

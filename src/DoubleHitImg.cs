@@ -30,6 +30,7 @@ public class DoubleHitImg : MonoBehaviour
 	public void SetkillCount(int killCount = 0)
 	{
 		_image.DOKill();
+		transform.DOKill();
 		_image.color = dark;
 		transform.localScale = showV3;
 		_image.DOColor(normal, showTime * 0.5f).OnComplete(() => {

@@ -50,7 +50,7 @@ public class EffectMove : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.F))
             {
                 fireObject();
-                bFired = true;
+                bFired = particlePrefab != null;
             }   
         }
         else {
@@ -69,7 +69,7 @@ public class EffectMove : MonoBehaviour
                 
                 if (currPos.z >= 40)
                 {
-                    mEff.gameObject.TryPool();
+                    m_SpawnedEffect.TryPool();
                     bFired = false;
                     
                     mEff = null;

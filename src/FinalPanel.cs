@@ -513,7 +513,10 @@ public class FinalPanel : MonoBehaviour, IEnhancedScrollerDelegate
 					itemData.index = j + 1;
 					_data.Add(itemData);
 				}
+				// A page reply keeps the player's place in the list.
+				float scrollPosition = scroller.ScrollPosition;
 				scroller.ReloadData();
+				scroller.ScrollPosition = scrollPosition;
 				if (isFirstStart)
 				{
 					FinalPanelItem[] list = transform.Find("Scroller/Container").GetComponentsInChildren<FinalPanelItem>();

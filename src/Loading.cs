@@ -77,6 +77,8 @@ public class Loading : MonoBehaviour
                 progressSlider.value = displayProgress * 0.01f;
                 yield return new WaitForEndOfFrame();
             }
+            // The load only advances between frames, so the loop waits a frame before reading it again.
+            yield return null;
         }
 
         // Fills the last stretch, about 90 to 100, over roughly ten frames.

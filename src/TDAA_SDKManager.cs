@@ -243,6 +243,10 @@ public class TDAA_SDKManager : MonoBehaviour
             dic.Add("MaxWave", string.Format("第{0}关{1}波", level, wave));
 
             OnEvent("玩家最高打到第x关y波", dic);
+            maxLevel = level;
+            maxWave = wave;
+            PlayerPrefs.SetInt(maxLevelStr, level);
+            PlayerPrefs.SetInt(maxWaveStr, wave);
         }
     }
 

@@ -26,6 +26,8 @@ public class TowerPrice : Singleton<TowerPrice>
     public void resetTowerPrice(){
         currentTP = baseTowerPrice;
         opponentTP = baseTowerPrice;
+        selfTpIdx = 0;
+        oppoTpIdx = 0;
     }
     /// <summary>
     /// Each purchase advances only that side's index and takes the gem cost at it, so one player's

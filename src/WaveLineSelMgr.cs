@@ -62,9 +62,12 @@ public class WaveLineSelMgr : Singleton<WaveLineSelMgr>
                 // The warning UI is placed at the opponent skull's screen position, computed once
                 // here; a later camera or resolution change leaves it stale.
                 Vector3 selfScreenPos = ViewPortAdj.instance.cachedCamera.WorldToScreenPoint(oppoSkullList[i].transform.position);
-                // Entries are added only for non-null skulls, so after a null skull selfSkullUIPos
-                // indices shift against lane indices.
                 selfSkullUIPos.Add(selfScreenPos);
+            }
+            else
+            {
+                // A lane without a skull keeps its slot, so selfSkullUIPos stays aligned with lane indices.
+                selfSkullUIPos.Add(Vector3.zero);
             }
             // A flag is added for every index, even null skulls, so selfWarningList stays aligned
             // with selfSkullList.
@@ -125,6 +128,8 @@ public class WaveLineSelMgr : Singleton<WaveLineSelMgr>
             if (selfSkullList[waveline])
             {
                 Material material = selfSkullList[waveline].GetComponent<MeshRenderer>().material;
+                // Kills a fade-out still running from an earlier stop, so it cannot fight the blink.
+                material.DOKill();
 
                 // Fade in over 0.4 s, then four blink cycles with 0.3 s holds, ending fully
                 // visible; about 3.6 s in total.
@@ -151,6 +156,7 @@ public class WaveLineSelMgr : Singleton<WaveLineSelMgr>
             if (oppoSkullList[waveline])
             {
                 Material material = oppoSkullList[waveline].GetComponent<MeshRenderer>().material;
+                material.DOKill();
 
                 Sequence skullFlag = DOTween.Sequence();
                 skullFlag.Append(material.DOColor(new Color(1, 1, 1, 1.0f), 0.4f));

@@ -53,6 +53,9 @@ namespace EnhancedUI.EnhancedScroller
         [field: System.NonSerialized]
         public IEnhancedScrollerDelegate Delegate { get; set; }
 
+        /// <summary>A plain value: the cells are always laid out from position 0.</summary>
+        public float ScrollPosition { get; set; }
+
         private Transform Container
         {
             get

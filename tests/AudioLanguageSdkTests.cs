@@ -50,6 +50,13 @@ namespace Tests
             Assert.Equal(5, Sources().Length);
             Assert.Empty(Playing("金币"));
             Assert.Equal("BGM1", Sources()[0].clip.name);
+
+            // Paused and resumed: the music goes on, the finished one-shots stay quiet.
+            AudioSourceManager.Ins.StopAudio(true);
+            Assert.False(Sources()[0].isPlaying);
+            AudioSourceManager.Ins.StopAudio(false);
+            Assert.True(Sources()[0].isPlaying);
+            Assert.Empty(Playing("金币"));
             Assert.Empty(Engine.Errors);
         }
 

@@ -277,6 +277,40 @@ public class GemBattleTests
     }
 
     [Fact]
+    public void ABombDroppedBetweenTwoEnemiesOfALaneKillsBoth()
+    {
+        Play.Start("GemBattle");
+        Play.Do("wait 4.2");
+        Until(() => Clock >= 31f, 35, () => Defend());
+        Tower bomb = null;
+        Until(() => (bomb = Towers(false).FirstOrDefault(t => t.towerFeature == EFeatureTower.Skill_Bomb)) != null, 60, () =>
+        {
+            Defend();
+            List<Tower> mine = Towers(false);
+            Tower[] pair = mine.GroupBy(t => (t.towerName, t.currentLevel)).Select(g => g.Take(2).ToArray()).FirstOrDefault(g => g.Length == 2);
+            Play.Do(mine.Count < 10 ? "tap " + Ui + "TowerBuyBtn" : $"drag {Cell(pair[0].gridPosition.x, pair[0].gridPosition.y)} {Cell(pair[1].gridPosition.x, pair[1].gridPosition.y)}");
+        });
+        // Two enemies walking one after the other at most 10 apart, weak enough for the bomb (50 + 10 % of their health): dropped
+        // between them, where they are when the finger lifts, its reach (atcmod[1], 6) takes in both and it kills both.
+        Agent[] two = null;
+        Until(() => (two = Enumerable.Range(0, 5).Select(l => Enemies(false, l)).SelectMany(e => e.Zip(e.Skip(1), (a, b) => new[] { a, b }))
+            .FirstOrDefault(p => p[0].transform.position.z > -4f && p[1].transform.position.z < 10f && p[1].transform.position.z - p[0].transform.position.z < 10f
+                && p.All(a => a.healthVal <= 50 + a.configuration.maxHealth / 10))) != null, 10);
+        int died = 0;
+        Array.ForEach(two, a => a.configuration.died += _ => died++);
+        Camera camera = Play.Find("SceneCamera3D").GetComponent<Camera>();
+        Func<Vector3> middle = () => (two[0].transform.position + two[1].transform.position) / 2;
+        Vector3 was = middle();
+        Engine.Step();
+        int frames = Mathf.CeilToInt(Vector3.Distance(camera.WorldToScreenPoint(bomb.transform.position), camera.WorldToScreenPoint(was)) / 12f) + 2;
+        Vector3 at = camera.WorldToScreenPoint(middle() + (middle() - was) * frames);
+        Play.Do($"drag {Cell(bomb.gridPosition.x, bomb.gridPosition.y)} {at.x:0},{at.y:0}");
+        Assert.True(bomb == null);
+        Assert.Equal(2, died);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void AfterTheGameEndedDuringADragDragsRaiseNoErrorAndABuyNeitherBuysNorRestartsTheClock()
     {
         Play.Start("GemBattle");

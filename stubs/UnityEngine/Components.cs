@@ -97,11 +97,13 @@ namespace UnityEngine
         public float length { get; set; } = 1f;
     }
 
-    /// <summary>No sound; isPlaying is true after Play until clip.length scaled seconds pass (or forever when looping), Stop or Pause.</summary>
+    /// <summary>No sound; isPlaying is true after Play until clip.length scaled seconds pass (or forever when looping), Stop or Pause;
+    /// UnPause goes on with a clip that Pause stopped while it played.</summary>
     public class AudioSource : Behaviour
     {
         [NonSerialized] private bool m_Playing;
         [NonSerialized] private float m_StartTime;
+        [NonSerialized] private float m_PausedAt = -1f;
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
@@ -113,10 +115,30 @@ namespace UnityEngine
         {
             m_Playing = true;
             m_StartTime = Time.time;
+            m_PausedAt = -1f;
         }
 
-        public void Stop() => m_Playing = false;
-        public void Pause() => m_Playing = false;
+        public void Stop()
+        {
+            m_Playing = false;
+            m_PausedAt = -1f;
+        }
+
+        public void Pause()
+        {
+            m_PausedAt = isPlaying ? Time.time : -1f;
+            m_Playing = false;
+        }
+
+        public void UnPause()
+        {
+            if (m_PausedAt >= 0f)
+            {
+                m_StartTime += Time.time - m_PausedAt;
+                m_Playing = true;
+                m_PausedAt = -1f;
+            }
+        }
     }
 
     public class AnimationClip : Object
