@@ -97,13 +97,13 @@ namespace Host
             cam.AddComponent<TowerDefenseInputSchemeSwitcher>();
         }
 
-        /// <summary>A board: TowerPlacementGrid on the placement layer. Each side's attack cells wait behind buy buttons
+        /// <summary>A board: TowerPlacementGrid, the player's on the placement layer that the player's drags place on. Each side's attack cells wait behind buy buttons
         /// (PlayerBoard/WaitBuyBtn(Clone), OpponentBoard/WaitBuyBtn(Clone), column 0 first); the AI places its towers on its open cells.</summary>
         private static void Board(string name, string tag, Vector3 origin, bool opponent)
         {
             GameObject go = B.Obj(name, null, origin);
             go.tag = tag;
-            go.layer = E.PlacementLayer;
+            if (!opponent) go.layer = E.PlacementLayer;
             TowerPlacementGrid grid = go.AddComponent<TowerPlacementGrid>();
             grid.dimensions = new Core.Utilities.IntVector2(5, 3);
             grid.gridSize = Cell;

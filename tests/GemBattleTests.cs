@@ -40,11 +40,11 @@ public class GemBattleTests
         return Enumerable.Range(0, hearts.childCount).Count(i => hearts.GetChild(i).gameObject.activeSelf);
     }
 
-    /// <summary>The screen point "x,y" of the player's cell, for drag.</summary>
-    static string Cell(int x, int y)
+    /// <summary>The screen point "x,y" of the player's cell (or the AI's), for drag.</summary>
+    static string Cell(int x, int y, string board = "PlayerBoard")
     {
-        IPlacementArea board = Play.Find("PlayerBoard").GetComponent<IPlacementArea>();
-        Vector3 p = Play.Find("SceneCamera3D").GetComponent<Camera>().WorldToScreenPoint(board.GridToWorld(new IntVector2(x, y), new IntVector2(1, 1)));
+        IPlacementArea area = Play.Find(board).GetComponent<IPlacementArea>();
+        Vector3 p = Play.Find("SceneCamera3D").GetComponent<Camera>().WorldToScreenPoint(area.GridToWorld(new IntVector2(x, y), new IntVector2(1, 1)));
         return $"{p.x:0},{p.y:0}";
     }
 
@@ -125,6 +125,10 @@ public class GemBattleTests
         List<Tower> mine = Towers(false);
         Assert.Equal(4, mine.Count);
         Assert.All(mine, t => Assert.True(t.gridPosition.y < 2 && !t.bInAttackMode && t.currentLevel == 0));
+        // One dropped on the AI's board goes back, and the buy after it lands on the player's board.
+        IPlacementArea board = Play.Find("PlayerBoard").GetComponent<IPlacementArea>();
+        Play.Do($"drag {Cell(mine[0].gridPosition.x, mine[0].gridPosition.y)} {Cell(0, 1, "OpponentBoard")}", "tap " + Ui + "TowerBuyBtn");
+        Assert.All(Towers(false), t => Assert.Same(board, t.placementArea));
 
         Tower from = mine.First(t => mine.Any(o => o != t && o.towerName == t.towerName));
         (string kind, IntVector2 source) = (from.towerName, from.gridPosition);
@@ -195,7 +199,7 @@ public class GemBattleTests
         Tower merged = GameUI.instance.FindTowerWithGridIdx(target.x, target.y);
         Assert.Equal(1, merged.currentLevel);
         Assert.Null(GameUI.instance.FindTowerWithGridIdx(lane, 2));
-        Assert.Equal(3, Towers(false).Count);
+        Assert.Equal(4, Towers(false).Count);
         spare = -1;
         float stopped = Clock;
         Until(() => Clock >= stopped + 12f, 13, watch);
