@@ -48,6 +48,20 @@ public class GemBattleTests
         return $"{p.x:0},{p.y:0}";
     }
 
+    /// <summary>Buys towers, and merges two equal ones when the board is full, until one of the player's matches; returns it.</summary>
+    static Tower BuyUntil(Func<Tower, bool> match, float limit)
+    {
+        Tower found = null;
+        Until(() => (found = Towers(false).FirstOrDefault(match)) != null, limit, () =>
+        {
+            Defend();
+            List<Tower> mine = Towers(false);
+            Tower[] pair = mine.GroupBy(t => (t.towerName, t.currentLevel)).Select(g => g.Take(2).ToArray()).FirstOrDefault(g => g.Length == 2);
+            Play.Do(mine.Count < 10 ? "tap " + Ui + "TowerBuyBtn" : $"drag {Cell(pair[0].gridPosition.x, pair[0].gridPosition.y)} {Cell(pair[1].gridPosition.x, pair[1].gridPosition.y)}");
+        });
+        return found;
+    }
+
     /// <summary>Shoots down the enemies on the player's lanes but the bosses and those of lane spare, for a test that
     /// waits longer than the board it left undefended lasts.</summary>
     static void Defend(int spare = -1) => AllEnemies(false).Where(a => a.name != "Boss(Clone)" && a.waveLineID != spare).ToList()
@@ -274,14 +288,7 @@ public class GemBattleTests
         Until(() => Clock >= 61f, 65, () => Defend());
         Agent boss = Enemies(false, 2).Single(a => a.name == "Boss(Clone)");
         // After SKILL_TOWER_TIME the buy button draws any tower of the library; two equal towers merge when the board is full.
-        Tower skill = null;
-        Until(() => (skill = Towers(false).FirstOrDefault(t => t.towerFeature != EFeatureTower.NULL)) != null, 30, () =>
-        {
-            Defend();
-            List<Tower> mine = Towers(false);
-            Tower[] pair = mine.GroupBy(t => (t.towerName, t.currentLevel)).Select(g => g.Take(2).ToArray()).FirstOrDefault(g => g.Length == 2);
-            Play.Do(mine.Count < 10 ? "tap " + Ui + "TowerBuyBtn" : $"drag {Cell(pair[0].gridPosition.x, pair[0].gridPosition.y)} {Cell(pair[1].gridPosition.x, pair[1].gridPosition.y)}");
-        });
+        Tower skill = BuyUntil(t => t.towerFeature != EFeatureTower.NULL, 30);
         IntVector2 at = skill.gridPosition;
 
         // Dropped on a closed attack cell it casts nothing and goes back.
@@ -305,14 +312,7 @@ public class GemBattleTests
         Play.Start("GemBattle");
         Play.Do("wait 4.2");
         Until(() => Clock >= 31f, 35, () => Defend());
-        Tower bomb = null;
-        Until(() => (bomb = Towers(false).FirstOrDefault(t => t.towerFeature == EFeatureTower.Skill_Bomb)) != null, 60, () =>
-        {
-            Defend();
-            List<Tower> mine = Towers(false);
-            Tower[] pair = mine.GroupBy(t => (t.towerName, t.currentLevel)).Select(g => g.Take(2).ToArray()).FirstOrDefault(g => g.Length == 2);
-            Play.Do(mine.Count < 10 ? "tap " + Ui + "TowerBuyBtn" : $"drag {Cell(pair[0].gridPosition.x, pair[0].gridPosition.y)} {Cell(pair[1].gridPosition.x, pair[1].gridPosition.y)}");
-        });
+        Tower bomb = BuyUntil(t => t.towerFeature == EFeatureTower.Skill_Bomb, 60);
         // Two enemies walking one after the other at most 10 apart, weak enough for the bomb (50 + 10 % of their health): dropped
         // between them, where they are when the finger lifts, its reach (atcmod[1], 6) takes in both and it kills both.
         Agent[] two = null;
