@@ -147,24 +147,24 @@ namespace TeldeVio
 				return 0;
 
 			var id = TowerDefense.Towers.Projectiles.ELFType.WaterTower;
-			float num = ElfInfoData.GetBasicDamage(id, tower.currentLevel);
+			float damage = ElfInfoData.GetBasicDamage(id, tower.currentLevel);
 
 			elf_info data = ElfInfoData.GetDataById(id);
 
 			if (Singleton<EndlessBuffManager>.instanceExists)
 			{
-				num += Singleton<EndlessBuffManager>.instance.ProcessEndlessBuffAttack(num, id);
+				damage += Singleton<EndlessBuffManager>.instance.ProcessEndlessBuffAttack(damage, id);
 			}
 
 			if (TowerDefense.Towers.Projectiles.BallisticAttack.IsCrit(id))
 			{
 				// b_critdmg is in thousandths. With 500 and a crit rate bonus of 0.2, damage is
 				// multiplied by 1.7.
-				float num2 = ((data != null) ? ((float)data.b_critdmg / 1000f) : 0f);
-				num *= 1f + num2 + TowerDefense.Towers.Projectiles.BallisticAttack.GetCritDamageRate(id);
+				float critDamage = data != null ? data.b_critdmg / 1000f : 0f;
+				damage *= 1f + critDamage + TowerDefense.Towers.Projectiles.BallisticAttack.GetCritDamageRate(id);
 			}
 
-			return num;
+			return damage;
 		}
 
 		public void PlayFreezeEffect(int waveLineId)
