@@ -98,12 +98,11 @@ namespace TeldeVio
         {
             get
             {
-                float val = Title.color.a;
-                return val;
+                return Title.color.a;
             }
             set
             {
-                Title.gameObject.SetActive(value == 0 ? false : true);
+                Title.gameObject.SetActive(value != 0);
                 Color color = Title.color;
                 color.a = value;
                 Title.color = color;

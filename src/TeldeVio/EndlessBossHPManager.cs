@@ -75,7 +75,7 @@ namespace TeldeVio
             HPImage1.fillAmount = 1;
             HPImage2.fillAmount = 1;
             // Keeps index within 0 to count minus 1 (0 to 6).
-            index = index %= count;
+            index %= count;
         }
 
         /// <summary>
