@@ -9,7 +9,7 @@ namespace TeldeVio
     {
         public endless_port Config;//关卡的配置
         public List<endless_enemy> EnemyDataList;
-        public float DropTotalWeight;
+        public float DropRate;
         public int PortLevel;//该关卡的等级
     }
 
@@ -100,16 +100,16 @@ namespace TeldeVio
                 }
 
                 config.PortLevel = maxLevel;
-                int tempCount = 0;
+                int totalWeight = 0;
 
                 for (int i = 0; i < port.drop_rate.Count; i++)
                 {
-                    tempCount += port.drop_rate[i];
+                    totalWeight += port.drop_rate[i];
                 }
 
                 // The first weight's share of the sum. For example, drop_rate [20, 80] gives 0.2.
                 // An empty drop_rate throws, and all zeros give NaN.
-                config.DropTotalWeight = port.drop_rate[0] / (float) tempCount;
+                config.DropRate = port.drop_rate[0] / (float) totalWeight;
 
                 portConfigList.Add(config);
                 previousLevel = port.level;
@@ -311,7 +311,7 @@ namespace TeldeVio
 
                 if (portConfig != null)
                 {
-                    return portConfig.DropTotalWeight;
+                    return portConfig.DropRate;
                 }
 
                 return 0;
