@@ -214,13 +214,13 @@ namespace TeldeVio
             int count = 0;
             for (int i = 0; i < waveDatas.Count; i++)
             {
-                int temp = waveDatas[i].Config.amount;
+                int amount = waveDatas[i].Config.amount;
                 if (EndlessEnemyData.GetDataById(waveDatas[i].Config.enemy_id).resource == 103)
                 {
-                    temp *= 2;
+                    amount *= 2;
                 }
 
-                count += temp;
+                count += amount;
             }
 
             return count;
