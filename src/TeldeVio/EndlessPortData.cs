@@ -372,8 +372,7 @@ namespace TeldeVio
             {
                 return 0;
             }
-            int score = GetLevelWaveData(level)[0][0].Config.bonus;
-            return score;
+            return GetLevelWaveData(level)[0][0].Config.bonus;
         }
         
         /// <summary>
