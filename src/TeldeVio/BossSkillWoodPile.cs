@@ -31,12 +31,12 @@ namespace TeldeVio
             List<int> tunelList = GetTunelList();
             GameObject prefab = Resources.Load<GameObject>(prefabPath);
             // Stays 0 when the level has no wave data, so the posts are spawned with 0 hp.
-            float hurt = 0;
+            float baseHp = 0;
             // 技能释放时的道具效果 需要保存该技能影响的木桩数量
             List<List<EndlessPortConfig>> data = EndlessPortData.GetLevelWaveData(TowerDefense.Level.EndlessLevelManager.instance.CurrentLevel);
             if (data.Count > 0)
             {
-                hurt = data[0][0].Config.b_hp;
+                baseHp = data[0][0].Config.b_hp;
             }
             for (int i = 0; i < tunelList.Count; i++)
             {
@@ -52,7 +52,7 @@ namespace TeldeVio
                 agent.Initialize();
 
                 // For example, b_hp 400 and effect[0] 1.5 gives a post with 600 hp.
-                float dataHp =  hurt * SkillData.effect[0];
+                float dataHp =  baseHp * SkillData.effect[0];
                 agent.SetAgentData(dataHp, 0, 0);
                 Singleton<AgentInsManager>.instance.addAgent(agent);
 

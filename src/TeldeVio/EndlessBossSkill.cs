@@ -110,13 +110,13 @@ namespace TeldeVio
         protected virtual List<int> GetTunelList()
         {
             List<int> list = new List<int>();
-            int r = 0;
+            int randomCount = 0;
             List<int> leftTunel = new List<int>() { 1, 2, 3, 4, 5 };
             for (int i = 0; i < SkillData.tunnel.Count; i++)
             {
                 if (SkillData.tunnel[i] == 6)
                 {
-                    r++;
+                    randomCount++;
                 }
                 else
                 {
@@ -124,7 +124,7 @@ namespace TeldeVio
                     leftTunel.Remove(SkillData.tunnel[i]);
                 }
             }
-            for (int i = 0; i < r; i++)
+            for (int i = 0; i < randomCount; i++)
             {
                 int index = random.Next(leftTunel.Count);
                 list.Add(leftTunel[index]);
