@@ -50,7 +50,7 @@ namespace TeldeVio
             // with different argument types.
             if (d != null && d.GetType() != callback.GetType())
             {
-                throw new Exception(string.Format("尝试添加事件失败", Array.Empty<object>()));
+                throw new Exception("尝试添加事件失败");
             }
         }
 
@@ -68,17 +68,17 @@ namespace TeldeVio
                 {
                     if (d.GetType() != callback.GetType())
                     {
-                        throw new Exception(string.Format("移除失败，对应事件不同", Array.Empty<object>()));
+                        throw new Exception("移除失败，对应事件不同");
                     }
                 }
                 else
                 {
-                    throw new Exception(string.Format("移除失败，对应事件为空", Array.Empty<object>()));
+                    throw new Exception("移除失败，对应事件为空");
                 }
             }
             else
             {
-                throw new Exception(string.Format("移除失败，事件码为空", Array.Empty<object>()));
+                throw new Exception("移除失败，事件码为空");
             }
         }
 
@@ -131,7 +131,7 @@ namespace TeldeVio
                 {
                     // Reached when the key is registered with a different signature than this
                     // overload, not only when it is empty.
-                    throw new Exception(string.Format("广播事件错误，对应事件为空", Array.Empty<object>()));
+                    throw new Exception("广播事件错误，对应事件为空");
                 }
             }
         }
@@ -166,7 +166,7 @@ namespace TeldeVio
                 }
                 else
                 {
-                    throw new Exception(string.Format("广播事件错误，对应事件为空", Array.Empty<object>()));
+                    throw new Exception("广播事件错误，对应事件为空");
                 }
             }
         }
@@ -200,7 +200,7 @@ namespace TeldeVio
                 }
                 else
                 {
-                    throw new Exception(string.Format("广播事件错误，对应事件为空", Array.Empty<object>()));
+                    throw new Exception("广播事件错误，对应事件为空");
                 }
             }
         }
@@ -231,7 +231,7 @@ namespace TeldeVio
                 }
                 else
                 {
-                    throw new Exception(string.Format("广播事件错误，对应事件为空", Array.Empty<object>()));
+                    throw new Exception("广播事件错误，对应事件为空");
                 }
             }
         }
@@ -262,7 +262,7 @@ namespace TeldeVio
                 }
                 else
                 {
-                    throw new Exception(string.Format("广播事件错误，对应事件为空", Array.Empty<object>()));
+                    throw new Exception("广播事件错误，对应事件为空");
                 }
             }
         }
@@ -292,7 +292,7 @@ namespace TeldeVio
                 }
                 else
                 {
-                    throw new Exception(string.Format("广播事件错误，对应事件为空", Array.Empty<object>()));
+                    throw new Exception("广播事件错误，对应事件为空");
                 }
             }
         }
