@@ -127,9 +127,9 @@ namespace TeldeVio
                 {
                     // Writes after the bytes already buffered, using only the remaining free
                     // space.
-                    int val = tcpSock.Receive(receiveBuffer.DataBuffer, receiveBuffer.Length,
+                    int received = tcpSock.Receive(receiveBuffer.DataBuffer, receiveBuffer.Length,
                       receiveBuffer.LeftSpaceSize, SocketFlags.None);
-                    receiveBuffer.Enlarge(val);
+                    receiveBuffer.Enlarge(received);
                     OnReceive(receiveBuffer);
                 }
             }
