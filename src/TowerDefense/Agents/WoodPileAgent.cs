@@ -89,7 +89,7 @@ namespace TowerDefense.Agents
         public override void PlayDeath()
         {
             // Signals the death before Remove tears the agent down.
-            EventCenter.Ins.BroadCast(36, Id);
+            EventCenter.Ins.BroadCast((int)EventType.EndlessWoodPileBeKilled, Id);
             Remove();
         }
     }

@@ -482,8 +482,8 @@ namespace TowerDefense.Towers.Placement
             Invoke("preCalculateGridUIPos",0.3f);
             // OnCritBulletNumChange writes into arrTowerBulletUi, which exists only after the
             // delayed call above.
-            EventCenter.Ins.Add<int>(45, OnCritBulletNumChange);
-            EventCenter.Ins.Add(50,OpenAllTowerGrid);
+            EventCenter.Ins.Add<int>((int)EventType.EndlessCritBulletNumChange, OnCritBulletNumChange);
+            EventCenter.Ins.Add((int)EventType.OpenAllTowerGrid,OpenAllTowerGrid);
         }
 
        void InitGridWorldPos()
