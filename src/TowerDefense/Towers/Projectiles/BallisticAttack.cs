@@ -205,7 +205,7 @@ namespace TowerDefense.Towers.Projectiles
         public static bool HandleWaterFrost(int elfId, Agent enemy, ref float basicDamage)
         {
             bool      bFrost     = false;
-            if (elfId == 201)
+            if (elfId == ELFType.WaterTower)
             {
                 if (enemy.IsFrost)
                 {
@@ -235,7 +235,7 @@ namespace TowerDefense.Towers.Projectiles
 
         protected void ProcessTowerAttributeAttack(Targetable enemy, float damage, int elfId)
         {
-            if (elfId != 201)
+            if (elfId != ELFType.WaterTower)
             {
                 return;
             }
