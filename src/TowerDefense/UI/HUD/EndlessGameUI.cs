@@ -26,7 +26,7 @@ namespace TowerDefense.UI.HUD
         public readonly int MAX_TOWERNUM = 20;
         /// <summary>
         /// Number of lanes stopped on game over. Awake sizes the first dimension of TowerDestroyArr
-        /// as a literal 5, so the two must change together.
+        /// with it.
         /// </summary>
         public int TotalWaveLines { get; } = 5;
 
@@ -181,7 +181,7 @@ namespace TowerDefense.UI.HUD
         private Timer overTimer = null; // 游戏死亡计时器
 
         /// <summary>
-        /// [lane, row] flags for destroyed attack rows. Lane count is fixed at 5 and row count is
+        /// [lane, row] flags for destroyed attack rows. Lane count is TotalWaveLines and row count is
         /// AttackRowNumbers.
         /// </summary>
         private bool[,] TowerDestroyArr;
@@ -2317,7 +2317,7 @@ namespace TowerDefense.UI.HUD
             
             state = State.Normal;
             m_Camera = GameObject.Find("SceneCamera3D").GetComponent<Camera>();
-            TowerDestroyArr = new bool[5, AttackRowNumbers];
+            TowerDestroyArr = new bool[TotalWaveLines, AttackRowNumbers];
         }
 
         /// <summary>
