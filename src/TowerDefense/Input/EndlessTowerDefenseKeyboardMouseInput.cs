@@ -99,7 +99,7 @@ namespace TowerDefense.Input
                 // Keys 1 to 9 map to library slots 0 to 8, capped at the library size, and key 0
                 // maps to slot 9.
                 int deltaIndex = Mathf.Min(9, size);
-                KeyCode kcode = KeyCode.Alpha1 + (int)deltaIndex;
+                KeyCode kcode = KeyCode.Alpha1 + deltaIndex;
                 for (KeyCode k = KeyCode.Alpha1; k < kcode; ++k)
                 {
                     if (UnityEngine.Input.GetKeyDown(k))

@@ -400,7 +400,7 @@ namespace TowerDefense.UI.HUD
 				UIPointer uiPointer = WrapPointer (pinfo);
 				TowerDefense.Towers.Tower selTower = PickTowerInGrid (uiPointer);
 				if (selTower != null && selTower != towerToMove) {
-					int level = (int)dragTowerLevel;
+					int level = dragTowerLevel;
 					if (towerToMove != null && selTower.currentLevel == level 
 						&& selTower.towerName == towerToMove.towerName) {
 						
@@ -807,7 +807,7 @@ namespace TowerDefense.UI.HUD
 				if (selTower != null)
 				{
 					TowerDefense.Towers.Tower ntower = m_CurrentTower.controller;
-					int level = (int)dragTowerLevel;
+					int level = dragTowerLevel;
                     if (selTower.currentLevel == level && selTower.towerName == ntower.towerName)
                     {
                         this.CancelGhostPlacement();
