@@ -569,8 +569,7 @@ namespace TowerDefense.Level
         public Node SwitchHomeBase(int index)
         {
             EndlessSwitchHomeBase shb = StartingNodeList[index].GetComponent<EndlessSwitchHomeBase>();
-            Node phb = shb.SwitchHomeBase();
-            return phb;
+            return shb.SwitchHomeBase();
         }
 
         public void SetTowerAttID(int waveline, int id, int lvl)

@@ -378,7 +378,6 @@ namespace TowerDefense.UI.HUD
         /// </summary>
         public Tower findSameLvlTower(Tower t)
         {
-            Tower ret = null;
             foreach (var d in m_listTower)
             {
                 if (d != t && d.currentLevel == t.currentLevel && d.towerName == t.towerName)
@@ -386,7 +385,7 @@ namespace TowerDefense.UI.HUD
                     return d;
                 }
             }
-            return ret;
+            return null;
         }
 
         public bool isBuilding => state == State.Building || state == State.BuildingWithDrag;
@@ -1463,9 +1462,7 @@ namespace TowerDefense.UI.HUD
                 if (pointer.overUI)
                     return null;
 
-                var ctwLevel = worldHit.collider.GetComponent<Tower>();
-
-                return ctwLevel;
+                return worldHit.collider.GetComponent<Tower>();
             }
 
             return null;

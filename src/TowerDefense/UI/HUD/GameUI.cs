@@ -186,13 +186,12 @@ namespace TowerDefense.UI.HUD
         /// Returns the first match in placement order, never t itself.
         /// </summary>
         public TowerDefense.Towers.Tower findSameLvlTower(TowerDefense.Towers.Tower t) {
-            TowerDefense.Towers.Tower r = null;
             foreach (var e in m_listTower) {
                 if (e != t && e.currentLevel == t.currentLevel && e.towerName == t.towerName) {
                     return e;
                 }
             }
-            return r;
+            return null;
         }
 
         public bool isBuilding
