@@ -160,14 +160,14 @@ namespace TowerDefense.Towers.Placement
             pos.x = Random.Range(0, Width);
             pos.y = Random.Range(0, Height);
             TowerFitStatus status = Fits(pos, new IntVector2(xdim, ydim));
-            bool s = status == TowerFitStatus.Fits;
+            bool valid = status == TowerFitStatus.Fits;
             // A forced pick must also start on an open cell, not wait-buy, combo or destroyed.
             // Only the origin cell's type is checked.
-            if (s && forceGet && m_arrGridType[pos.x, pos.y] != PlacementGridType.EGridOpen)
+            if (valid && forceGet && m_arrGridType[pos.x, pos.y] != PlacementGridType.EGridOpen)
             {
-                s = false;
+                valid = false;
             }
-            if (s) {
+            if (valid) {
                 return pos;
             }
 
@@ -526,21 +526,21 @@ namespace TowerDefense.Towers.Placement
         void preCalculateGridUIPos()
         {
             arrGridCentPos = new Vector2[dimensions.x, dimensions.y];
-            Vector3 f2 = GetGridWorldPos(0, 0);
+            Vector3 gridOrigin = GetGridWorldPos(0, 0);
             if (!Singleton<ViewPortAdj>.instance.bAdjViewPort)
             {
                 Singleton<ViewPortAdj>.instance.adjViewportRect();
             }
             
             // Cell centres step by 10.29 from cell (0, 0). For example, column 2, row 3 gives
-            // (f2.x + 20.58, f2.y + 30.87 - 44.5).
-            float f2x = 10.29f;  // 屏幕坐标
+            // (gridOrigin.x + 20.58, gridOrigin.y + 30.87 - 44.5).
+            float cellStep = 10.29f;  // 屏幕坐标
             for (int ix = 0; ix < dimensions.x; ix++)
             {
                 for (int iy = 0; iy < dimensions.y; iy++)
                 {
-                    arrGridCentPos[ix, iy].x = f2.x + ix * f2x;
-                    arrGridCentPos[ix, iy].y = f2.y + iy * f2x - 44.5f;
+                    arrGridCentPos[ix, iy].x = gridOrigin.x + ix * cellStep;
+                    arrGridCentPos[ix, iy].y = gridOrigin.y + iy * cellStep - 44.5f;
                 }
             }
             // The indicators read arrGridCentPos, so they must be built after the loop above.
