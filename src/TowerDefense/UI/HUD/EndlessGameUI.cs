@@ -1185,13 +1185,13 @@ namespace TowerDefense.UI.HUD
 
             if (GameConfig.IsNewbie)
             {
-                bool cfg = false;
+                bool swapped = false;
                 if (EndlessLevelManager.instanceExists && IsSubstituteGuide(pointerInfo))
                 {
                     if (CheckCanChangePos(pointerInfo) == true)
-                        cfg = true;
+                        swapped = true;
                 }
-                if (cfg)
+                if (swapped)
                 {
                     GuideCtrl.Ins.DragDone();
 
@@ -1534,11 +1534,11 @@ namespace TowerDefense.UI.HUD
                 return false;
             }
             
-            Tower tower2 = currentSelectedTower;
+            Tower selectedTower = currentSelectedTower;
             currentSelectedTower = sameLvlTower;
             SellSelectedTower();
 
-            currentSelectedTower = tower2;
+            currentSelectedTower = selectedTower;
             return true;
         }
         
@@ -1667,8 +1667,8 @@ namespace TowerDefense.UI.HUD
                 return false;
             }
 
-            bool crnLvl = EndlessLevelManager.instance.Currency.TryPurchase(0);
-            if (crnLvl)
+            bool purchased = EndlessLevelManager.instance.Currency.TryPurchase(0);
+            if (purchased)
                 PlaceGhost(pointer);
             return true;
         }
@@ -2109,10 +2109,10 @@ namespace TowerDefense.UI.HUD
             {
                 return;
             }
-            Tower newTower2 = Instantiate(newTower);
-            newTower2.opponentSide = opponenetSide;
-            newTower2.Initialize(m_CurrentArea, gridPosition, ctLevel);
-            addTower(newTower2);
+            Tower tower = Instantiate(newTower);
+            tower.opponentSide = opponenetSide;
+            tower.Initialize(m_CurrentArea, gridPosition, ctLevel);
+            addTower(tower);
         }
 
         /// <summary>
@@ -2233,14 +2233,14 @@ namespace TowerDefense.UI.HUD
                 return;
             }
 
-            var ctwLevel = worldHit.collider.GetComponent<Tower>();
+            var tower = worldHit.collider.GetComponent<Tower>();
 
-            if (ctwLevel != null)
+            if (tower != null)
             {
-                if (ctwLevel.IsStartBondage)
+                if (tower.IsStartBondage)
                     return;
-                SelectTower(ctwLevel);
-                CalSelTowerScreenOffset(info, ctwLevel);
+                SelectTower(tower);
+                CalSelTowerScreenOffset(info, tower);
             }
         }
 
@@ -2248,11 +2248,11 @@ namespace TowerDefense.UI.HUD
         {
             UIPointer point = WrapPointer(info);
             RaycastHit hit;
-            var flag = Physics.Raycast(point.ray, out hit, float.MaxValue, towerSelectionLayer);
+            var hasHit = Physics.Raycast(point.ray, out hit, float.MaxValue, towerSelectionLayer);
             if (point.overUI)
                 return;
             
-            if (flag)
+            if (hasHit)
             {
                 var clickTower = hit.collider.GetComponent<Tower>();
                 if (clickTower != null)
@@ -2356,16 +2356,16 @@ namespace TowerDefense.UI.HUD
             EventSystem current = EventSystem.current;
             int id;
 
-            var info = pointerInfo as MouseCursorInfo;
-            var info2 = pointerInfo as MouseButtonInfo;
-            var info3 = pointerInfo as TouchInfo;
+            var cursorInfo = pointerInfo as MouseCursorInfo;
+            var mouseButtonInfo = pointerInfo as MouseButtonInfo;
+            var touchInfo = pointerInfo as TouchInfo;
 
-            if (info != null)
+            if (cursorInfo != null)
                 id = -1;
-            else if (info2 != null)
-                id = -info2.mouseButtonId - 1;
-            else if (info3 != null)
-                id = info3.touchId;
+            else if (mouseButtonInfo != null)
+                id = -mouseButtonInfo.mouseButtonId - 1;
+            else if (touchInfo != null)
+                id = touchInfo.touchId;
             else
                 throw new ArgumentException("Passed pointerInfo is not a TouchInfo or MouseCursorInfo", "pointerInfo");
 
