@@ -192,7 +192,7 @@ namespace TowerDefense.UI.HUD
         /// The single tower whose "can place" marker is lit during a drag. Replacing it turns the
         /// old marker off first, so at most one is shown.
         /// </summary>
-        private Tower bInAttackModeTower;
+        private Tower currentCanPlaceTower;
         private TowerPlacementGridEndless dragTowerPlacement;
         private WaveLineSelEffect currentEffect;
         /// <summary>
@@ -981,16 +981,16 @@ namespace TowerDefense.UI.HUD
                         }
                         else if (!towerToMove.bInAttackMode)
                         {
-                            if (bInAttackModeTower == null)
+                            if (currentCanPlaceTower == null)
                             {
-                                bInAttackModeTower = checkTowerPlaceTower;
-                                bInAttackModeTower.CurrentTowerLevel.SetCanPlace(true);
+                                currentCanPlaceTower = checkTowerPlaceTower;
+                                currentCanPlaceTower.CurrentTowerLevel.SetCanPlace(true);
                             }
-                            else if (bInAttackModeTower != checkTowerPlaceTower)
+                            else if (currentCanPlaceTower != checkTowerPlaceTower)
                             {
-                                bInAttackModeTower.CurrentTowerLevel.SetCanPlace(false);
-                                bInAttackModeTower = checkTowerPlaceTower;
-                                bInAttackModeTower.CurrentTowerLevel.SetCanPlace(true);
+                                currentCanPlaceTower.CurrentTowerLevel.SetCanPlace(false);
+                                currentCanPlaceTower = checkTowerPlaceTower;
+                                currentCanPlaceTower.CurrentTowerLevel.SetCanPlace(true);
                             }
                         }
 
@@ -1041,10 +1041,10 @@ namespace TowerDefense.UI.HUD
         public void CloseCanPlace()
         {
             dragTowerPlacement.CloseCanPlace();
-            if (bInAttackModeTower != null)
+            if (currentCanPlaceTower != null)
             {
-                bInAttackModeTower.CurrentTowerLevel.SetCanPlace(false);
-                bInAttackModeTower = null;
+                currentCanPlaceTower.CurrentTowerLevel.SetCanPlace(false);
+                currentCanPlaceTower = null;
             }
         }
 
@@ -1085,16 +1085,16 @@ namespace TowerDefense.UI.HUD
                                 }
                                 else if (!towerToMove.bInAttackMode)
                                 {
-                                    if (bInAttackModeTower == null)
+                                    if (currentCanPlaceTower == null)
                                     {
-                                        bInAttackModeTower = checkTowerPlaceTower;
-                                        bInAttackModeTower.CurrentTowerLevel.SetCanPlace(true);
+                                        currentCanPlaceTower = checkTowerPlaceTower;
+                                        currentCanPlaceTower.CurrentTowerLevel.SetCanPlace(true);
                                     }
-                                    else if (bInAttackModeTower != checkTowerPlaceTower)
+                                    else if (currentCanPlaceTower != checkTowerPlaceTower)
                                     {
-                                        bInAttackModeTower.CurrentTowerLevel.SetCanPlace(false);
-                                        bInAttackModeTower = checkTowerPlaceTower;
-                                        bInAttackModeTower.CurrentTowerLevel.SetCanPlace(true);
+                                        currentCanPlaceTower.CurrentTowerLevel.SetCanPlace(false);
+                                        currentCanPlaceTower = checkTowerPlaceTower;
+                                        currentCanPlaceTower.CurrentTowerLevel.SetCanPlace(true);
                                     }
                                 }
 
