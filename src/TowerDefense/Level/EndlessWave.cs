@@ -76,12 +76,12 @@ namespace TowerDefense.Level
             if(EndlessGameUI.instance.state == EndlessGameUI.State.GameOver)
             {
                 StopWave();
-                WaveLineAgentInsMgr[] listenter = AgentInsManager.instance.GetWaveLineList();
-                for (var j = 0; j < listenter.Length; j++)
+                WaveLineAgentInsMgr[] waveLines = AgentInsManager.instance.GetWaveLineList();
+                for (var j = 0; j < waveLines.Length; j++)
                 {
-                    while (listenter[j].listAgent.Count > 0)
+                    while (waveLines[j].listAgent.Count > 0)
                     {
-                        listenter[j].listAgent[0].PlayDeath();
+                        waveLines[j].listAgent[0].PlayDeath();
                     }
                 }
 
