@@ -1868,9 +1868,9 @@ namespace TowerDefense.UI.HUD
             var effect = Instantiate(prefab);
             effect.transform.position = worldPos;
 
-            var a = effect.transform.position;
-            a.y += 5;
-            effect.transform.position = a;
+            var newPos = effect.transform.position;
+            newPos.y += 5;
+            effect.transform.position = newPos;
             var ps = effect.GetComponent<ParticleSystem>();
             if (ps == null)
             {
@@ -1886,9 +1886,9 @@ namespace TowerDefense.UI.HUD
             var effect = Instantiate(TowerAppearEffectPrefabGuide);
             effect.transform.position = worldPos;
 
-            var a = effect.transform.position;
-            a.y += 5;
-            effect.transform.position = a;
+            var newPos = effect.transform.position;
+            newPos.y += 5;
+            effect.transform.position = newPos;
             var ps = effect.GetComponent<ParticleSystem>();
             if (ps == null)
             {
@@ -1904,9 +1904,9 @@ namespace TowerDefense.UI.HUD
             var effect = Instantiate(TowerAppearEffectPrefab);
             effect.transform.position = worldPos;
 
-            var a = effect.transform.position;
-            a.y += 5;
-            effect.transform.position = a;
+            var newPos = effect.transform.position;
+            newPos.y += 5;
+            effect.transform.position = newPos;
             var ps = effect.GetComponent<ParticleSystem>();
             if (ps == null)
             {
@@ -1922,9 +1922,9 @@ namespace TowerDefense.UI.HUD
             var effect = Instantiate(TowerUpgradeEffectPrefabGuide);
             effect.transform.position = position;
 
-            var a = effect.transform.position;
-            a.y += 5;
-            effect.transform.position = a;
+            var newPos = effect.transform.position;
+            newPos.y += 5;
+            effect.transform.position = newPos;
             var ps = effect.GetComponent<ParticleSystem>();
             if (ps == null)
             {
@@ -2495,9 +2495,9 @@ namespace TowerDefense.UI.HUD
             var effect = Instantiate(Resources.Load<GameObject>(ssEffectName));
             effect.transform.position = worldPos;
 
-            var a = effect.transform.position;
-            a.y += 5;
-            effect.transform.position = a;
+            var newPos = effect.transform.position;
+            newPos.y += 5;
+            effect.transform.position = newPos;
             var ps = effect.GetComponent<ParticleSystem>();
             if (ps == null)
             {
