@@ -142,14 +142,14 @@ namespace TowerDefense.UI.HUD
             {
                 if(item.Value == t)
                 {
-                    foreach(var item2 in listTowerTimer)
+                    foreach(var timer in listTowerTimer)
                     {
-                        if(item.Key == item2.timerID)
+                        if(item.Key == timer.timerID)
                         {
                             // Removing from the list inside its foreach works only because the
                             // loop breaks straight after; going on would throw
                             // InvalidOperationException.
-                            listTowerTimer.Remove(item2);
+                            listTowerTimer.Remove(timer);
                             break;
                         }
                     }
@@ -852,20 +852,20 @@ namespace TowerDefense.UI.HUD
             if (newTower.towerFeature == Towers.EFeatureTower.NULL) {
                 effObj = Resources.Load<GameObject>(String.Format("UI/ToBattle_{0}", newTower.ElfId));
             }
-            GameObject effObj2 = Instantiate(effObj);
-            effObj2.transform.position = newTower.transform.position;
-            Vector3 newPos = effObj2.transform.position;
+            GameObject effInstance = Instantiate(effObj);
+            effInstance.transform.position = newTower.transform.position;
+            Vector3 newPos = effInstance.transform.position;
             newPos.y += 5;
-            effObj2.transform.position = newPos;
-            ParticleSystem effect = effObj2.GetComponent<ParticleSystem>();
+            effInstance.transform.position = newPos;
+            ParticleSystem effect = effInstance.GetComponent<ParticleSystem>();
             if (effect == null)
             {
                 // Falls back to the first child when the root has no ParticleSystem. The object is
                 // destroyed after one main duration.
-                effect = effObj2.transform.GetChild(0).GetComponent<ParticleSystem>();
+                effect = effInstance.transform.GetChild(0).GetComponent<ParticleSystem>();
             }
             effect.Play();
-            Destroy(effObj2, effect.main.duration);
+            Destroy(effInstance, effect.main.duration);
         }
 
         public void DeselectTower()
