@@ -537,7 +537,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
                     {
                         if (buffInfo.buff_func[0] == 3)
                         {
-                            TeldeVio.EventCenter.Ins.BroadCast(31,
+                            TeldeVio.EventCenter.Ins.BroadCast((int)TeldeVio.EventType.EndlessBubbleBombBeDizzinessed,
                                 (ag as BubbleBombAgent).Id, buffInfo.last);
                         }
                     }
@@ -792,7 +792,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
 
             if (agTmp.AgentType == TeldeVio.SpawnAgentType.BubbleBomb)
             {
-                TeldeVio.EventCenter.Ins.BroadCast(29,(agTmp as BubbleBombAgent).Id);
+                TeldeVio.EventCenter.Ins.BroadCast((int)TeldeVio.EventType.EndlessBossSkillBubbleBombGetHit,(agTmp as BubbleBombAgent).Id);
                 continue;
             }
             agTmp.TakeDamage(damage, pos2, null);

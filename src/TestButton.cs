@@ -256,7 +256,7 @@ public class TestButton : MonoBehaviour
         yield return new WaitForSeconds(1f);
         Debug.Log("怪物被杀光,这里需要停止出下一波怪物");
         // Event ids here and below must match the ids the listeners registered with EventCenter.
-        EventCenter.Ins.BroadCast(4);
+        EventCenter.Ins.BroadCast((int)EventType.KillDone);
 
     }
 
@@ -285,7 +285,7 @@ public class TestButton : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         Debug.Log("当第二关第8波怪物生成后或玩家塔位收到第一次伤害后,这里需要暂停时间");
-        EventCenter.Ins.BroadCast(12);
+        EventCenter.Ins.BroadCast((int)EventType.SkillStep);
     }
 
     void SkillRelease()
@@ -298,7 +298,7 @@ public class TestButton : MonoBehaviour
     {
         yield return new WaitForSeconds(1f);
         Debug.Log("技能效果播放完毕秒杀小怪后,暂停事件");
-        EventCenter.Ins.BroadCast(20);
+        EventCenter.Ins.BroadCast((int)EventType.SkillReleaseDone);
     }
 
     void GuideFinish()
