@@ -508,7 +508,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
             return;
         }
 
-        float sub = slinfo.atcmod[1];
+        float radius = slinfo.atcmod[1];
 
         int killCount = 0;
 
@@ -523,13 +523,13 @@ public class AgentInsManager : Singleton<AgentInsManager>
                 var agpos = ag.transform.position;
                 agpos.y = 0;
                 var dis = Vector3.Distance(agpos, pos);
-                if (sub < dis)
+                if (radius < dis)
                 {
                     continue;
                 }
                 // The dead state is captured before the hit so only agents this blast kills are
                 // counted.
-                var diedr = ag.isDead;
+                var wasDead = ag.isDead;
                 if (ag.AgentType == TeldeVio.SpawnAgentType.BubbleBomb)
                 {
                     var buffInfo = TeldeVio.JsonDataCenter.GetBuffFromId((int) BubbleBombAgent.BUFFTYPE.DEL);
@@ -551,7 +551,7 @@ public class AgentInsManager : Singleton<AgentInsManager>
                 hurt = (float) Math.Floor(hurt);
                 ag.TakeDamage(hurt, agpos, null);
                 bool isOppo = ag.opponentAgent;
-                if (!diedr && ag.isDead)
+                if (!wasDead && ag.isDead)
                 {
                     ++killCount;
                 }
