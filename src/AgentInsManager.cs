@@ -550,7 +550,6 @@ public class AgentInsManager : Singleton<AgentInsManager>
                 hurt += slinfo.skilleffect[1] / 100.0f * ag.configuration.maxHealth;
                 hurt = (float) Math.Floor(hurt);
                 ag.TakeDamage(hurt, agpos, null);
-                bool isOppo = ag.opponentAgent;
                 if (!wasDead && ag.isDead)
                 {
                     ++killCount;
@@ -616,7 +615,6 @@ public class AgentInsManager : Singleton<AgentInsManager>
             hurt += slinfo.skilleffect[1] / 100.0f * ag.configuration.maxHealth;
             hurt = (float) Math.Floor(hurt);
             ag.TakeDamage(hurt, pos, null);
-            var oppo = ag.opponentAgent;
             ag.PlayFireSkillHit();
             if (ag.isDead)
             {
@@ -697,7 +695,6 @@ public class AgentInsManager : Singleton<AgentInsManager>
             hurt += slinfo.skilleffect[1] / 100.0f * ag.configuration.maxHealth;
             hurt = (float) Math.Floor(hurt);
             ag.TakeDamage(hurt, pos, null);
-            var oppo = ag.opponentAgent;
             ag.PlayFireSkillHit();
             if (ag.isDead)
             {
@@ -796,7 +793,6 @@ public class AgentInsManager : Singleton<AgentInsManager>
                 continue;
             }
             agTmp.TakeDamage(damage, pos2, null);
-            bool oppo = agTmp.opponentAgent;
             if (agTmp.isDead)
             {
                 ++d_cnt;
@@ -860,8 +856,6 @@ public class AgentInsManager : Singleton<AgentInsManager>
             {
                 continue;
             }
-            var liveID = ag.liveID;
-            var damager = ag.GetComponent<Damager>();
             ag.TakeDamage(chainAttackHurt, ag.position, alignment);
         }
         chainList.Clear();
