@@ -309,10 +309,10 @@ public class EndlessRandomTower : Singleton<EndlessRandomTower>
         // and the price check always passes.
         int.TryParse(cashText.text.ToString(), out int value);
         int all = EndlessLevelManager.instance.Currency.currentCurrency;
-        int xingNum = EndlessGameUI.instance.GetTowerNum();
+        int towerNum = EndlessGameUI.instance.GetTowerNum();
         // Shows the hint only when the player can afford a buy and has fewer than 10 towers. It
         // then stops the countdown until something resets it.
-        if (all >= value && xingNum <10)
+        if (all >= value && towerNum <10)
         {
             isCountStartDown = false;
             needClickPS.Play();
@@ -383,12 +383,12 @@ public class EndlessRandomTower : Singleton<EndlessRandomTower>
             // Makes up to 20 random draws for a tower without a feature. After that it falls back
             // to the getRTower rotation, which can still return a feature tower.
             TIdx = mRandom.Next(0, maxTower);
-            int dd = 20;
+            int drawsLeft = 20;
             while (towerArray[TIdx].towerFeature != EFeatureTower.NULL)
             {
                 TIdx = mRandom.Next(0, maxTower);
-                dd--;
-                if (dd <= 0)
+                drawsLeft--;
+                if (drawsLeft <= 0)
                 {
                     TIdx = rTowerIdx;
                     rTowerIdx++;

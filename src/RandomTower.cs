@@ -419,12 +419,12 @@ public class RandomTower : Singleton<RandomTower>
         if (tname == "")
         {
             TIdx = mRandom.Next(0, maxTower);
-            int dd = 20;
+            int drawsLeft = 20;
             while (towerArray[TIdx].towerFeature != EFeatureTower.NULL)
             {
                 TIdx = mRandom.Next(0, maxTower);
-                dd--;
-                if (dd <= 0)
+                drawsLeft--;
+                if (drawsLeft <= 0)
                 {
                     TIdx = rTowerIdx;
                     rTowerIdx++;
