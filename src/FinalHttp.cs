@@ -9,7 +9,7 @@ public class FinalHttp : MonoBehaviour
 {
     private Action<List<HttpGetInfo>, int, HttpGetInfo> callBack;
     private int _limit;
-	private JsonData loginData;
+	private JsonData postReply;
 
 	private bool isSending;//是否正在发送
 
@@ -66,14 +66,14 @@ public class FinalHttp : MonoBehaviour
     private void LoadPostTxt(string value)
     {
         Debug.Log(value);
-        loginData= JsonMapper.ToObject(value);
-        if(loginData["error"].ToString()!="0"){
+        postReply= JsonMapper.ToObject(value);
+        if(postReply["error"].ToString()!="0"){
             Debug.LogError("失败了,这里是否需要重置名字???");
             callBack?.Invoke(null, 0, null);
         }
         else
         {
-            if (loginData["msg"].ToString() == "OK")
+            if (postReply["msg"].ToString() == "OK")
             {
                 Debug.Log("成功了");
                 SendGet();
@@ -104,13 +104,13 @@ public class FinalHttp : MonoBehaviour
     
     private void LoadGetTxt(string value)
     {
-        var loginData1 = JsonMapper.ToObject(value);
+        var rankReply = JsonMapper.ToObject(value);
         
-        int rank = int.Parse(loginData1["myrank"].ToString());
+        int rank = int.Parse(rankReply["myrank"].ToString());
         Debug.Log("当前排名:" + rank);
 
-        HttpGetInfo mineInfo = new HttpGetInfo(loginData1["mydata"]);
-        JsonData data = loginData1["rank"];
+        HttpGetInfo mineInfo = new HttpGetInfo(rankReply["mydata"]);
+        JsonData data = rankReply["rank"];
         List<HttpGetInfo> list = new List<HttpGetInfo>();
         HttpGetInfo temp;
         foreach (JsonData item in data)

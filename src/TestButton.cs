@@ -131,19 +131,19 @@ public class TestButton : MonoBehaviour
         }
     }
 
-    JsonData loginData;
+    JsonData postReply;
 
     void LoadPostTxt(string value)
     {
         Debug.Log(value);
-        loginData = LitJson.JsonMapper.ToObject(value);
+        postReply = LitJson.JsonMapper.ToObject(value);
         // Any error text other than "0" counts as failure; success also needs msg "OK", otherwise
         // neither line is logged.
-        if (loginData["error"].ToString() != "0")
+        if (postReply["error"].ToString() != "0")
         {
             Debug.Log("失败了");
         }
-        else if (loginData["msg"].ToString() == "OK")
+        else if (postReply["msg"].ToString() == "OK")
         {
             Debug.Log("成功了当前score:"+score);
         }
