@@ -100,14 +100,14 @@ public class TestTcpSocket:Core.Utilities.Singleton<TestTcpSocket>
     private void OnConnect(IAsyncResult asr)
     {
         TcpClient client = (TcpClient)asr.AsyncState;
-        // reconnect is true only if this client is still the current one. A callback from an older
+        // isCurrent is true only if this client is still the current one. A callback from an older
         // client closes that client instead of adopting it.
-        var reconnect = client == this.client;
+        var isCurrent = client == this.client;
 
         try
         {
             client.EndConnect(asr);
-            if (!reconnect)
+            if (!isCurrent)
             {
                 client.Close();
             }
@@ -134,7 +134,7 @@ public class TestTcpSocket:Core.Utilities.Singleton<TestTcpSocket>
     private void OnRead(IAsyncResult asr)
     {
         int bytesRead = 0;
-        bool close = false;
+        bool isCurrent = false;
 
         Debug.Log("Read Message is Called.");
         SocketState state = (SocketState)asr.AsyncState;
@@ -146,9 +146,9 @@ public class TestTcpSocket:Core.Utilities.Singleton<TestTcpSocket>
 
         try
         {
-            // The name is misleading: close is true when the callback belongs to the current
+            // isCurrent is true when the callback belongs to the current
             // client. In that case it skips closing, and only stale connections are closed here.
-            close = client == this.client;
+            isCurrent = client == this.client;
             NetworkStream stream = state.socketStream;
             bytesRead = stream.EndRead(asr);
 
@@ -156,7 +156,7 @@ public class TestTcpSocket:Core.Utilities.Singleton<TestTcpSocket>
             if (bytesRead < 1)
             {
                 // read error
-                if (!close)
+                if (!isCurrent)
                 {
                     stream.Close();
                     client.Close();
@@ -175,7 +175,7 @@ public class TestTcpSocket:Core.Utilities.Singleton<TestTcpSocket>
         {
 
             Debug.Log("出现了异常：" + e.ToString());
-            if (!close)
+            if (!isCurrent)
             {
                 socketStream.Close();
                 client.Close();
