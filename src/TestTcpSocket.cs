@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 
-using System;
 using System.Text;
-using UnityEngine;
 using System.Net.Sockets;
 
 public struct SocketState
