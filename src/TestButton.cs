@@ -44,7 +44,7 @@ public class TestButton : MonoBehaviour
         GUILayout.EndArea();
     }
 
-    int killCoun1t = 0;
+    int killCount = 0;
 
     void CreateNick()
     {
