@@ -238,9 +238,9 @@ public class FinalPanel : MonoBehaviour, IEnhancedScrollerDelegate
 		AudioSourceManager.Ins.Play(AudioEnum.End);
 		Sequence s = DOTween.Sequence();
 
-		Image changLianJiImg = transform.Find("Image_Tiele").GetComponent<Image>();
-		s.Append(changLianJiImg.transform.DOScale(Vector3.one, 0.2f));
-		s.Join(changLianJiImg.DOFade(1, 0.3f));
+		Image titleImg = transform.Find("Image_Tiele").GetComponent<Image>();
+		s.Append(titleImg.transform.DOScale(Vector3.one, 0.2f));
+		s.Join(titleImg.DOFade(1, 0.3f));
 
 		Image boardImg = transform.Find("Image1").GetComponent<Image>();
 		float boardTime = 0.3f;
