@@ -10,7 +10,7 @@ public class LightBoltEffect : AgentEffect
     protected Timer m_DestroyTimer;
 
     protected Vector3 m_BackScale;
-    protected Vector3 m_BackScale1;
+    protected Vector3 m_HitBackScale;
     /// <summary>
     /// Places a bolt on this agent pointed from srcAgent toward dstAgent, plus a hit effect; both
     /// go back to the pool when the timer ends or the agent is removed.
@@ -48,7 +48,7 @@ public class LightBoltEffect : AgentEffect
         }
 
         m_LightHitFx = lightHit.TryGetPoolable();
-        m_BackScale1 = m_LightHitFx.transform.localScale;
+        m_HitBackScale = m_LightHitFx.transform.localScale;
         m_LightHitFx.transform.SetParent(transform, true);
         m_LightHitFx.transform.localPosition = Vector3.zero;
         m_LightHitFx.transform.localScale = new Vector3(2, 2, 2);
@@ -121,7 +121,7 @@ public class LightBoltEffect : AgentEffect
                 particleSys.Stop();
             }
             m_LightHitFx.TryPool();
-            m_LightHitFx.transform.localScale = m_BackScale1;
+            m_LightHitFx.transform.localScale = m_HitBackScale;
             m_LightHitFx = null;
         }
         Destroy(this);
