@@ -50,10 +50,10 @@ public class AudioSourceManager : MonoBehaviour
             }
         }
         //如果没有空闲的  就在加个空闲源
-        AudioSource awl = this.gameObject.AddComponent<AudioSource>();
+        AudioSource source = this.gameObject.AddComponent<AudioSource>();
         // While every source is busy the pool grows without limit.
-        audioSourceList.Add(awl);
-        return awl;
+        audioSourceList.Add(source);
+        return source;
     }
 
 
