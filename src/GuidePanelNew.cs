@@ -47,7 +47,7 @@ public class GuidePanelNew : MonoBehaviour
     Image tmpMask;
     Button finishBtn;
     Image finishImg;
-    Canvas skillCanvasGroup;
+    Canvas skillCanvas;
 
     int colorCount;
 
@@ -303,8 +303,8 @@ public class GuidePanelNew : MonoBehaviour
         {
             // Kept in a field so FinishGuide can turn the override back on; if the object is not
             // found, FinishGuide leaves sorting as it is.
-            skillCanvasGroup = skillCanvasTmp.GetComponent<Canvas>();
-            skillCanvasGroup.overrideSorting = false;
+            skillCanvas = skillCanvasTmp.GetComponent<Canvas>();
+            skillCanvas.overrideSorting = false;
         }
     }
 
@@ -576,10 +576,10 @@ public class GuidePanelNew : MonoBehaviour
 
     public void FinishGuide()
     {
-        if (skillCanvasGroup != null)
+        if (skillCanvas != null)
         {
             // Restores the sorting override that CloseSkillImage turned off.
-            skillCanvasGroup.overrideSorting = true;
+            skillCanvas.overrideSorting = true;
         }
         towerBuyBtn.gameObject.SetActive(true);
     }
