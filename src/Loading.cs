@@ -46,10 +46,10 @@ public class Loading : MonoBehaviour
         }
         progressSlider.gameObject.SetActive(true);
         AudioSourceManager.Ins.Play(AudioEnum.UI);
-        StartCoroutine(loginMy());
+        StartCoroutine(LoadEndlessScene());
     }
 
-    IEnumerator loginMy()
+    IEnumerator LoadEndlessScene()
     {
         progressSlider.value = 0;
         System.GC.Collect();
