@@ -259,16 +259,15 @@ public class WaveLineSelMgr : Singleton<WaveLineSelMgr>
     }
 
     /// <summary>
-    /// fadeOut true raises alpha to 1 and false lowers it to 0; callers rely on that behavior, not
-    /// the parameter name.
+    /// fadeIn true raises alpha to 1 and false lowers it to 0, over ftime seconds.
     /// </summary>
-    public void fadeWaveline(int id, bool fadeOut, float ftime = 0.3f)
+    public void fadeWaveline(int id, bool fadeIn, float ftime = 0.3f)
     {
         if (id >= waveLineList.Count || waveLineList[id] == null)
         {
             return;
         }
-        if (fadeOut)
+        if (fadeIn)
         {
             Material fadeMaterial = waveLineList[id].GetComponent<MeshRenderer>().material;
             fadeMaterial.DOColor(new Color(1, 1, 1, 1), ftime);
