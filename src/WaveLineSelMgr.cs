@@ -82,28 +82,28 @@ public class WaveLineSelMgr : Singleton<WaveLineSelMgr>
             return;
         // The instance is created before the parent lookup, so if "BattleMainUI" is missing it
         // stays in the scene unparented and untracked.
-        GameObject blow = Instantiate(cdBossWarningPrefab);
+        GameObject warning = Instantiate(cdBossWarningPrefab);
         var parent = GameObject.Find("BattleMainUI");
         if (!parent)
             return;
         Transform parentTransform = parent.GetComponent<Transform>();
 
-        Transform transform = blow.GetComponent<Transform>();
+        Transform transform = warning.GetComponent<Transform>();
         // worldPositionStays true keeps the instance's world placement through the reparent; the
         // next line then sets the position anyway.
         transform.SetParent(parentTransform, true);
 
-        blow.transform.position = selfSkullUIPos[waveline];
+        warning.transform.position = selfSkullUIPos[waveline];
         // First sibling draws it behind the other BattleMainUI children.
-        blow.transform.SetAsFirstSibling();
+        warning.transform.SetAsFirstSibling();
 
-        var script = blow.GetComponent<BossWarning>();
+        var script = warning.GetComponent<BossWarning>();
         if (script)
         {
             script.setCountDownTime(cdtime);
         }
 
-        selfWarningUI[waveline] = blow;
+        selfWarningUI[waveline] = warning;
     }
 
     public void StopCountDownBossWarning(int waveline)
