@@ -102,8 +102,7 @@ public class JsonController
     public JsonData ReadFromFile(string path)
     {
         string str = File.ReadAllText(path).ToString();
-        JsonData data = JsonMapper.ToObject(str);
-        return data;
+        return JsonMapper.ToObject(str);
     }
 
     /// <summary>
